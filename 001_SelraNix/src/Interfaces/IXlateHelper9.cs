@@ -1,0 +1,84 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace SelraNix.Interfaces
+{
+    /// <summary>
+    /// Values cross COM as plain integers, so the numbers must not change.
+    /// </summary>
+    public enum ALLOWCROSSENGINE
+    {
+        NO_CROSSENGINE = 0, NATIVE_LANG_TO_LANG = 1, NATIVE_PLATFORM = 2
+    }
+
+    public enum UILANGUAGESHORTCUT
+    {
+        /// <summary>
+        /// ABBR_LANG_MED and ABBR_LANG_SHORT share 0, so a caller cannot tell the two apart.
+        /// </summary>
+        ABBR_LANG_MED = 0, ABBR_LANG_SHORT = 0, ABBR_LANG_LONG = 1,
+    }
+
+    public enum UILANGUAGETYPE
+    {
+        LANGUAGE_PAIR = 0, SOURCE_LANGUAGE = 1, TARGET_LANGUAGE = 2
+    }
+
+    public enum LOOKUPMODETYPE
+    {
+        WORD_STEMS = 0, WORD_EXPLORER = 1
+    }
+
+    /// <summary>
+    /// This interface inherits both IXlateHelper11 and IXlateHelper8, so its DispIds must not clash
+    /// with either of them.
+    /// </summary>
+    [Guid("55B848F6-FDA5-4187-87A7-ED2B7AE8CAD3")]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [ComVisible(true)]
+    public interface IXlateHelper9 : IXlateHelper11, IXlateHelper8
+    {
+        [DispId(81)]
+        string UICultureLanguage { get;  }
+
+        [DispId(82)]
+        object GetAllLanguagePairs(ALLOWCROSSENGINE bCross);
+
+        [DispId(83)]
+        object GetAllSourceLanguages(ALLOWCROSSENGINE bCross);
+
+        [DispId(84)]
+        object GetAllTargetLanguages(ALLOWCROSSENGINE bCross);
+
+        [DispId(85)]
+        string GetUILanguagePair(
+            string bstrLanguagePair,
+            UILANGUAGESHORTCUT bShortCut);
+
+        [DispId(86)]
+        string GetUILanguageName(
+            string bstrLanguage,
+            UILANGUAGETYPE langType,
+            UILANGUAGESHORTCUT bShortCut);
+
+        [DispId(87)]
+        LOOKUPMODETYPE LookupMode { get; set; }
+
+        [DispId(88)]
+        bool LookupTouchWord(string bstrWord, string bstrWords, string bstrSentence, out string bstrQueryText);
+
+        /// <summary>
+        /// DispIds 89, 90 and 92 to 95 are not used here.
+        /// </summary>
+        [DispId(91)]
+        void StartTranslation(string srcText);
+
+        [DispId(96)]
+        void LaunchKoryaAppletEx(
+            string bstrProgID,
+            int lCommand,
+            string bstrCommand,
+            string bstrEnginePair,
+            string bstrStyleName);
+    }
+}
