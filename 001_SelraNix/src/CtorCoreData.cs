@@ -403,6 +403,8 @@ namespace SelraNix
                     return "Ur";
                 case "Bengali":
                     return "B";
+                case "Hindi":
+                    return "H";
                 // Unknown names, wrong casing and null all land here and give the empty string.
                 // Matching is exact and case-sensitive, so "english" gets no letter.
                 default:

@@ -256,9 +256,9 @@ namespace SelraNix.Utils
                 {
                     // The creation time is written only once, and the last-save time on every save
                     // with setProperty.
-                    if (string.IsNullOrEmpty(helper.GetNamedPref("PreferencesCreateDTM")))
-                        helper.StoreNamedPref("PreferencesCreateDTM", FileTimeToString(currentDTM));
-                    helper.StoreNamedPref("PreferencesLastSaveDTM", FileTimeToString(currentDTM));
+                    if (string.IsNullOrEmpty(helper.GetPreference("PreferencesCreateDTM")))
+                        helper.SetPreference("PreferencesCreateDTM", FileTimeToString(currentDTM));
+                    helper.SetPreference("PreferencesLastSaveDTM", FileTimeToString(currentDTM));
                 }
             }
 

@@ -39,15 +39,7 @@ namespace SolviDex
         /// </summary>
         public static List<string> UnpackBSTRsFromVariantArray(object variant)
         {
-            if (variant is object[] objects)
-                return (from x in objects
-                        select x.ToString())
-                        .ToList();
-
-            if (variant is string s)
-                return new List<string> { s };
-
-            return new List<string>();
+            return SelraNix.COMUtils.UnpackBSTRsFromVariantArray(variant);
         }
    }
 }

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace TranslationEngineWrapper.EtoJ;
+namespace SelraNix.Interfaces;
 
 /// <summary>
 /// Progress callback supplied to the engine; it calls NoteBytesProcessed as it goes and then calls

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace TranslationEngineWrapper.EtoJ;
+namespace SelraNix.Interfaces;
 
 /// <summary>
 /// Receives one sentence per call; the parallel arrays travel as VARIANTs.
