@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Core
 {
     [ComImport]
-    [TypeIdentifier]
     [Guid("000C039A-0000-0000-C000-000000000046")]
     public interface Font2 : _IMsoDispObj
     {

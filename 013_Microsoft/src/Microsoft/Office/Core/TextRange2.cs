@@ -11,7 +11,6 @@ namespace Microsoft.Office.Core
     [ComImport]
     [Guid("000C0397-0000-0000-C000-000000000046")]
     [DefaultMember("Text")]
-    [TypeIdentifier]
     public interface TextRange2 : _IMsoDispObj , IEnumerable
     {
         #region DefaultPropertyAttribute DispIdAttribute

@@ -3,15 +3,14 @@ namespace Microsoft.Office.Interop.Word
     
     
     /// <summary>
-    /// Local declarations of Word interfaces. TypeIdentifier with the GUID lets the runtime treat
-    /// each one as the matching Word type. Only members declared here can be called, and any member
+    /// Local declarations of Word interfaces, compiled into the shared Office stand-in (stubs/Office)
+    /// so all parts use one definition. Only members declared here can be called, and any member
     /// added must carry Word's exact DispId.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("0002096C-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Item")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
-    public interface Documents : System.Collections.IEnumerable
+    public partial interface Documents : System.Collections.IEnumerable
     {
         
         /// <summary>
@@ -28,8 +27,7 @@ namespace Microsoft.Office.Interop.Word
     
     [System.Runtime.InteropServices.GuidAttribute("0002095D-0000-0000-C000-000000000046")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
-    public interface Characters : System.Collections.IEnumerable
+    public partial interface Characters : System.Collections.IEnumerable
     {
         
         /// <summary>
@@ -62,7 +60,6 @@ namespace Microsoft.Office.Interop.Word
     [System.Runtime.InteropServices.GuidAttribute("0002094A-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Item")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Cells : System.Collections.IEnumerable
     {
         
@@ -78,7 +75,6 @@ namespace Microsoft.Office.Interop.Word
     [System.Runtime.InteropServices.GuidAttribute("0002094E-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Range")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Cell
     {
         
@@ -100,7 +96,6 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("00020930-0000-0000-C000-000000000046")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Fields : System.Collections.IEnumerable
     {
         
@@ -133,7 +128,6 @@ namespace Microsoft.Office.Interop.Word
     [System.Runtime.InteropServices.GuidAttribute("0002092F-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Code")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Field
     {
         
@@ -161,7 +155,6 @@ namespace Microsoft.Office.Interop.Word
     [System.Runtime.InteropServices.GuidAttribute("000209A9-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Item")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface InlineShapes : System.Collections.IEnumerable
     {
         
@@ -176,7 +169,6 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("000209A8-0000-0000-C000-000000000046")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface InlineShape
     {
         
@@ -197,7 +189,6 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("000209B7-0000-0000-C000-000000000046")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Options
     {
         

@@ -12,7 +12,6 @@ namespace Microsoft.Office.Interop.Excel
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("00020860-0000-0000-C000-000000000046")]
-    [TypeIdentifier]
     public interface Areas : IEnumerable
     {
         #region DefaultProperty DefaultPopertyAttribute DispIdAttribute

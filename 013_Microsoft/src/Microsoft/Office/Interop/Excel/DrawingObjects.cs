@@ -12,7 +12,6 @@ namespace Microsoft.Office.Interop.Excel
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[Guid("0002086F-0000-0000-C000-000000000046")]
-	[TypeIdentifier]
 	[DefaultMember("_Default")]
 	public interface DrawingObjects : IEnumerable
     {

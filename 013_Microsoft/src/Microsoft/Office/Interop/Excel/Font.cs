@@ -8,7 +8,6 @@ namespace Microsoft.Office.Interop.Excel
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[Guid("0002084D-0000-0000-C000-000000000046")]
-	[TypeIdentifier]
 	public interface Font
     {
 		#region Variable PropertyDispIDAttribute
