@@ -280,14 +280,10 @@ namespace OfficeStandIn.Excel
     {
         internal const string DefaultFontName = "Calibri";
         internal const double DefaultFontSize = 11;
-        internal const double DefaultColumnWidth = 8.43;
-        internal const double DefaultRowHeight = 15;
         internal const int MaxRows = 1048576, MaxColumns = 16384;
 
         internal readonly Workbook Book;
         internal readonly Dictionary<long, Cell> CellMap = new Dictionary<long, Cell>();
-        internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
-        internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
         internal readonly List<Shape> Shapes = new List<Shape>();
         /// <summary>What Application.Selection gives while this sheet is active.</summary>
         internal object Selection;
@@ -437,86 +433,13 @@ namespace OfficeStandIn.Excel
             }
         }
 
-        /// <summary>The top-left cell's value as text.</summary>
-        public dynamic Text
-        {
-            get
-            {
-                Cell cell = Sheet.Cell(R1, C1, false);
-                return cell == null || cell.Value == null ? "" : Convert.ToString(cell.Value, CultureInfo.InvariantCulture);
-            }
-        }
-
         public X.Font Font { get { return new Font(this); } }
 
-        /// <summary>In points: a column of width w characters is w × 5.25 + 3.75 points wide (48 for the default 8.43).</summary>
-        public dynamic Width
-        {
-            get
-            {
-                double width = 0;
-                for (int c = C1; c <= C2; c++)
-                    width += ColumnWidthOf(c) * 5.25 + 3.75;
-                return width;
-            }
-        }
+        /// <summary>In points: 48 a column, the default width (8.43 digits of the default font).</summary>
+        public dynamic Width { get { return (C2 - C1 + 1) * 48.0; } }
 
-        public dynamic Height
-        {
-            get
-            {
-                double height = 0;
-                for (int r = R1; r <= R2; r++)
-                    height += RowHeightOf(r);
-                return height;
-            }
-        }
-
-        /// <summary>In characters; null when the columns differ.</summary>
-        public dynamic ColumnWidth
-        {
-            get
-            {
-                double width = ColumnWidthOf(C1);
-                for (int c = C1; c <= C2; c++)
-                    if (ColumnWidthOf(c) != width) return null;
-                return width;
-            }
-            set
-            {
-                for (int c = C1; c <= C2; c++)
-                    Sheet.ColumnWidths[c] = Convert.ToDouble(value);
-            }
-        }
-
-        /// <summary>In points; null when the rows differ.</summary>
-        public dynamic RowHeight
-        {
-            get
-            {
-                double height = RowHeightOf(R1);
-                for (int r = R1; r <= R2; r++)
-                    if (RowHeightOf(r) != height) return null;
-                return height;
-            }
-            set
-            {
-                for (int r = R1; r <= R2; r++)
-                    Sheet.RowHeights[r] = Convert.ToDouble(value);
-            }
-        }
-
-        private double ColumnWidthOf(int column)
-        {
-            double width;
-            return Sheet.ColumnWidths.TryGetValue(column, out width) ? width : Worksheet.DefaultColumnWidth;
-        }
-
-        private double RowHeightOf(int row)
-        {
-            double height;
-            return Sheet.RowHeights.TryGetValue(row, out height) ? height : Worksheet.DefaultRowHeight;
-        }
+        /// <summary>In points: 15 a row, the default height.</summary>
+        public dynamic Height { get { return (R2 - R1 + 1) * 15.0; } }
 
         public void Activate()
         {

@@ -22,6 +22,7 @@ namespace Microsoft.Office.Interop.Excel
         XlCutCopyMode CutCopyMode { get; set; }
         string Version { get; }
         bool Visible { get; set; }
+        /// <summary>For 011's Term (to be written as 008's, which quits PowerPoint).</summary>
         void Quit();
     }
 
@@ -96,12 +97,9 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Excel's indexed property Address[…], which C# can only call (011 ExcelTranslator).</summary>
         RangeAddress Address { get; }
         dynamic Value2 { get; set; }
-        dynamic Text { get; }
         Font Font { get; }
         dynamic Width { get; }
         dynamic Height { get; }
-        dynamic ColumnWidth { get; set; }
-        dynamic RowHeight { get; set; }
         void Activate();
         void Select();
         void Copy(object Destination = null);

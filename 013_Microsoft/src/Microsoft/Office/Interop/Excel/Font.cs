@@ -30,5 +30,8 @@ namespace Microsoft.Office.Interop.Excel
 			set;
 		}
 		#endregion  Variable PropertyDispId 
+
+		[DispId(104)]
+		dynamic Size { get; set; }
 	}
 }
