@@ -8,23 +8,15 @@ namespace SolviDex
     public static class RALNONOHelperGlobals
     {
         /// <summary>
-        /// Every failure yields null, including the ProgID-not-found exception thrown just below,
+        /// Every failure yields null, including CreateObject's exception for an unknown ProgID,
         /// because the bare catch swallows it. Callers must test for null.
         /// </summary>
         public static ITranslationEngineLocator3 GetDefaultTranslationEngineLocator()
         {
             try
             {
-                // COM登録済みの ProgID から Type を取得
-                var type = Type.GetTypeFromProgID("K28TranslationEngineLocator.Locator");
-                if (type == null)
-                {
-                    throw new TranslationEngineLocatorCreationError(
-                        "ProgID not found: K28TranslationEngineLocator.Locator");
-                }
-
-                // Activator で動的生成し、インターフェースにキャスト
-                return Activator.CreateInstance(type) as ITranslationEngineLocator3;
+                // COM登録済みの ProgID から生成し、インターフェースにキャスト
+                return Microsoft.VisualBasic.Interaction.CreateObject("K28TranslationEngineLocator.Locator") as ITranslationEngineLocator3;
             }
             catch
             {

@@ -208,12 +208,8 @@ namespace SolviDex
             try
             {
                 // 基本的な失敗確認
-                // (1) Type 取得
-                Type comType = Type.GetTypeFromProgID(engineProgID);
-                if (comType == null) throw new InvalidOperationException($"ProgID '{engineProgID}' が見つかりません。");
-
-                // (2) 初期化
-                object obj = Activator.CreateInstance(comType);
+                // (1)(2) ProgID から生成
+                object obj = Microsoft.VisualBasic.Interaction.CreateObject(engineProgID);
                 if (obj == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
 
                 ITranslationEngine3 currentEngineSpec = (ITranslationEngine3)obj;
