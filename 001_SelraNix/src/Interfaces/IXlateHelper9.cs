@@ -3,27 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace SelraNix.Interfaces
 {
-    /// <summary>
-    /// Values cross COM as plain integers, so the numbers must not change.
-    /// </summary>
-    public enum ALLOWCROSSENGINE
-    {
-        NO_CROSSENGINE = 0, NATIVE_LANG_TO_LANG = 1, NATIVE_PLATFORM = 2
-    }
-
-    public enum UILANGUAGESHORTCUT
-    {
-        /// <summary>
-        /// ABBR_LANG_MED and ABBR_LANG_SHORT share 0, so a caller cannot tell the two apart.
-        /// </summary>
-        ABBR_LANG_MED = 0, ABBR_LANG_SHORT = 0, ABBR_LANG_LONG = 1,
-    }
-
-    public enum UILANGUAGETYPE
-    {
-        LANGUAGE_PAIR = 0, SOURCE_LANGUAGE = 1, TARGET_LANGUAGE = 2
-    }
-
+    // ALLOWCROSSENGINE, UILANGUAGESHORTCUT and UILANGUAGETYPE are the SelraNix ones
+    // (ALLOWCROSSENGINE.cs, ValraVik.cs); their values cross COM as plain integers.
     public enum LOOKUPMODETYPE
     {
         WORD_STEMS = 0, WORD_EXPLORER = 1

@@ -436,10 +436,10 @@ namespace TranslationEngineLocator
                         }
                         foreach (string text3 in openKey.GetSubKeyNames())
                         {
-                            // Prefix match with the default culture-sensitive StartsWith. Only the
-                            // first matching subkey in enumeration order is tried, because of the
-                            // break below.
-                            if (!text3.StartsWith(text))
+                            // Prefix match ignoring case, as registry key names do (Mono's
+                            // registry hands them back lowercased). Only the first matching
+                            // subkey in enumeration order is tried, because of the break below.
+                            if (!text3.StartsWith(text, StringComparison.OrdinalIgnoreCase))
                             {
                                 continue;
                             }
@@ -546,12 +546,7 @@ namespace TranslationEngineLocator
 
         object MkObjectWithTimeout(string progID)
         {
-            Type typeFromProgID = Type.GetTypeFromProgID(progID);
-            if (typeFromProgID != null)
-            {
-                return Activator.CreateInstance(typeFromProgID);
-            }
-            return null;
+            return Microsoft.VisualBasic.Interaction.CreateObject(progID);
         }
 
         /// <summary>

@@ -178,12 +178,7 @@ namespace TranslationEngineLocator
         /// </summary>
         object mkObjectWithTimeout(string progId)
         {
-            Type type = Type.GetTypeFromProgID(progId);
-            if (type == null)
-            {
-                throw new COMException("ProgID not found", unchecked((int)0x80004005));
-            }
-            return Activator.CreateInstance(type);
+            return Microsoft.VisualBasic.Interaction.CreateObject(progId);
         }
 
         #endregion ITranslationEngineSpecification Specific Members
