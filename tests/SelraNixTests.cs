@@ -11,9 +11,9 @@ namespace Korya.Tests
         [Fact]
         public void LocatorListsRegisteredPairsSourcesAndTargets()
         {
-            Assert.Equal(new[] { "English to ChineseS", "English to Japanese", "Japanese to English" }, (string[])locator.AllLanguagePairs(false));
+            Assert.Equal(new[] { "English to ChineseS", "English to French", "English to Japanese", "Japanese to English" }, (string[])locator.AllLanguagePairs(false));
             Assert.Equal(new[] { "English", "Japanese" }, (string[])locator.AllSourceLanguages(false));
-            Assert.Equal(new[] { "English", "Japanese", "ChineseS" }, (string[])locator.AllTargetLanguages(false));
+            Assert.Equal(new[] { "English", "Japanese", "ChineseS", "French" }, (string[])locator.AllTargetLanguages(false));
         }
 
         [Fact]

@@ -167,7 +167,8 @@ namespace AddinCommonLibrary
 
         // キャンセル対応用
         private static CancellationTokenSource _cts;
-        private static CancelDialog _cancelDialog;
+        // dynamic: Mono loads a field's type with its class, and has no WPF for CancelDialog.
+        private static dynamic _cancelDialog;
         private static bool bIsCancel = false;
         private static Task _dialogTask;
         public static CancellationToken Token => _cts?.Token ?? CancellationToken.None;
@@ -323,11 +324,13 @@ namespace AddinCommonLibrary
                     List<String> lstEnginePairs = fXlateHelper.GetAllLanguagePairs(true);
                     fEnginePairs = lstEnginePairs.ToArray();
                     // エンジン言語（ソース）の取得（『英語』『ドイツ語』など）
-                    fSourceLanguages = fXlateHelper.GetAllSourceLanguages(ALLOWCROSSENGINE.CROSSENGINE_ALLOW) as System.Array;
+                    fSourceLanguages = fXlateHelper.GetAllSourceLanguages(ALLOWCROSSENGINE.ALLOW_CROSS_TRUE) as System.Array;
                     // エンジン言語（ターゲット）の取得（『英語』『ドイツ語』など）
-                    fTargetLanguages = fXlateHelper.GetAllTargetLanguages(ALLOWCROSSENGINE.CROSSENGINE_ALLOW) as System.Array;
+                    fTargetLanguages = fXlateHelper.GetAllTargetLanguages(ALLOWCROSSENGINE.ALLOW_CROSS_TRUE) as System.Array;
                 }
-                // エンジンペア
+                // エンジンペア: the pair LoadEngineStatus loaded keeps its place when it is listed.
+                if (Array.IndexOf(fEnginePairs, fEnginePair) != -1)
+                    fCurrentEnginePair = Array.IndexOf(fEnginePairs, fEnginePair);
                 if (fCurrentEnginePair < fEnginePairs.Length)
                 {
                     // 初期化
@@ -349,7 +352,7 @@ namespace AddinCommonLibrary
                     fSourceLanguagesUI = System.Array.CreateInstance(typeof(string), fSourceLanguages.Length);
                     foreach (string strOri in fSourceLanguages)
                     {
-                        fSourceLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILNGTYPE_MAIN, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), i);
+                        fSourceLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), i);
                         ++i;
                     }
 
@@ -358,7 +361,7 @@ namespace AddinCommonLibrary
                     fTargetLanguagesUI = System.Array.CreateInstance(typeof(string), fTargetLanguages.Length);
                     foreach (string strOri in fTargetLanguages)
                     {
-                        fTargetLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILNGTYPE_MAIN, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), i);
+                        fTargetLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), i);
                         ++i;
                     }
 
@@ -367,7 +370,7 @@ namespace AddinCommonLibrary
                     fEnginePairsUI = System.Array.CreateInstance(typeof(string), fEnginePairs.Length);
                     foreach (string strOri in fEnginePairs)
                     {
-                        fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(strOri, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), i);
+                        fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(strOri, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), i);
                         ++i;
                     }
 
@@ -407,7 +410,7 @@ namespace AddinCommonLibrary
                     fSourceLanguagesUI = System.Array.CreateInstance(typeof(string), fSourceLanguages.Length);
                     foreach (string strOri in fSourceLanguages)
                     {
-                        fSourceLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILNGTYPE_MAIN, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), i);
+                        fSourceLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), i);
                         ++i;
                     }
 
@@ -416,14 +419,14 @@ namespace AddinCommonLibrary
                     fTargetLanguagesUI = System.Array.CreateInstance(typeof(string), fTargetLanguages.Length);
                     foreach (string strOri in fTargetLanguages)
                     {
-                        fTargetLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILNGTYPE_MAIN, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), i);
+                        fTargetLanguagesUI.SetValue(fXlateHelper.GetUILanguageName(strOri, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), i);
                         ++i;
                     }
 
                     // エンジンペア
                     fEnginePairsUI = System.Array.CreateInstance(typeof(string), 2);
-                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(0) as string, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), 0);
-                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(1) as string, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), 1);
+                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(0) as string, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), 0);
+                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(1) as string, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), 1);
 
                     // 対象のエンジンが無い場合
                     if (fXlateHelper.IsEngineAvailable(fEnginePair) == false)
@@ -444,7 +447,7 @@ namespace AddinCommonLibrary
                     // A single pair is always selected, whether or not an engine for it is
                     // available.
                     fEnginePairsUI = System.Array.CreateInstance(typeof(string), 1);
-                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(0) as string, UILANGUAGESHORTCUT.UILNGSHORTCUT_NONE), 0);
+                    fEnginePairsUI.SetValue(fXlateHelper.GetUILanguagePair(fEnginePairs.GetValue(0) as string, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE), 0);
 
                     fEnginePair = fEnginePairs.GetValue(0) as string;
                     EnginePairToSourceTarget();
@@ -557,12 +560,12 @@ namespace AddinCommonLibrary
         /// <param name="subkey">保存先（アプリ名）</param>
         public void SaveEngineStatus(string subkey)
         {
-            // The XlateHelper COM object is released before saving. This object must not be used
-            // for translation after this call.
+            // A COM XlateHelper is released before saving (a managed one has nothing to release).
+            // This object must not be used for translation after this call.
             try
             {
                 // fXlateHelperのリリース
-                if (fXlateHelper != null)
+                if (fXlateHelper != null && Marshal.IsComObject(fXlateHelper))
                     Marshal.ReleaseComObject(fXlateHelper);
 
                 // レジストリに各情報を保存
@@ -1110,7 +1113,7 @@ namespace AddinCommonLibrary
             {
                 if (_cancelDialog != null)
                 {
-                    dispatcher.Invoke(() =>
+                    dispatcher.Invoke(new Action(() =>
                     {
                         // 明示的に閉じる
 
@@ -1119,7 +1122,7 @@ namespace AddinCommonLibrary
                             _cancelDialog.Close();
                         }
                         _cancelDialog = null;
-                    });
+                    }), null);
                 }
                 _cts?.Dispose();
                 _cts = null;

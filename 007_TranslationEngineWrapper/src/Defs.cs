@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TranslationEngineWrapper
+namespace TranslationEngineWrapper.EtoJ
 {
     /// <summary>
     /// Constants shared by the engine wrapper: folder names, dictionary file suffixes and local

@@ -71,7 +71,7 @@ namespace TranslationEnvManager
                     // without an owner.
                     if (hwndOwner != IntPtr.Zero)
                     {
-                        if (SelraNix.Utils.NativeMethods.GetWindowRect(hwndOwner, ref rect))
+                        if (SelraNix.Utils.NativeMethods.GetWindowRect(hwndOwner, out rect))
                         {
                             // DPI スケーリングを適用
                             DpiScale dpi = VisualTreeHelper.GetDpi(mainWindow);
@@ -233,12 +233,13 @@ namespace TranslationEnvManager
                 {
                     if (prefs.GetSectionKey() != null)
                     {
-                        prefs.LookupPref("TDPack", ref tdPack);
+                        prefs.LookupPref("TDPack", out string storedTDPack);
                         // UseTD and UseUD are read only when a TDPack value is present.
-                        if (tdPack != null)
+                        if (storedTDPack != null)
                         {
-                            prefs.LookupPref("UseTD", ref useTd);
-                            prefs.LookupPref("UseUD", ref useUd);
+                            tdPack = storedTDPack;
+                            if (prefs.LookupPref("UseTD", out bool storedUseTd)) useTd = storedUseTd;
+                            if (prefs.LookupPref("UseUD", out bool storedUseUd)) useUd = storedUseUd;
                         }
                     }
                 }
@@ -284,10 +285,7 @@ namespace TranslationEnvManager
                     string progId = eng.progId, dictPack = eng.dictPack, mode = eng.mode;
                     int engineNo = eng.engineNo;
 
-                    Type progID = Type.GetTypeFromProgID(progId);
-                    if (progID == null) throw new InvalidOperationException($"ProgID '{progId}' が見つかりません。");
-
-                    object lv_obj = Activator.CreateInstance(progID);
+                    object lv_obj = Microsoft.VisualBasic.Interaction.CreateObject(progId);
                     if (lv_obj == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
 
                     var prefs = ((ITranslationEngine3)lv_obj).GetDefaultPreferences() as ITranslationPreferences3;

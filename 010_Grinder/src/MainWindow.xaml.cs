@@ -98,10 +98,10 @@ namespace Grinder
         private List<(string, string)> GetSourceLanguages()
         {
             var langs = new List<(string, string)>();
-            var prefLangs = ((object[])UIEnvironment.Helper.GetAllSourceLanguages(ALLOWCROSSENGINE.ACE_USE)).Select(item => (item?.ToString()) ?? "").ToList();
+            var prefLangs = ((object[])UIEnvironment.Helper.GetAllSourceLanguages(ALLOWCROSSENGINE.ALLOW_CROSS_TRUE)).Select(item => (item?.ToString()) ?? "").ToList();
             foreach (var prefLang in prefLangs)
             {
-                var langName = UIEnvironment.Helper.GetUILanguageName(prefLang, UILANGUAGETYPE.UL_NATIVE, UILANGUAGESHORTCUT.ULS_NONE);
+                var langName = UIEnvironment.Helper.GetUILanguageName(prefLang, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE);
                 langs.Add((prefLang, langName));
             }
             return langs;
@@ -109,10 +109,10 @@ namespace Grinder
         private List<(string, string)> GetTargetLanguages()
         {
             var langs = new List<(string, string)>();
-            var prefLangs = ((object[])UIEnvironment.Helper.GetAllTargetLanguages(ALLOWCROSSENGINE.ACE_USE)).Select(item => (item?.ToString()) ?? "").ToList();
+            var prefLangs = ((object[])UIEnvironment.Helper.GetAllTargetLanguages(ALLOWCROSSENGINE.ALLOW_CROSS_TRUE)).Select(item => (item?.ToString()) ?? "").ToList();
             foreach (var prefLang in prefLangs)
             {
-                var langName = UIEnvironment.Helper.GetUILanguageName(prefLang, UILANGUAGETYPE.UL_NATIVE, UILANGUAGESHORTCUT.ULS_NONE);
+                var langName = UIEnvironment.Helper.GetUILanguageName(prefLang, UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY, UILANGUAGESHORTCUT.UILANGUAGE_SHORTCUT_FALSE);
                 langs.Add((prefLang, langName));
             }
             return langs;
@@ -341,8 +341,7 @@ namespace Grinder
             if (string.IsNullOrEmpty(folderPath) || !System.IO.Directory.Exists(folderPath))
                 return false;
 
-            Type shellType = Type.GetTypeFromCLSID(new Guid("13709620-C279-11CE-A49E-444553540000"));  // "Shell.Application"
-            dynamic shell = Activator.CreateInstance(shellType);
+            dynamic shell = Microsoft.VisualBasic.Interaction.CreateObject("Shell.Application");
 
             // 開いているウィンドウ一覧を取得
             foreach (var win in shell.Windows())
@@ -437,7 +436,7 @@ namespace Grinder
             {
                 if (((RegistryInterface)pref).GetSectionKey() != null)
                 {
-                    ((RegistryInterface)pref).LookupPref("OutputFolder", ref outputFolder);
+                    ((RegistryInterface)pref).LookupPref("OutputFolder", out outputFolder);
                 }
             }
             //フォルダが取得出来なければデフォルトを設定

@@ -23,6 +23,43 @@ namespace SupportOffice
 
         #region Public Operators
         /// <summary>
+        /// Excelを起動（起動済みならそのまま使う）
+        /// </summary>
+        [System.Runtime.InteropServices.DispId(1610809344)]
+        public void Init()
+        {
+            try
+            {
+                if (g_exApplication == null)
+                {
+                    g_exApplication = new Microsoft.Office.Interop.Excel.Application();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Excelを終了
+        /// </summary>
+        [System.Runtime.InteropServices.DispId(1610809345)]
+        public void Term()
+        {
+            try
+            {
+                if (g_exApplication != null)
+                {
+                    g_exApplication.Quit();
+                    g_exApplication = null;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
         /// Excelが起動したこと
         /// </summary>
         [System.Runtime.InteropServices.DispId(1610809346)]
@@ -243,6 +280,9 @@ namespace SupportOffice
 			}
 			catch (Exception ex)
 			{
+				// A file that fails still ends the job for the caller's progress object.
+				SupportCommonModule.TerminateRalnonoComponent();
+				SupportCommonModule.Done(false);
 			}
 		}
 

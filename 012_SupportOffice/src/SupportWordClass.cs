@@ -35,7 +35,7 @@ namespace SupportOffice {
         }
 
         /// <summary>
-        /// Creates Word by its CLSID if no instance is held. Reading Version acts as a liveness
+        /// Creates Word by its ProgID if no instance is held. Reading Version acts as a liveness
         /// probe. If the call fails, for example because the held instance has died, a fresh
         /// instance is created and subscribed. A failure in that second creation propagates to the
         /// caller.
@@ -44,16 +44,14 @@ namespace SupportOffice {
         public void Init() {
             try {
                 if (_g_wdApplication == null) {
-                    _g_wdApplication = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                    _g_wdApplication = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
                     SubscribeToWordEvents(_g_wdApplication);
                 }
                 _ = _g_wdApplication.Version;
             }
             catch (Exception ex) {
                 _g_wdApplication = null;
-                _g_wdApplication = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(
-                    Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                _g_wdApplication = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
                 SubscribeToWordEvents(_g_wdApplication);
             }
         }

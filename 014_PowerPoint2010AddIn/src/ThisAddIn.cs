@@ -29,6 +29,35 @@ namespace PowerPoint2010AddIn
             return ribbon;
         }
 
+        #region アドイン変数
+        // 共通ライブラリとリボン
+        private CommonLibrary AddinLib;
+        private PowerPointRibbon ribbon;
+        private System.Windows.Threading.Dispatcher _dispatcher;
+        private bool IsWIN10;
+
+        // 設定の保存先（HKCU ...\KoryaV28\Addin2007\PowerPoint）とヘルプ
+        private readonly string fRegistrySubkey = "PowerPoint";
+        private const string fHtmlHelpFile = "Korya_offline_UG.pdf";
+        private const string fHelpContents = "";
+        private const string fHelpContentsOnline = "";
+
+        // メッセージの表題
+        private const string ralnonoAddinName = "コリャ英和！2026 for PowerPoint";
+
+        // 改行（Shift+Enter）の文字コード
+        private const int ralnonoCodeCR = 11;
+
+        // エラー番号（GlobalParameters.ErrorValues）
+        private int fGlobalErrorId;
+
+        private OfficeHelperLibrary.OfficeHelperLib fOfficeHelper;
+
+        // 描画重視フォント名（原文側・訳文側）
+        private string m_strSrcFont = "";
+        private string m_strDstFont = "";
+        #endregion
+
         public System.Windows.Threading.Dispatcher Dispatcher
         {
             get
@@ -408,11 +437,11 @@ namespace PowerPoint2010AddIn
 							thisTextRange.Replace(SrcStr, EnsInsStr, StartPos - LineFeedCount, Core.MsoTriState.msoFalse, Core.MsoTriState.msoFalse);
 							if (!bInsert)
 							{
-								thisTextRange.Characters(StartPos, EnsInsStr.Length).Font.Name = m_strDstFont;
+								thisTextRange.Characters(StartPos + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
 							}
 							else
 							{
-								thisTextRange.Characters(StartPos + SrcStr.Length + 1, DstStr.Length).Font.Name = m_strDstFont;
+								thisTextRange.Characters(StartPos + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
 							}
 
 							int delta = EnsInsStr.Length - SrcStr.Length;
@@ -471,11 +500,11 @@ namespace PowerPoint2010AddIn
 				thisTextRange.Replace(SrcStr, EnsInsStr, StartPos - LineFeedCount, Core.MsoTriState.msoFalse, Core.MsoTriState.msoFalse);
 				if( !bInsert )
 				{
-					thisTextRange.Characters(StartPos, EnsInsStr.Length).Font.Name = m_strDstFont;
+					thisTextRange.Characters(StartPos + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
 				}
 				else
 				{
-					thisTextRange.Characters(StartPos + SrcStr.Length + 1, DstStr.Length).Font.Name = m_strDstFont;
+					thisTextRange.Characters(StartPos + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
 				}
 			}
 			return (true);
@@ -634,7 +663,7 @@ namespace PowerPoint2010AddIn
                 return (false);
             }
 
-			this.AddinLib.GetSharedFontName(ref m_strSrcFont, ref m_strDstFont);
+			this.AddinLib.GetSharedFontName(out m_strSrcFont, out m_strDstFont);
 
 
 			var dispatcher = this.Dispatcher;
@@ -868,6 +897,12 @@ namespace PowerPoint2010AddIn
 		#endregion user_defined
 
         #region VSTO generated code
+
+        internal PowerPoint.Application Application;
+
+        private object missing;
+
+        internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
 
         private void InternalStartup()
         {

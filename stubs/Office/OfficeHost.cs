@@ -112,6 +112,7 @@ namespace OfficeStandIn
             }
             var ui = new UiContext();
             SynchronizationContext.SetSynchronizationContext(ui);
+            AnswerMessageBoxes();   // OfficeHost.MessageBoxes.cs
             Mode mode = modes[args[0]]();
             mode.Open(Path.GetFullPath(args[2]));
 

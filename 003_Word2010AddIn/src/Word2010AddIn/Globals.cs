@@ -4,6 +4,10 @@ namespace Word2010AddIn {
 	internal sealed partial class Globals {
 		private Globals() {}
 
+		private static ThisAddIn _ThisAddIn;
+
+		private static ThisRibbonCollection _ThisRibbonCollection;
+
 		internal static ThisAddIn ThisAddIn {
 			get {
 				return _ThisAddIn;
@@ -41,6 +45,12 @@ namespace Word2010AddIn {
 				}
 				return _ThisRibbonCollection;
 			}
+		}
+	}
+
+	/// <summary>The add-in's designer ribbons; it has none (its ribbon is WordRibbon's XML).</summary>
+	internal sealed partial class ThisRibbonCollection {
+		internal ThisRibbonCollection(Microsoft.Office.Tools.Ribbon.RibbonFactory factory) {
 		}
 	}
 }

@@ -22,7 +22,15 @@ namespace Word2010AddIn
     public sealed partial class ThisAddIn : Microsoft.Office.Tools.AddInBase
     {
         
+        internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
+        
+        internal Microsoft.Office.Tools.SmartTagCollection VstoSmartTags;
+        
         #pragma warning disable 1591
+        
+        private global::System.Object missing;
+        
+        internal global::Microsoft.Office.Interop.Word.Application Application;
         
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]

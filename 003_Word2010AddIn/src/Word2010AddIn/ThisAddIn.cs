@@ -38,6 +38,47 @@ namespace Word2010AddIn
         #endregion
 
         #region "アドイン変数"
+        // 共通ライブラリとリボン
+        private AddinCommonLibrary.CommonLibrary AddinLib;
+        private Word2010AddIn.WordRibbon ribbon;
+        private System.Windows.Threading.Dispatcher _dispatcher;
+        private bool IsWIN10;
+
+        // 設定の保存先（HKCU ...\KoryaV28\Addin2007\Word）とヘルプ
+        private readonly string fRegistrySubkey = "Word";
+        private const string fHtmlHelpFile = "Korya_offline_UG.pdf";
+        private const string fHelpContents = "";
+        private const string fHelpContentsOnline = "";
+
+        // メッセージ
+        private const string ralnonoAddinName = "コリャ英和！2026 for Word";
+        private const string ralnonoMSG2_2 = "翻訳処理中にエラーが発生しました。処理を中断します。";
+        private const string ralnonoMSG3 = "文書が開いていません。";
+        private const string ralnonoMSG4 = "何も選択されていません。";
+        private const string ralnonoMSG5 = "ブロック選択は翻訳できません。";
+        private const string ralnonoMSG6 = "文字だけ選択してください。";
+        private const string ralnonoMSG7 = "翻訳対象となる選択範囲が広すぎます。";
+        private const string ralnonoMSG9 = "文書を保存してから実行してください。";
+
+        // 改行（Shift+Enter）の文字コード
+        private const int ralnonoCodeCR = 11;
+
+        // 翻訳ブロック
+        private long m_lFieldCount;
+        private Word.Range[] m_myFieldRanges;
+        private long m_lTransCount;
+        private Word.Range[] m_myTransRanges;
+        private long m_lPreField;
+        private string m_strSource;
+        private string m_strPosSpec;
+        private bool m_SentenceBegining;
+        private bool m_bIsDoubleBytesSource;
+        // false: 上書き, true: 挿入
+        private bool m_lTranslateType;
+        // 翻訳中に変えて戻す設定
+        private bool m_bIMEMode;
+        private bool m_bShowAll;
+
         public System.Windows.Threading.Dispatcher Dispatcher
         {
             get { return _dispatcher; }
@@ -276,7 +317,8 @@ namespace Word2010AddIn
 
             m_strSource = "";
             m_strPosSpec = "";
-            m_lPreField = 0;
+            // No field yet: IsInTheFields gives 0-based indexes, so the first field gets its marker too.
+            m_lPreField = -1;
         }
 
         private async Task<long> TermTransBlock()

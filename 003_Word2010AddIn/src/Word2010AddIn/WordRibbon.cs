@@ -14,6 +14,8 @@ namespace Word2010AddIn {
 		/// this class therefore needs Ribbon_Load to have run first.
 		/// </summary>
 		private Microsoft.Office.Core.IRibbonUI ribbon;
+		/// <summary>The add-in whose work the callbacks hand on.</summary>
+		private ThisAddIn fThisAddin;
 		/// <summary>
 		/// Engine availability as last seen. ChangeEnginePair compares against it so the buttons
 		/// are invalidated only when availability actually flips.

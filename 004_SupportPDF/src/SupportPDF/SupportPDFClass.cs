@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using SelraNix.Interfaces;
 using TransCommonLibrary;
 using MSWord = Microsoft.Office.Interop.Word;
 using Word = Microsoft.Office.Interop.Word;
@@ -102,6 +103,37 @@ namespace SupportPDF
             return true;
         }
 
+        /// <summary>
+        /// Grinder's entry point. sTargetFormat "PDF" converts the PDF sinputFile into a Word file
+        /// in the product's temporary folder and leaves "&lt;Word file&gt;■■&lt;translated Word
+        /// file&gt;" in the progress object's fHandleFile, so that Grinder translates the one into
+        /// the other; sOutputFile is not written then. "Word" exports the Word file sinputFile as
+        /// the PDF sOutputFile. A finished conversion is signalled with Done(true), which Grinder
+        /// waits for. Returns null, or the error message (Done is then left to the caller).
+        /// </summary>
+        public string ConvertToTargetFormat(string sinputFile, string sOutputFile, string sTargetFormat, object pProgress)
+        {
+            fGrinderProgress = pProgress;
+            IGrinderProgress progress = (IGrinderProgress)pProgress;
+
+            string sConvertFile = sOutputFile;
+            if (sTargetFormat.Equals("PDF"))
+            {
+                string tmpPath = ProductTmpPath();
+                Directory.CreateDirectory(tmpPath);
+                string name = Path.GetFileNameWithoutExtension(sinputFile);
+                sConvertFile = Path.Combine(tmpPath, name + ".docx");
+                progress.fHandleFile = sConvertFile + "■■" + Path.Combine(tmpPath, name + "_translated.docx");
+            }
+
+            string ret_str = ActionConvertDisableConvertPdfWarningReghelper(sinputFile, sConvertFile, sTargetFormat);
+            if (ret_str == null)
+            {
+                progress.Done(true);
+            }
+            return ret_str;
+        }
+
         private enum eFileType
         {
             kInvalidType = -1,
@@ -169,12 +201,12 @@ namespace SupportPDF
                 finally
                 {
                     // Quit without saving so the hidden Word never prompts, then release the COM
-                    // object so the Word process can exit.
+                    // object so the Word process can exit (a Word that is no COM object has none).
                     Object saveChanges = false;
                     Object originalFormat = Type.Missing;
                     Object routeDocument = Type.Missing;
                     ((Word._Application)app).Quit(ref saveChanges, ref originalFormat, ref routeDocument);
-                    Marshal.ReleaseComObject(app);
+                    if (Marshal.IsComObject(app)) Marshal.ReleaseComObject(app);
                 }
 
             }
@@ -232,7 +264,7 @@ namespace SupportPDF
                     Object originalFormat = Type.Missing;
                     Object routeDocument = Type.Missing;
                     ((Word._Application)app).Quit(ref saveChanges, ref originalFormat, ref routeDocument);
-                    Marshal.ReleaseComObject(app);
+                    if (Marshal.IsComObject(app)) Marshal.ReleaseComObject(app);
 
                 }
 

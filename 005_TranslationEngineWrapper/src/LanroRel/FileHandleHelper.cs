@@ -129,7 +129,7 @@ namespace LanroRel {
             {
                 subFolder = GetRoamingFolder(AppStrings.kDefaultUserPathA);
             }
-            dictName = dictName.Replace(AppStrings.kURLPrefix, "").Replace(AppStrings.kURLPrefix_sub, "").Replace(AppStrings.kSuffixUserDict, "").Replace(AppStrings.kSuffixUserDictsub, "");
+            dictName = Path.GetFileName(dictName.Replace(AppStrings.kURLPrefix, "").Replace(AppStrings.kURLPrefix_sub, "").Replace(AppStrings.kSuffixUserDict, "").Replace(AppStrings.kSuffixUserDictsub, ""));
             dictpath = subFolder + "\\" + dictName + ".dic";
             if (!File.Exists(dictpath))
             {

@@ -663,8 +663,12 @@ namespace LanroRel
             }
 
             // The compiled analyzer dictionary is deleted even when the glossary file could not be
-            // released.
-            System.IO.File.Delete(fileHelper.GetMecabDictPath( m_strRoamingFolder, path));
+            // released. There is none before the first entry is added.
+            string mecabDictPath = fileHelper.GetMecabDictPath( m_strRoamingFolder, path);
+            if (mecabDictPath.Length > 0)
+            {
+                System.IO.File.Delete(mecabDictPath);
+            }
 
             return;
 
@@ -712,7 +716,7 @@ namespace LanroRel
          string sDicTitle = new FileInfo(DictName).Name.Replace(".LPUJE","").Replace(".lpuje","").Replace("file:///", "").Replace("FILE:///", "").Replace("+", "");
 
             string csvPath = m_strRoamingFolder + @"\" + sDicTitle + ".csv";
-            using (StreamWriter sw = new StreamWriter(csvPath, false, Encoding.UTF8))
+            using (StreamWriter sw = new StreamWriter(csvPath, false, new UTF8Encoding(false)))
             {
                 string sLine = "";
                 foreach (KeyValuePair<string, string> kvp in dict.OrderBy(x => x.Key))
@@ -841,7 +845,7 @@ namespace LanroRel
             FileHandleHelper fileHelper = new FileHandleHelper();
             Dictionary<string, string> dict  = fileHelper.LoadEncryptedDictionaryFromFile(UDicFullPath);
             entries = dict;
-            // Always returns false, even when the entries were loaded.
+            bRet = true;
             return bRet;
 
 

@@ -58,6 +58,11 @@ namespace Excel2010AddIn
 		private IRibbonUI ribbon;
 
 		/// <summary>
+		/// The add-in whose work the callbacks hand on.
+		/// </summary>
+		private ThisAddIn fThisAddin;
+
+		/// <summary>
 		/// エンジンペアコンボボックスの使用可能/無効値
 		/// </summary>
 		private bool IsEngineEnable;

@@ -10,6 +10,10 @@ namespace Excel2010AddIn
     {
         private static Microsoft.Office.Tools.Excel.ApplicationFactory _factory;
 
+        private static ThisAddIn _ThisAddIn;
+
+        private static ThisRibbonCollection _ThisRibbonCollection;
+
         private Globals()
         {
         }
@@ -62,6 +66,14 @@ namespace Excel2010AddIn
                 }
                 return _ThisRibbonCollection;
             }
+        }
+    }
+
+    /// <summary>The add-in's designer ribbons; it has none (its ribbon is ExcelRibbon's XML).</summary>
+    internal sealed partial class ThisRibbonCollection
+    {
+        internal ThisRibbonCollection(Microsoft.Office.Tools.Ribbon.RibbonFactory factory)
+        {
         }
     }
 }

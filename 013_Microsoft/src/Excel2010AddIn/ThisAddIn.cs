@@ -24,6 +24,39 @@ namespace Excel2010AddIn
           return ribbon;
       }
 
+        #region "アドイン変数"
+        // 共通ライブラリとリボン
+        private AddinCommonLibrary.CommonLibrary AddinLib;
+        private ExcelRibbon ribbon;
+        private System.Windows.Threading.Dispatcher _dispatcher;
+        private bool IsWIN10;
+
+        // 設定の保存先（HKCU ...\KoryaV28\Addin2007\Excel）とヘルプ
+        private const string fRegistrySubkey = "Excel";
+        private const string fHtmlHelpFile = "Korya_offline_UG.pdf";
+        private const string fHelpContents = "";
+        private const string fHelpContentsOnline = "";
+
+        // メッセージのタイトル
+        private const string ralnonoAddinName = "コリャ英和！2026 for Excel";
+
+        // 改行（Shift+Enter）の文字コード
+        private const int ralnonoCodeCR = 11;
+
+        // ErrorMsgDisplay で表示するエラー番号
+        private int fGlobalErrorId;
+
+        // セルと図形の操作（コマンドごとに作成）
+        private OfficeHelperLibrary.OfficeHelperLib fOfficeHelper;
+
+        // 訳文に合わせてフォントサイズとセルの大きさを調整する
+        private bool m_bAutoSizeAdjustMode;
+
+        // 描画重視フォント名（原文側・訳文側）
+        private string m_strSrcFont;
+        private string m_strDstFont;
+        #endregion
+
         public System.Windows.Threading.Dispatcher Dispatcher
         {
             get { return _dispatcher; }
@@ -65,6 +98,51 @@ namespace Excel2010AddIn
         private bool IsDocumentOpen()
         {
             return (Application.ActiveWorkbook != null);
+        }
+
+        /// <summary>
+        /// The text of the selection: the text cells of a cell range, row by row, one a line (CR
+        /// between), or the text of the selected shapes; "" with no workbook.
+        /// </summary>
+        private string GetSelectedText()
+        {
+            if (!this.IsDocumentOpen()) return "";
+
+            OfficeHelperLibrary.OfficeHelperLib helper = new OfficeHelperLibrary.OfficeHelperLib();
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            switch (Microsoft.VisualBasic.Information.TypeName(Application.Selection))
+            {
+                case "Range":
+                    {
+                        Excel.Range rngSelection = (Excel.Range)Application.Selection;
+                        Excel.Worksheet activeWorksheet = (Excel.Worksheet)(Application.ActiveSheet);
+                        Excel.Range rngUsedRange = activeWorksheet.UsedRange;
+                        double dbBegX = 1, dbBegY = 1, dbEndX = 1, dbEndY = 1;
+                        int errorId = 0;
+                        if (helper.TargetRect(ref Application, ref rngSelection, ref rngUsedRange, ref dbBegX, ref dbBegY, ref dbEndX, ref dbEndY, ref errorId, ref activeWorksheet) == 0) break;
+                        for (long i = (long)dbBegX; i <= (long)dbEndX; i++) {
+                            for (long j = (long)dbBegY; j <= (long)dbEndY; j++) {
+                                Excel.Range rngCell = rngSelection[i, j];
+                                string strText = helper.GetText(ref Application, ref rngCell);
+                                if (strText != "") texts.Add(strText);
+                            }
+                        }
+                    }
+                    break;
+                case "Rectangle":
+                case "TextBox":
+                    texts.Add(helper.GetShapeRange(ref Application).TextFrame2.TextRange.Text);
+                    break;
+                case "DrawingObjects":
+                    {
+                        Excel.ShapeRange shapes = ((Excel.DrawingObjects)Application.Selection).ShapeRange;
+                        for (int i = 1; i <= shapes.Count; i++) {
+                            texts.Add(shapes.Item(i).TextFrame2.TextRange.Text);
+                        }
+                    }
+                    break;
+            }
+            return string.Join("\r", texts);
         }
 
 
@@ -167,12 +245,8 @@ namespace Excel2010AddIn
 
                 strJaSrc = fOfficeHelper.GetText(ref Application, ref TargetCell);
 
-                // This shows the cancel dialog without a window handle. It is shown and hidden
-                // around each single cell.
-                AddinLib.ShowCancelDialog(_dispatcher);
-                String translatedTarget = await AddinLib.TranslateAsync(strJaSrc);
-
-                AddinLib.HideCancelDialog(_dispatcher);
+                // The cancel dialog Translation shows stays up over the whole range.
+                String translatedTarget = await AddinLib.TranslateAsync(strJaSrc, CancellationToken.None);
 
                 // The four bounds start at 1 and are filled in by CalcTargetTextboxRect through
                 // ref. They then limit the font size chosen for the translated text.
@@ -239,7 +313,7 @@ namespace Excel2010AddIn
             // earlier run from being applied if the library leaves them unset.
             m_strSrcFont = "";
             m_strDstFont = "";
-            AddinLib.GetSharedFontName(ref m_strSrcFont, ref m_strDstFont);
+            AddinLib.GetSharedFontName(out m_strSrcFont, out m_strDstFont);
 
             try
             {
@@ -761,6 +835,14 @@ namespace Excel2010AddIn
         /// Globals.Factory must be set here, because InitializeControls casts it to create the task
         /// pane and smart tag collections during Initialize.
         /// </summary>
+        internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
+
+        internal Microsoft.Office.Tools.SmartTagCollection VstoSmartTags;
+
+        private global::System.Object missing;
+
+        internal global::Microsoft.Office.Interop.Excel.Application Application;
+
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public ThisAddIn(Microsoft.Office.Tools.Excel.ApplicationFactory factory, global::System.IServiceProvider serviceProvider) : 

@@ -1,11 +1,13 @@
 // Stand-in for Microsoft Excel (ProgID "Excel.Application"): not rebuilt; a plain in-memory Excel
-// holding workbooks of worksheets (cells with values and fonts, shapes with text) that implements
-// the interop types the code uses. Selection objects carry Excel's class names (Range, Rectangle,
-// TextBox, DrawingObjects) because the add-in switches on TypeName(Selection).
+// holding workbooks of worksheets (cells with values and fonts, row heights and column widths,
+// shapes with text) that implements the interop types the code uses. Selection objects carry
+// Excel's class names (Range, Rectangle, TextBox, DrawingObjects) because the add-in switches on
+// TypeName(Selection).
 //
 // File format (whatever the extension): plain tab-separated text, one line per row, cells split by
 // tabs; in cell text \\ \t \n \r stand for backslash, tab, line feed, carriage return, and a
-// leading \# for '#'. Lines starting with '#' are not rows:
+// leading \# for '#'; a cell that reads as a number holds a number, as in Excel. Lines starting
+// with '#' are not rows:
 //   #sheet<TAB>Name                 starts a worksheet (without one, the rows go to "Sheet1")
 //   #shape<TAB>Kind<TAB>Name<TAB>Text   a shape on the current sheet; Kind is Rectangle or TextBox
 //   #font<TAB>A1-or-shape<TAB>Name  the font of a cell (or shape) of the current sheet
@@ -160,12 +162,19 @@ namespace OfficeStandIn.Excel
                     row++;
                     for (int c = 0; c < f.Length; c++)
                         if (f[c] != "")
-                            sheet.Cell(row, c + 1, true).Value = Unescape(f[c]);
+                            sheet.Cell(row, c + 1, true).Value = CellValue(Unescape(f[c]));
                 }
             }
             if (sheet == null)
                 AddSheet("Sheet1", 0);
             ActiveSheet = SheetList[0];
+        }
+
+        /// <summary>A number when the text reads as one (Value2 gives a double then), else the text.</summary>
+        private static object CellValue(string text)
+        {
+            double number;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : text;
         }
 
         /// <summary>The book in the file format above.</summary>
@@ -281,10 +290,15 @@ namespace OfficeStandIn.Excel
         internal const string DefaultFontName = "Calibri";
         internal const double DefaultFontSize = 11;
         internal const int MaxRows = 1048576, MaxColumns = 16384;
+        /// <summary>A row's default height in points; a column's default width in characters, 48 points.</summary>
+        internal const double DefaultRowHeight = 15, DefaultColumnWidth = 8.43, PointsPerCharacter = 48 / 8.43;
 
         internal readonly Workbook Book;
         internal readonly Dictionary<long, Cell> CellMap = new Dictionary<long, Cell>();
         internal readonly List<Shape> Shapes = new List<Shape>();
+        /// <summary>Rows and columns whose size was set (RowHeight in points, ColumnWidth in characters).</summary>
+        internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
+        internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
         /// <summary>What Application.Selection gives while this sheet is active.</summary>
         internal object Selection;
 
@@ -364,11 +378,15 @@ namespace OfficeStandIn.Excel
     {
         internal readonly Worksheet Sheet;
         internal readonly int R1, C1, R2, C2;
+        /// <summary>What Count counts: cells, or rows (a range from Rows), or columns (from Columns).</summary>
+        internal enum Counting { Cells, Rows, Columns }
+        private readonly Counting counting;
 
-        internal Range(Worksheet sheet, int r1, int c1, int r2, int c2)
+        internal Range(Worksheet sheet, int r1, int c1, int r2, int c2, Counting counting = Counting.Cells)
         {
             Sheet = sheet;
             R1 = r1; C1 = c1; R2 = r2; C2 = c2;
+            this.counting = counting;
         }
 
         private IEnumerable<Tuple<int, int>> Each()
@@ -435,11 +453,63 @@ namespace OfficeStandIn.Excel
 
         public X.Font Font { get { return new Font(this); } }
 
-        /// <summary>In points: 48 a column, the default width (8.43 digits of the default font).</summary>
-        public dynamic Width { get { return (C2 - C1 + 1) * 48.0; } }
+        /// <summary>In points: the columns' widths (48 a column by default: 8.43 digits of the default font).</summary>
+        public dynamic Width { get { return Enumerable.Range(C1, C2 - C1 + 1).Sum(c => ColumnWidthOf(c) * Worksheet.PointsPerCharacter); } }
 
-        /// <summary>In points: 15 a row, the default height.</summary>
-        public dynamic Height { get { return (R2 - R1 + 1) * 15.0; } }
+        /// <summary>In points: the rows' heights (15 a row by default).</summary>
+        public dynamic Height { get { return Enumerable.Range(R1, R2 - R1 + 1).Sum(r => RowHeightOf(r)); } }
+
+        public X.Range Rows { get { return new Range(Sheet, R1, C1, R2, C2, Counting.Rows); } }
+        public X.Range Columns { get { return new Range(Sheet, R1, C1, R2, C2, Counting.Columns); } }
+
+        public int Count
+        {
+            get
+            {
+                int rows = R2 - R1 + 1, columns = C2 - C1 + 1;
+                return counting == Counting.Rows ? rows : counting == Counting.Columns ? columns : rows * columns;
+            }
+        }
+
+        public dynamic RowHeight
+        {
+            get
+            {
+                var heights = Enumerable.Range(R1, R2 - R1 + 1).Select(RowHeightOf).Distinct().Take(2).ToList();
+                return heights.Count == 1 ? (object)heights[0] : null;
+            }
+            set
+            {
+                for (int r = R1; r <= R2; r++)
+                    Sheet.RowHeights[r] = Convert.ToDouble(value);
+            }
+        }
+
+        public dynamic ColumnWidth
+        {
+            get
+            {
+                var widths = Enumerable.Range(C1, C2 - C1 + 1).Select(ColumnWidthOf).Distinct().Take(2).ToList();
+                return widths.Count == 1 ? (object)widths[0] : null;
+            }
+            set
+            {
+                for (int c = C1; c <= C2; c++)
+                    Sheet.ColumnWidths[c] = Convert.ToDouble(value);
+            }
+        }
+
+        private double RowHeightOf(int row)
+        {
+            double height;
+            return Sheet.RowHeights.TryGetValue(row, out height) ? height : Worksheet.DefaultRowHeight;
+        }
+
+        private double ColumnWidthOf(int column)
+        {
+            double width;
+            return Sheet.ColumnWidths.TryGetValue(column, out width) ? width : Worksheet.DefaultColumnWidth;
+        }
 
         public void Activate()
         {

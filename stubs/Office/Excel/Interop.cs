@@ -100,6 +100,14 @@ namespace Microsoft.Office.Interop.Excel
         Font Font { get; }
         dynamic Width { get; }
         dynamic Height { get; }
+        /// <summary>The range's rows (Rows.Count is their number) and columns (Columns.Count).</summary>
+        Range Rows { get; }
+        Range Columns { get; }
+        int Count { get; }
+        /// <summary>In points; null when the rows differ.</summary>
+        dynamic RowHeight { get; set; }
+        /// <summary>In characters of the default font; null when the columns differ.</summary>
+        dynamic ColumnWidth { get; set; }
         void Activate();
         void Select();
         void Copy(object Destination = null);

@@ -3,6 +3,7 @@
 // text file: each line is a paragraph (ending in "\r" in the story, as in Word), a BEL character
 // ends a table cell ("\r\a" in the story), U+0001 is an inline shape, and U+0013 code U+0014
 // result U+0015 is a field. The document has one font. Ranges keep their place when text is edited.
+// A PDF is opened as its text and exported from the text (WordPdf.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -103,7 +104,7 @@ namespace OfficeStandIn.Word
                 ref object OpenAndRepair, ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform)
             {
                 string path = Path.GetFullPath((string)FileName);
-                return app.AddDocument(path, ToStory(File.ReadAllText(path)));
+                return app.AddDocument(path, ToStory(WordPdf.IsPdf(path) ? WordPdf.ReadText(path) : File.ReadAllText(path)));
             }
 
             public W.Document Add(ref object Template, ref object NewTemplate, ref object DocumentType, ref object Visible)
@@ -249,7 +250,8 @@ namespace OfficeStandIn.Word
             W.WdExportRange Range, int From, int To, W.WdExportItem Item, bool IncludeDocProps, bool KeepIRM, W.WdExportCreateBookmarks CreateBookmarks,
             bool DocStructureTags, bool BitmapMissingFonts, bool UseISO19005_1, ref object FixedFormatExtClassPtr)
         {
-            Save(OutputFileName);
+            if (ExportFormat == W.WdExportFormat.wdExportFormatPDF) WordPdf.Write(OutputFileName, WordApplication.ToFileText(story.ToString()));
+            else Save(OutputFileName);
         }
     }
 

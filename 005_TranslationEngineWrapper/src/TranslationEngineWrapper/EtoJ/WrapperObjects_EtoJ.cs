@@ -360,7 +360,7 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 try
                 {
-                    var i = nextItem as IDictionaryLookupResultEntry;
+                    var i = nextItem as IxvaNex.IDictionaryLookupResultEntry;
                     if (i != null)
                         LookupResults.Add(i);
                 }
@@ -722,7 +722,7 @@ namespace TranslationEngineWrapper.EtoJ
                     {
                         if (tag.StartsWith("Dictionary_") || tag == "HTML")
                         {
-                            string srcObj = newPrefs.Preference(tag);
+                            string srcObj = newPrefs[tag];
                             if (newPrefs.IsUserDictionaryName(srcObj.ToString())
                                 || newPrefs.IsTechnicalDictionaryName(srcObj.ToString()))
                             {
@@ -766,9 +766,9 @@ namespace TranslationEngineWrapper.EtoJ
                 Guid streamGuid = typeof(ITranslationSource).GUID;
                 // Marshaling the source through a stream gives the engine a proxy it can call from
                 // its own thread.
-                Marshal.ThrowExceptionForHR(NativeMethods.CoMarshalInterThreadInterfaceInStream(ref streamGuid, srcData, ref pStream));
+                Marshal.ThrowExceptionForHR(NativeMethods.CoMarshalInterThreadInterfaceInStream(ref streamGuid, srcData, out pStream));
                 object srcUnk = null;
-                Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, ref srcUnk));
+                Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, out srcUnk));
 
                 try
                 {

@@ -1,0 +1,53 @@
+namespace PowerPoint2010AddIn
+{
+    [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
+    internal sealed partial class Globals
+    {
+        private static ThisAddIn _ThisAddIn;
+
+        private static Microsoft.Office.Tools.Factory _factory;
+
+        private Globals()
+        {
+        }
+
+        internal static ThisAddIn ThisAddIn
+        {
+            get
+            {
+                return _ThisAddIn;
+            }
+            set
+            {
+                if ((_ThisAddIn == null))
+                {
+                    _ThisAddIn = value;
+                }
+                else
+                {
+                    throw new System.NotSupportedException();
+                }
+            }
+        }
+
+        internal static Microsoft.Office.Tools.Factory Factory
+        {
+            get
+            {
+                return _factory;
+            }
+            set
+            {
+                if ((_factory == null))
+                {
+                    _factory = value;
+                }
+                else
+                {
+                    throw new System.NotSupportedException();
+                }
+            }
+        }
+    }
+}
