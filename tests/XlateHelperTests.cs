@@ -98,7 +98,7 @@ namespace Korya.Tests
             ((System.Windows.Forms.Button)dialog.CancelButton).PerformClick();
             Assert.Equal(1, vba.bCancel());
             vba.HideCancelDialog();
-            Assert.Empty(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "cancel test"));
+            Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), f => f.Text == "cancel test");
             vba.ShowCancelDialogNoCancel("cancel test");
             Assert.Equal(0, vba.bCancel());
             vba.HideCancelDialog();
