@@ -245,8 +245,12 @@ namespace Excel2010AddIn
 
                 strJaSrc = fOfficeHelper.GetText(ref Application, ref TargetCell);
 
-                // The cancel dialog Translation shows stays up over the whole range.
-                String translatedTarget = await AddinLib.TranslateAsync(strJaSrc, CancellationToken.None);
+                // This shows the cancel dialog without a window handle. It is shown and hidden
+                // around each single cell.
+                AddinLib.ShowCancelDialog(_dispatcher, IntPtr.Zero);
+                String translatedTarget = await AddinLib.TranslateAsync(strJaSrc, AddinCommonLibrary.CommonLibrary.Token);
+
+                AddinLib.HideCancelDialog(_dispatcher);
 
                 // The four bounds start at 1 and are filled in by CalcTargetTextboxRect through
                 // ref. They then limit the font size chosen for the translated text.
