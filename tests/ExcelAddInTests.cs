@@ -1,8 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
 using Xunit;
+
+using static Korya.Tests.Run;
 
 namespace Korya.Tests
 {
@@ -16,21 +17,12 @@ namespace Korya.Tests
     public class ExcelAddInTests : IClassFixture<TranslationServerFixture>
     {
         private const string SavedChoice = @"Software\DalleTia_Corp\KoryaV28\Addin2007\Excel";
-        /// <summary>The tests' output folder (CodeBase: xunit may run a shadow copy of the tests).</summary>
-        private static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(ExcelAddInTests).Assembly.CodeBase).LocalPath);
 
         /// <summary>Two rows of cells (B2 a number), a rectangle and two text boxes, one empty.</summary>
         private const string Book = "hello\tgood weather\ngood book\t123\n"
             + "#shape\tRectangle\tRect 1\thello world\n"
             + "#shape\tTextBox\tText 1\tgood book\n"
             + "#shape\tTextBox\tText 2\t\n";
-
-        private sealed class Run
-        {
-            public int ExitCode;
-            public string Output;
-            public string Errors;
-        }
 
         /// <summary>Starts from no saved choice: the add-in's default pair, English to Japanese.</summary>
         private static void ForgetSavedChoice()
@@ -40,38 +32,12 @@ namespace Korya.Tests
 
         private static string WriteBook(string text)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "korya-excel-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, "book.tsv");
-            File.WriteAllText(path, text);
-            return path;
+            return WriteFile("korya-excel-", "book.tsv", text);
         }
 
-        /// <summary>mono OfficeHost.exe excel Excel2010AddIn.dll book args…</summary>
         private static Run Excel(string book, params string[] args)
         {
-            string arguments = "\"" + Path.Combine(Bin, "OfficeHost.exe") + "\" excel \"" + Path.Combine(Bin, "Excel2010AddIn.dll") + "\" \"" + book + "\"";
-            foreach (string arg in args)
-                arguments += " \"" + arg + "\"";
-            var info = new ProcessStartInfo("mono", arguments) {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                WorkingDirectory = Bin,
-            };
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process process = Process.Start(info))
-            {
-                var errors = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(120000), "OfficeHost did not finish");
-                return new Run { ExitCode = process.ExitCode, Output = output.Replace("\r\n", "\n"), Errors = errors.Result };
-            }
-        }
-
-        private static void Succeeded(Run run)
-        {
-            Assert.True(run.ExitCode == 0, "OfficeHost failed:\n" + run.Output + run.Errors);
+            return Run.OfficeHost("excel", "Excel2010AddIn.dll", book, args);
         }
 
         [Fact]

@@ -1,8 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
 using Xunit;
+
+using static Korya.Tests.Run;
 
 namespace Korya.Tests
 {
@@ -16,8 +17,6 @@ namespace Korya.Tests
     public class PowerPointAddInTests : IClassFixture<TranslationServerFixture>
     {
         private const string SavedChoice = @"Software\DalleTia_Corp\KoryaV28\Addin2007\PowerPoint";
-        // The tests' output folder (the test assembly itself may run from a shadow copy).
-        private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>Slide 1: a title of two paragraphs; slide 2: a 1x2 table and a group holding an auto shape.</summary>
         private const string Presentation =
@@ -52,13 +51,6 @@ namespace Korya.Tests
             "font\t1\t5\tＭＳ 明朝\n" +
             "end\n";
 
-        private sealed class Run
-        {
-            public int ExitCode;
-            public string Output;
-            public string Errors;
-        }
-
         /// <summary>Starts from no saved choice: the add-in's default pair, English to Japanese.</summary>
         private static void ForgetSavedChoice()
         {
@@ -67,38 +59,12 @@ namespace Korya.Tests
 
         private static string WritePresentation(string text = Presentation)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "korya-ppt-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, "slides.txt");
-            File.WriteAllText(path, text);
-            return path;
+            return WriteFile("korya-ppt-", "slides.txt", text);
         }
 
-        /// <summary>mono OfficeHost.exe powerpoint PowerPoint2010AddIn.dll presentation args…</summary>
         private static Run PowerPoint(string presentation, params string[] args)
         {
-            string arguments = "\"" + Path.Combine(Bin, "OfficeHost.exe") + "\" powerpoint \"" + Path.Combine(Bin, "PowerPoint2010AddIn.dll") + "\" \"" + presentation + "\"";
-            foreach (string arg in args)
-                arguments += " \"" + arg + "\"";
-            var info = new ProcessStartInfo("mono", arguments) {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                WorkingDirectory = Bin,
-            };
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process process = Process.Start(info))
-            {
-                var errors = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(120000), "OfficeHost did not finish");
-                return new Run { ExitCode = process.ExitCode, Output = output.Replace("\r\n", "\n"), Errors = errors.Result };
-            }
-        }
-
-        private static void Succeeded(Run run)
-        {
-            Assert.True(run.ExitCode == 0, "OfficeHost failed:\n" + run.Output + run.Errors);
+            return Run.OfficeHost("powerpoint", "PowerPoint2010AddIn.dll", presentation, args);
         }
 
         [Fact]

@@ -1,10 +1,11 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Microsoft.Office.Core;
 using Microsoft.Win32;
 using OfficeStandIn.Word;
 using Xunit;
+
+using static Korya.Tests.Run;
 
 namespace Korya.Tests
 {
@@ -17,15 +18,6 @@ namespace Korya.Tests
     public class WordAddInTests : IClassFixture<TranslationServerFixture>, IDisposable
     {
         private const string SavedChoice = @"Software\DalleTia_Corp\KoryaV28\Addin2007\Word";
-        // The tests' output folder (the test assembly itself may run from a shadow copy).
-        private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-
-        private sealed class Run
-        {
-            public int ExitCode;
-            public string Output;
-            public string Errors;
-        }
 
         /// <summary>Starts from no saved choice: the add-in's default pair, English to Japanese.</summary>
         private static void ForgetSavedChoice()
@@ -44,38 +36,14 @@ namespace Korya.Tests
 
         private string WriteDocument(string text, string name = "document.txt")
         {
-            string dir = folder = Path.Combine(Path.GetTempPath(), "korya-word-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            File.WriteAllText(path, text);
+            string path = WriteFile("korya-word-", name, text);
+            folder = Path.GetDirectoryName(path);
             return path;
         }
 
-        /// <summary>mono OfficeHost.exe word Word2010AddIn.dll document args…</summary>
         private static Run Word(string document, params string[] args)
         {
-            string arguments = "\"" + Path.Combine(Bin, "OfficeHost.exe") + "\" word \"" + Path.Combine(Bin, "Word2010AddIn.dll") + "\" \"" + document + "\"";
-            foreach (string arg in args)
-                arguments += " \"" + arg + "\"";
-            var info = new ProcessStartInfo("mono", arguments) {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                WorkingDirectory = Bin,
-            };
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process process = Process.Start(info))
-            {
-                var errors = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(120000), "OfficeHost did not finish");
-                return new Run { ExitCode = process.ExitCode, Output = output.Replace("\r\n", "\n"), Errors = errors.Result };
-            }
-        }
-
-        private static void Succeeded(Run run)
-        {
-            Assert.True(run.ExitCode == 0, "OfficeHost failed:\n" + run.Output + run.Errors);
+            return Run.OfficeHost("word", "Word2010AddIn.dll", document, args);
         }
 
         [Fact]
