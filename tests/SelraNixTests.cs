@@ -42,7 +42,10 @@ namespace Korya.Tests
         {
             Assert.Equal("Chinese (Simplified)(&C)", UIStrings.GetLanguageStringMenu("ChineseS", 0, true));
             Assert.Equal(string.Empty, UIStrings.Get_UI_TranslationPair("English-Japanese"));
-            Assert.StartsWith("English", UIStrings.Get_UI_TranslationPair("English to Japanese"));
+            // Every front end creates XlateHelper first; it sets the UI language from the locale.
+            new SolviDex.XlateHelper();
+            Assert.Equal(UILanguageHelper.GetUILanguageFromUserDefaultLCID() == UILanguage.English ? "From English to Japanese" : "EnglishからJapaneseへ",
+                UIStrings.Get_UI_TranslationPair("English to Japanese"));
         }
     }
 }

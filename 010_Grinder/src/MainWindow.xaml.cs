@@ -499,7 +499,7 @@ namespace Grinder
 
                 // 対象ファイルの判定
                 var allowedExts = GetAllowedExtensions();
-                var ext = Path.GetExtension(filePath);
+                var ext = Path.GetExtension(filePath).ToLowerInvariant();
                 // An extension outside the allowed set, which the file dialog's "all files" filter
                 // lets through, is processed as plain text.
                 if (!allowedExts.Contains(ext))

@@ -48,6 +48,7 @@ namespace SolviDex
 
         public XlateHelper()
         {
+            UILanguageMonitor.Instance.SetCurrentLanguage(UILanguageHelper.GetUILanguageFromUserDefaultLCID());
         }
 
         #region Events
