@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 using LanroRel;
 using Microsoft.VisualBasic;
 using SelraNix;
@@ -45,6 +49,54 @@ namespace Korya.Tests
             {
                 http.RemoveUserDictionary(dict);
             }
+        }
+
+        [Fact]
+        public void AStyleSavedThroughIPersistStreamIsLoadedIntoANewEngine()
+        {
+            const string dict = "EngineTestStyle.lpuje";
+            var http = new LVMultiHttp();
+            http.InitJE();
+            http.RemoveUserDictionary(dict);
+            Assert.True(http.CreateUserDictionary(dict));
+            try
+            {
+                http.AddUDEntry("猫型ロボット", "cat robot", dict);
+                var style = (ITranslationPreferences3)Engine("K28JETranslationEngine.TranslationEngine").GetDefaultPreferences();
+                new TranslationPreferencesHelper(style).SetListOfMangledDictionaries(new List<string> { dict, "DalleTia J to E Dictionary.sdje" });
+                var stream = new MemoryIStream();
+                ((IPersistStream)style).Save(stream, true);
+                Assert.Equal(1, ((IPersistStream)style).IsDirty());
+
+                ITranslationEngine3 engine = Engine("K28JETranslationEngine.TranslationEngine");
+                object prefs = engine.GetDefaultPreferences();
+                stream.Position = 0;
+                ((IPersistStream)prefs).Load(stream);
+                engine.Preferences = prefs;
+                Assert.StartsWith("cat robot good", engine.Translate("猫型ロボットは良い。"));
+            }
+            finally
+            {
+                http.RemoveUserDictionary(dict);
+            }
+        }
+
+        /// <summary>
+        /// The stream RegistryHelper hands to IPersistStream (CreateStreamOnHGlobal on Windows), in memory.
+        /// </summary>
+        private sealed class MemoryIStream : MemoryStream, IStream
+        {
+            public void Read(byte[] pv, int cb, IntPtr pcbRead) { int n = base.Read(pv, 0, cb); if (pcbRead != IntPtr.Zero) Marshal.WriteInt32(pcbRead, n); }
+            public void Write(byte[] pv, int cb, IntPtr pcbWritten) { base.Write(pv, 0, cb); if (pcbWritten != IntPtr.Zero) Marshal.WriteInt32(pcbWritten, cb); }
+            public void Seek(long dlibMove, int dwOrigin, IntPtr plibNewPosition) => throw new NotSupportedException();
+            public void SetSize(long libNewSize) => throw new NotSupportedException();
+            public void CopyTo(IStream pstm, long cb, IntPtr pcbRead, IntPtr pcbWritten) => throw new NotSupportedException();
+            public void Commit(int grfCommitFlags) { }
+            public void Revert() => throw new NotSupportedException();
+            public void LockRegion(long libOffset, long cb, int dwLockType) => throw new NotSupportedException();
+            public void UnlockRegion(long libOffset, long cb, int dwLockType) => throw new NotSupportedException();
+            public void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG pstatstg, int grfStatFlag) => throw new NotSupportedException();
+            public void Clone(out IStream ppstm) => throw new NotSupportedException();
         }
 
         [Fact]

@@ -1,8 +1,12 @@
 using SelraNix;
+using SelraNix.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Text;
 
 namespace TranslationEngineWrapper
 {
@@ -10,15 +14,17 @@ namespace TranslationEngineWrapper
 	/// The preferences of an LVMultiHttpTranslationEngine, kept in memory: string values by name.
 	/// The dictionaries are Dictionary_0, Dictionary_1, ... in order (a name, or a file URL); the
 	/// kind of a dictionary is told by its suffix, one of the engine's EngineDefs suffixes given in
-	/// the order system, technical, user, TMA, SEF, pre-edit, post-edit, system TMA.
+	/// the order system, technical, user, TMA, SEF, pre-edit, post-edit, system TMA. A style is
+	/// saved and loaded through IPersistStream.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class LVMultiHttpTranslationPreferences : ITranslationPreferences3
+	public class LVMultiHttpTranslationPreferences : ITranslationPreferences3, IPersistStream
 	{
 		private readonly Dictionary<string, string> fPrefs = new Dictionary<string, string>();
 		private readonly string[] fSuffixes;
 		private uint fChangeCount;
+		private uint fSavedChangeCount;
 
 		public LVMultiHttpTranslationPreferences(string[] dictionarySuffixes)
 		{
@@ -116,6 +122,82 @@ namespace TranslationEngineWrapper
 		public bool IsPostEditDictionaryName(string dictNameOrSuffix) => HasSuffix(dictNameOrSuffix, 6);
 
 		public bool IsSystemTMAName(string dictNameOrSuffix) => HasSuffix(dictNameOrSuffix, 7);
+
+		public void GetClassID(out Guid pClassID)
+		{
+			pClassID = GetType().GUID;
+		}
+
+		/// <summary>
+		/// S_OK (0) when a preference changed since the last load or clearing save, else S_FALSE (1).
+		/// </summary>
+		public int IsDirty()
+		{
+			return fChangeCount != fSavedChangeCount ? 0 : 1;
+		}
+
+		/// <summary>
+		/// Replaces every preference with those of the stream, read as Save writes them.
+		/// </summary>
+		public void Load(IStream pStm)
+		{
+			byte[] size = new byte[4];
+			pStm.Read(size, size.Length, IntPtr.Zero);
+			byte[] data = new byte[BitConverter.ToInt32(size, 0)];
+			pStm.Read(data, data.Length, IntPtr.Zero);
+			var loaded = new Dictionary<string, string>();
+			using (var reader = new BinaryReader(new MemoryStream(data), Encoding.UTF8))
+			{
+				for (int count = reader.ReadInt32(); count > 0; count--)
+				{
+					loaded[reader.ReadString()] = reader.ReadString();
+				}
+			}
+			fPrefs.Clear();
+			foreach (var pref in loaded)
+			{
+				fPrefs[pref.Key] = pref.Value;
+			}
+			IncrementChangeCount();
+			fSavedChangeCount = fChangeCount;
+		}
+
+		public void Save(IStream pStm, bool fClearDirty)
+		{
+			byte[] data = Serialize();
+			pStm.Write(data, data.Length, IntPtr.Zero);
+			if (fClearDirty)
+			{
+				fSavedChangeCount = fChangeCount;
+			}
+		}
+
+		public void GetSizeMax(out long pcbSize)
+		{
+			pcbSize = Serialize().Length;
+		}
+
+		/// <summary>
+		/// The byte count of the rest (4 bytes), then the number of preferences and each tag with its
+		/// value, as a BinaryWriter writes them in UTF-8.
+		/// </summary>
+		private byte[] Serialize()
+		{
+			var buffer = new MemoryStream();
+			using (var writer = new BinaryWriter(buffer, Encoding.UTF8))
+			{
+				writer.Write(0);
+				writer.Write(fPrefs.Count);
+				foreach (var pref in fPrefs)
+				{
+					writer.Write(pref.Key);
+					writer.Write(pref.Value);
+				}
+				writer.Seek(0, SeekOrigin.Begin);
+				writer.Write((int)buffer.Length - 4);
+			}
+			return buffer.ToArray();
+		}
 
 		/// <summary>
 		/// An empty suffix (none of that kind) matches no name.
