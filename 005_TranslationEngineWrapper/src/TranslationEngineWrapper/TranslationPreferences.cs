@@ -145,18 +145,13 @@ namespace TranslationEngineWrapper
 			pStm.Read(size, size.Length, IntPtr.Zero);
 			byte[] data = new byte[BitConverter.ToInt32(size, 0)];
 			pStm.Read(data, data.Length, IntPtr.Zero);
-			var loaded = new Dictionary<string, string>();
+			fPrefs.Clear();
 			using (var reader = new BinaryReader(new MemoryStream(data), Encoding.UTF8))
 			{
 				for (int count = reader.ReadInt32(); count > 0; count--)
 				{
-					loaded[reader.ReadString()] = reader.ReadString();
+					fPrefs[reader.ReadString()] = reader.ReadString();
 				}
-			}
-			fPrefs.Clear();
-			foreach (var pref in loaded)
-			{
-				fPrefs[pref.Key] = pref.Value;
 			}
 			IncrementChangeCount();
 			fSavedChangeCount = fChangeCount;
