@@ -1,4 +1,11 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
 using SelraNix;
+using SelraNix.Interfaces;
+using SelraNix.Utils;
+using TranslationEngineLocator;
 using Xunit;
 
 namespace Korya.Tests
@@ -22,6 +29,47 @@ namespace Korya.Tests
             var names = (object[])locator.GetAllVersionIndependentFullNamesForLanguagePair("Japanese to English", false);
             Assert.Equal("korya2026 j to e translation engine", Assert.Single(names) as string, ignoreCase: true);
             Assert.Empty((object[])locator.GetAllVersionIndependentFullNamesForLanguagePair("French to English", false));
+        }
+
+        [Fact]
+        public void LanguagesComparerFindsEqualNamesEqual()
+        {
+            Assert.Equal(0, TranslationEngineLangsComparer.Instance.Compare("English", "English"));
+            Assert.Equal(0, TranslationEngineLangsComparer.Instance.Compare("Japanese", "Japanese"));
+        }
+
+        [Fact]
+        public void LocatorTakesTheHighestMajorVersionAsLatest()
+        {
+            locator.AllTranslationEngines(false);
+            var engines = (List<object>)typeof(TranslationEngineLocator.TranslationEngineLocator).GetField("engineList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(locator);
+            engines.Clear();
+            foreach (string name in new[] { "Korya2026 E to J Translation Engine 18.0", "Korya2026 E to J Translation Engine 9.0" })
+                engines.Add(new TranslationEngineSpecification(new TranslationEngineSpecInfo { fTopLevelName = name, fTranslationEngineProgID = "K28EJTranslationEngine.TranslationEngine" }));
+            Assert.Equal("18.0", ((ITranslationEngineSpecification)locator.GetLatestForVersionIndependentFullName("Korya2026 E to J Translation Engine")).MajorVersionName);
+        }
+
+        [Fact]
+        public void DataFoldersOfAnotherProductUseItsOwnUserRoot()
+        {
+            const string productKey = @"Software\DalleTia_Corp\KoryaV26";
+            string userRoot = Path.Combine(Path.GetTempPath(), "KoryaV26-user");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(productKey + @"\ProductInfo"))
+                key.SetValue("UserPathRoot", userRoot);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(productKey + @"\ProductInfo"))
+                key.SetValue("UserPathRoot", "KoryaV26");
+            try
+            {
+                Assert.True(DalleTiaDataUtils.CreateDataFolders(System.Environment.SpecialFolder.LocalApplicationData, "Dict", out string path, CNorvevelProductInformation.FolderType.eKorya26));
+                Assert.StartsWith(userRoot, path);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(productKey, false);
+                Registry.LocalMachine.DeleteSubKeyTree(productKey, false);
+                foreach (string dir in Directory.GetDirectories(Path.GetTempPath(), "KoryaV26-user*"))
+                    Directory.Delete(dir, true);
+            }
         }
 
         [Theory]

@@ -57,7 +57,7 @@ namespace SelraNix.Interfaces
 
 		void RenameElement([In][MarshalAs(UnmanagedType.LPWStr)] string pwcsOldName, [In][MarshalAs(UnmanagedType.LPWStr)] string pwcsNewName);
 
-		void SetElementTimes([In][MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In] FILETIME? pctime, [In] FILETIME? patime, [In] FILETIME? pmtime);
+		void SetElementTimes([In][MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In] ref FILETIME pctime, [In] ref FILETIME patime, [In] ref FILETIME pmtime);
 
 		void SetClass([In] ref Guid clsid);
 

@@ -93,11 +93,11 @@ namespace TranslationEngineLocator
         public static TranslationEngineLangsComparer Instance { get { return _instance; } }
 
         /// <summary>
-        /// Returns -1 when both inputs are "English"; callers tolerate this because list entries
-        /// are distinct after dedup.
+        /// English first, then Japanese, then the rest in ordinal order; equal names compare equal.
         /// </summary>
         public int Compare(string x, string y)
         {
+            if (x == y) return 0;
             if (x == "English") return -1;
             if (y == "English") return 1;
             if (x == "Japanese") return -1;

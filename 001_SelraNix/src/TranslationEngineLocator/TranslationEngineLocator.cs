@@ -493,9 +493,8 @@ namespace TranslationEngineLocator
         }
 
         /// <summary>
-        /// Among the engines whose version-independent name matches, the result moves to a later
-        /// entry whenever its FullName differs from the current result. The MajorVersionName
-        /// comparison applies only when both entries share a FullName.
+        /// Among the engines whose version-independent name matches, the one with the highest
+        /// MajorVersionName wins, compared as version numbers (ordinally when either is not one).
         /// </summary>
         object GetLatestForVersionIndependentName(string versionIndependentFullName, List<object> engines)
         {
@@ -509,9 +508,12 @@ namespace TranslationEngineLocator
                     // traced, and the best match found so far is returned.
                     if (nextObject.VersionIndependentFullName.Equals(versionIndependentFullName))
                     {
-                        if (result != null && result.FullName.Equals(nextObject.FullName))
+                        if (result != null)
                         {
-                            if (string.Compare(nextObject.MajorVersionName, result.MajorVersionName, StringComparison.Ordinal) > 0)
+                            Version nextVersion, resultVersion;
+                            if (Version.TryParse(nextObject.MajorVersionName, out nextVersion) && Version.TryParse(result.MajorVersionName, out resultVersion)
+                                ? nextVersion > resultVersion
+                                : string.Compare(nextObject.MajorVersionName, result.MajorVersionName, StringComparison.Ordinal) > 0)
                             {
                                 result = nextObject;
                             }
@@ -816,7 +818,7 @@ namespace TranslationEngineLocator
             string versionIndependentProgId = "K28TranslationEngineLocator.Locator";
             string friendlyName = "Korya2026 TranslationEngineLocator";
 
-            using (RegistryKey classKey = Registry.ClassesRoot.OpenSubKey(key, true))
+            using (RegistryKey classKey = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
             {
                 if (classKey != null)
                 {
@@ -872,7 +874,7 @@ namespace TranslationEngineLocator
         {
             try
             {
-                using (RegistryKey classKey = Registry.ClassesRoot.OpenSubKey(key, true))
+                using (RegistryKey classKey = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                 {
                     classKey?.DeleteValue("VersionIndependentProgID", false);
                 }

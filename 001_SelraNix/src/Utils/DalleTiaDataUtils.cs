@@ -25,7 +25,7 @@ namespace SelraNix.Utils
         public static bool CreateDataFolders(Environment.SpecialFolder folderType, string strDataFolder, out string strResult, CNorvevelProductInformation.FolderType fType = CNorvevelProductInformation.FolderType.eProductDefalut)
         {
             string strUFPath;
-            if (!GetSpecialFolderPath(folderType, out strUFPath))
+            if (!GetSpecialFolderPath(folderType, out strUFPath, fType))
             {
                 strResult = string.Empty;
                 return false;

@@ -83,8 +83,7 @@ namespace SelraNix.Utils
             return result;
         }
         /// <summary>
-        /// The conversion to T still runs when the entry is missing, so value must not be relied on
-        /// when the result is false.
+        /// When the entry is missing, value is default(T) and the result is false.
         /// </summary>
         public static bool LookupNthPref<T>(RegistryInterface prefs, string prefix, int index, out T value)
         {
@@ -92,7 +91,7 @@ namespace SelraNix.Utils
 
             string key = $"{prefix}{index}";
             bool valueExists = prefs.LookupPref(key, out string temp);
-            value = (dynamic)temp;
+            value = valueExists ? (T)(dynamic)temp : default(T);
             return valueExists;
         }
 
@@ -183,7 +182,9 @@ namespace SelraNix.Utils
                             // Passing false means the stream does not free hGlobal; the finally
                             // block frees it after the stream is released.
                             Marshal.ThrowExceptionForHR(CreateStreamOnHGlobal(hGlobal, false, out iStream));
-                            persistStream = (IPersistStream)Marshal.GetObjectForIUnknown(Marshal.GetIUnknownForObject(prefsObj));
+                            IntPtr punk = Marshal.GetIUnknownForObject(prefsObj);
+                            persistStream = (IPersistStream)Marshal.GetObjectForIUnknown(punk);
+                            Marshal.Release(punk);
                             persistStream?.Load(iStream);
                         }
                     }
@@ -270,7 +271,7 @@ namespace SelraNix.Utils
             {
                 // IntPtr.Zero lets the stream allocate and grow its own memory; that memory is
                 // freed when iStream is released, not through hGlobal.
-                Marshal.ThrowExceptionForHR(CreateStreamOnHGlobal(IntPtr.Zero, false, out iStream));
+                Marshal.ThrowExceptionForHR(CreateStreamOnHGlobal(IntPtr.Zero, true, out iStream));
 
                 IntPtr punk = Marshal.GetIUnknownForObject(prefsObj);
                 IPersistStream persistStream = (IPersistStream)Marshal.GetObjectForIUnknown(punk);
@@ -303,7 +304,6 @@ namespace SelraNix.Utils
                     k.SetValue(valueName, data, RegistryValueKind.Binary);
                 }
             }
-            catch { }
             finally
             {
                 if (buffer != IntPtr.Zero)

@@ -118,14 +118,22 @@ namespace SelraNix.Utils {
 
 		public virtual void StorePref(string prefName, string value) {
 			var key = this.GetSectionKey();
-			key.SetValue(prefName, value, RegistryValueKind.String);
-			this.ReleaseSectionKey(key);
+			try {
+				key.SetValue(prefName, value, RegistryValueKind.String);
+			}
+			finally {
+				this.ReleaseSectionKey(key);
+			}
 		}
 
 		public virtual void StorePref(string prefName, int value) {
 			var key = this.GetSectionKey();
-			key.SetValue(prefName, value, RegistryValueKind.DWord);
-			this.ReleaseSectionKey(key);
+			try {
+				key.SetValue(prefName, value, RegistryValueKind.DWord);
+			}
+			finally {
+				this.ReleaseSectionKey(key);
+			}
 		}
 
 		public virtual void StorePref(string prefName, bool value) {
@@ -136,8 +144,12 @@ namespace SelraNix.Utils {
 
 		public virtual void StorePref(string prefName, byte[] data) {
 			var key = GetSectionKey();
-			key.SetValue(prefName, data, RegistryValueKind.Binary);
-			ReleaseSectionKey(key);
+			try {
+				key.SetValue(prefName, data, RegistryValueKind.Binary);
+			}
+			finally {
+				ReleaseSectionKey(key);
+			}
 		}
 
 		public virtual void RemovePref(string prefName) {
