@@ -94,13 +94,13 @@ namespace SolviDex
 
         /// <summary>
         /// Only the useLatest path resolves an engine. In that case it looks up the engine by its
-        /// version-independent name, and the pair and version are not used. With useLatest false
-        /// the result is always null.
+        /// version-independent name, and the pair and version are not used. With useLatest false,
+        /// or with no locator, the result is null.
         /// </summary>
         public static ITranslationEngineSpecification GetEngine(string languagePair, string engine, string version, bool useLatest)
         {
             ITranslationEngineLocator3 locator = MyGetDefaultTranslationEngineLocator();
-            if (useLatest)
+            if (useLatest && locator != null)
             {
                 return locator.GetLatestForVersionIndependentFullName(engine) as ITranslationEngineSpecification;
             }
@@ -296,7 +296,7 @@ namespace SolviDex
 
         /// <summary>
         /// May return null when the locator COM class cannot be created; callers in this class test
-        /// for that only in GetEngine_.
+        /// for that.
         /// </summary>
         public static ITranslationEngineLocator3 MyGetDefaultTranslationEngineLocator()
         {

@@ -27,7 +27,7 @@ namespace SolviDex
         {
             try
             {
-                using (RegistryKey k = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key, true))
+                using (RegistryKey k = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                 {
                     if (k != null)
                         k.DeleteValue("VersionIndependentProgID", false);
