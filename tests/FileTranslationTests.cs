@@ -167,6 +167,27 @@ namespace Korya.Tests
         }
 
         /// <summary>
+        /// A paragraph ending in \r\n (PowerPoint 97-2003): the line feed takes no position, so the
+        /// translations after it get the target font on their own characters.
+        /// </summary>
+        [Fact]
+        public void PowerPointParagraphsAfterALineFeedGetTheTargetFontOnTheirTranslation()
+        {
+            string input = Write("crlf.pptx", "slide\nplaceholder\tBody\tHello world.\\r\\nThis is a good document.\n");
+            string output = Path.Combine(dir, "crlf(日本語).pptx");
+            var progress = new Progress();
+
+            TranslatePowerPoint(input, output, progress);
+
+            Assert.Equal(new[] { true }, progress.DoneCalls);
+            string first = helper.SyncTranslate("Hello world."), second = helper.SyncTranslate("This is a good document.");
+            string[] lines = File.ReadAllLines(output);
+            Assert.Equal("placeholder\tBody\t" + first + "\\r\\n" + second, lines[1]);
+            Assert.Equal(new[] { 1, first.Length, first.Length + 3, second.Length },
+                lines.Skip(2).SelectMany(line => line.Split('\t').Skip(1).Take(2).Select(int.Parse)));
+        }
+
+        /// <summary>
         /// Grinder's PDF steps: SupportPDF turns the PDF into a Word file and names it and the
         /// translated file in fHandleFile, SupportWord translates the one into the other, and
         /// SupportPDF exports the translation as the output PDF; each step ends with Done.

@@ -108,6 +108,16 @@ namespace Korya.Tests
         }
 
         [Fact]
+        public void TranslatesParagraphsAfterALineFeedWithTheTargetFontOnTheirTranslation()
+        {
+            ForgetSavedChoice();
+            // The title's paragraph ends in \r\n (PowerPoint 97-2003): the line feed takes no position.
+            Run run = PowerPoint(WritePresentation("slide\ntextbox\tTitle 1\thello world\\r\\ngood weather\n"), "--select", "slides:1", "OnTranslationOverwrite:K28_Translation1Overwrite");
+            Succeeded(run);
+            Assert.EndsWith("\nslide\ntextbox\tTitle 1\tこんにちは世界\\r\\n良い天気\nfont\t1\t7\tＭＳ 明朝\nfont\t10\t4\tＭＳ 明朝\n", "\n" + run.Output);
+        }
+
+        [Fact]
         public void WithoutASelectionSaysSo()
         {
             ForgetSavedChoice();

@@ -223,15 +223,15 @@ namespace SupportOffice
                                     return xlateTextRange;
 
                                 // The start offset is reduced by the number of extra LF characters
-                                // seen, since PowerPoint's Replace positions do not count them
-                                // while Text does.
+                                // seen, since PowerPoint's Replace and Characters positions do not
+                                // count them while Text does.
                                 thisTextRange.Replace(strSrc, strDst2, (int)i - (int)lCRCount - 1,
                                     Microsoft.Office.Core.MsoTriState.msoFalse,
                                     Microsoft.Office.Core.MsoTriState.msoFalse);
                                 if (lXType == conOverWrite)
-                                    thisTextRange.Characters((int)i, strDst2.Length).Font.Name = m_strDstFont;
+                                    thisTextRange.Characters((int)i - (int)lCRCount, strDst2.Length).Font.Name = m_strDstFont;
                                 else
-                                    thisTextRange.Characters((int)i + strSrc.Length + 1, strDst.Length).Font.Name = m_strDstFont;
+                                    thisTextRange.Characters((int)i - (int)lCRCount + strSrc.Length + 1, strDst.Length).Font.Name = m_strDstFont;
                                 // Shifts the scan end and cursor by the growth of the text, e.g. a
                                 // 5-character run replaced by 8 characters moves both forward by
                                 // 3, so the scan resumes after the new text.
@@ -286,9 +286,9 @@ namespace SupportOffice
                         Microsoft.Office.Core.MsoTriState.msoFalse,
                         Microsoft.Office.Core.MsoTriState.msoFalse);
                     if (lXType == conOverWrite)
-                        thisTextRange.Characters((int)i, strDst2.Length).Font.Name = m_strDstFont;
+                        thisTextRange.Characters((int)i - (int)lCRCount, strDst2.Length).Font.Name = m_strDstFont;
                     else
-                        thisTextRange.Characters((int)i + strSrc.Length + 1, strDst.Length).Font.Name = m_strDstFont;
+                        thisTextRange.Characters((int)i - (int)lCRCount + strSrc.Length + 1, strDst.Length).Font.Name = m_strDstFont;
                 }
                 xlateTextRange = true;
             }

@@ -103,7 +103,7 @@ namespace SupportOffice
         {
             bool bRet = false;
             var ppApplication = g_ppApplication;
-            Presentation ppFileRead;
+            Presentation ppFileRead = null;
 
             try
             {
@@ -149,10 +149,10 @@ namespace SupportOffice
                         wn.Close();
                     }
                     ppFileRead.Close();
+                    ppFileRead = null;
 
-                    // Reopens the saved output in a visible window; with bRet false nothing was
-                    // saved under this name.
-                    if (bOpen)
+                    // Reopens the saved output in a visible window, only when it was saved.
+                    if (bOpen && bRet)
                     {
                         ppApplication.Visible = Microsoft.Office.Core.MsoTriState.msoCTrue;
                         ppFileRead = ppApplication.Presentations.Open(sOutputName,
@@ -172,6 +172,16 @@ namespace SupportOffice
             catch (System.Exception err)
             {
                 SupportCommonModule.AddInErr(err, "TranslatePowerPointDocumet");
+                // The presentation still open when the work failed is closed so it does not stay
+                // in the shared instance.
+                try
+                {
+                    if (ppFileRead != null)
+                        ppFileRead.Close();
+                }
+                catch
+                {
+                }
                 SupportCommonModule.TerminateRalnonoComponent();
                 SupportCommonModule.Done(false);
             }

@@ -437,11 +437,11 @@ namespace PowerPoint2010AddIn
 							thisTextRange.Replace(SrcStr, EnsInsStr, StartPos - LineFeedCount, Core.MsoTriState.msoFalse, Core.MsoTriState.msoFalse);
 							if (!bInsert)
 							{
-								thisTextRange.Characters(StartPos + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
+								thisTextRange.Characters(StartPos - LineFeedCount + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
 							}
 							else
 							{
-								thisTextRange.Characters(StartPos + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
+								thisTextRange.Characters(StartPos - LineFeedCount + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
 							}
 
 							int delta = EnsInsStr.Length - SrcStr.Length;
@@ -500,11 +500,11 @@ namespace PowerPoint2010AddIn
 				thisTextRange.Replace(SrcStr, EnsInsStr, StartPos - LineFeedCount, Core.MsoTriState.msoFalse, Core.MsoTriState.msoFalse);
 				if( !bInsert )
 				{
-					thisTextRange.Characters(StartPos + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
+					thisTextRange.Characters(StartPos - LineFeedCount + 1, EnsInsStr.Length).Font.Name = m_strDstFont;
 				}
 				else
 				{
-					thisTextRange.Characters(StartPos + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
+					thisTextRange.Characters(StartPos - LineFeedCount + SrcStr.Length + 2, DstStr.Length).Font.Name = m_strDstFont;
 				}
 			}
 			return (true);
@@ -647,8 +647,8 @@ namespace PowerPoint2010AddIn
 				}
 				catch
 				{
-					// スライドにシェイプがないとき（シェイプメンバがNULLとなる）
-					;
+					// シェイプの翻訳で例外が起きたときは失敗を返す
+					return (false);
 				}
 			}
 			return (true);
@@ -691,8 +691,15 @@ namespace PowerPoint2010AddIn
                         }
 
                         AddinLib.ShowCancelDialog(dispatcher, hWindow);
-                        bool bResult = await XlateTextRange( WkTextRange, bInsert );
-                        AddinLib.HideCancelDialog(dispatcher);
+                        bool bResult;
+                        try
+                        {
+                            bResult = await XlateTextRange( WkTextRange, bInsert );
+                        }
+                        finally
+                        {
+                            AddinLib.HideCancelDialog(dispatcher);
+                        }
                         if (!bResult)
                         {
                             return (false);
@@ -703,8 +710,15 @@ namespace PowerPoint2010AddIn
                     {
                         PowerPoint.ShapeRange theShapeRange = this.Application.ActiveWindow.Selection.ShapeRange;
                         AddinLib.ShowCancelDialog(dispatcher, hWindow);
-                        bool bResult = await XlateShapeRange(theShapeRange, bInsert);
-                        AddinLib.HideCancelDialog(dispatcher);
+                        bool bResult;
+                        try
+                        {
+                            bResult = await XlateShapeRange(theShapeRange, bInsert);
+                        }
+                        finally
+                        {
+                            AddinLib.HideCancelDialog(dispatcher);
+                        }
                         if (!bResult)
                         {
                             return (false);
@@ -715,8 +729,15 @@ namespace PowerPoint2010AddIn
                     {
                         PowerPoint.SlideRange theSlideRange = this.Application.ActiveWindow.Selection.SlideRange;
                         AddinLib.ShowCancelDialog(dispatcher, hWindow);
-						bool bResult = await XlateSlideRange(theSlideRange, bInsert);
-						AddinLib.HideCancelDialog(dispatcher);
+						bool bResult;
+						try
+						{
+							bResult = await XlateSlideRange(theSlideRange, bInsert);
+						}
+						finally
+						{
+							AddinLib.HideCancelDialog(dispatcher);
+						}
 						if (!bResult)
 						{
 							return (false);

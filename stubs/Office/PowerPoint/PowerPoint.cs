@@ -13,6 +13,8 @@
 //   end
 //   font<TAB>Start<TAB>Length<TAB>Name       the font of characters Start.. (1-based) of the text just before
 // In Text, \r ends a paragraph, \v is a line break, and \n \t \\ stand for line feed, tab, backslash.
+// A paragraph may also end in \r\n, as PowerPoint 97-2003 wrote it: Text holds both characters, but
+// Length and the positions of Characters and Replace count the pair as one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -371,7 +373,10 @@ namespace OfficeStandIn.PowerPoint
         }
     }
 
-    /// <summary>Characters Start.. (0-based) of a text frame; Length -1 runs to the end of the text.</summary>
+    /// <summary>
+    /// Characters Start.. (0-based, in Text) of a text frame; Length -1 runs to the end of the text.
+    /// Length and the positions the members take count a paragraph's \r\n as one character.
+    /// </summary>
     public class TextRange : P.TextRange
     {
         private readonly TextFrame frame;
@@ -385,19 +390,34 @@ namespace OfficeStandIn.PowerPoint
             this.length = length;
         }
 
-        public int Length { get { return length < 0 ? frame.Text.Length - start : length; } }
-        public string Text { get { return frame.Text.Substring(start, Length); } }
-        public object Parent { get { return frame; } }
-        public P.Font Font { get { return new Font(frame, start, Length); } }
+        /// <summary>The range's length in Text.</summary>
+        private int Count { get { return length < 0 ? frame.Text.Length - start : length; } }
 
-        /// <summary>Replaces the first FindWhat after the first After characters of the range; null when there is none.</summary>
+        /// <summary>The index in Text count positions after index: the \n of \r\n takes none.</summary>
+        private int Advance(int index, int count)
+        {
+            string text = frame.Text;
+            for (; count > 0 && index < text.Length; count--) {
+                index++;
+                if (index < text.Length && text[index] == '\n' && text[index - 1] == '\r')
+                    index++;
+            }
+            return index;
+        }
+
+        public int Length { get { return Text.Replace("\r\n", "\r").Length; } }
+        public string Text { get { return frame.Text.Substring(start, Count); } }
+        public object Parent { get { return frame; } }
+        public P.Font Font { get { return new Font(frame, start, Count); } }
+
+        /// <summary>Replaces the first FindWhat after the first After positions of the range; null when there is none.</summary>
         public P.TextRange Replace(string FindWhat, string ReplaceWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse,
             MsoTriState WholeWords = MsoTriState.msoFalse)
         {
             string text = Text;
-            if (After < 0 || After > text.Length)
+            if (After < 0 || After > Length)
                 return null;
-            int at = text.IndexOf(FindWhat, After, MatchCase == MsoTriState.msoFalse ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+            int at = text.IndexOf(FindWhat, Advance(start, After) - start, MatchCase == MsoTriState.msoFalse ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
             if (at < 0)
                 return null;
             frame.Replace(start + at, FindWhat.Length, ReplaceWhat);
@@ -406,12 +426,12 @@ namespace OfficeStandIn.PowerPoint
             return new TextRange(frame, start + at, ReplaceWhat.Length);
         }
 
-        /// <summary>Length characters from Start (1-based, within the range), cut to the range.</summary>
+        /// <summary>Length positions from position Start (1-based, within the range), cut to the range.</summary>
         public P.TextRange Characters(int Start = -1, int Length = -1)
         {
-            int end = start + this.Length;
-            int from = Math.Min(Math.Max(start + Start - 1, start), end);
-            int count = Length < 0 ? end - from : Math.Min(Length, end - from);
+            int end = start + Count;
+            int from = Math.Min(Advance(start, Math.Max(Start - 1, 0)), end);
+            int count = Length < 0 ? end - from : Math.Min(Advance(from, Length), end) - from;
             return new TextRange(frame, from, count);
         }
     }
