@@ -128,6 +128,34 @@ namespace Korya.Tests
             Assert.Equal(expected, File.ReadAllLines(output));
         }
 
+        /// <summary>A translation that can't be saved ends with Done(false).</summary>
+        [Fact]
+        public void WordFileThatCannotBeSavedReportsFailure()
+        {
+            var progress = new Progress();
+            TranslateWord(Write("unsaved.docx", "Hello world.\n"), Path.Combine(dir, "missing", "out.docx"), progress);
+            Assert.Equal(new[] { false }, progress.DoneCalls);
+        }
+
+        /// <summary>Online, SupportWord translates through the helper it is handed, not one from an earlier run.</summary>
+        [Fact]
+        public void OnlineWordFileIsTranslatedByTheHelperHandedIn()
+        {
+            TranslateWord(Write("first.docx", "Hello world.\n"), Path.Combine(dir, "first(日本語).docx"), new Progress());
+            var french = (XlateHelper)Interaction.CreateObject(ProgIDs.kProgID_RalnonoHelperXlateHelper);
+            string input = Write("online.docx", "Hello world.\n"), output = Path.Combine(dir, "online(French).docx");
+            string pair = "English to French", style = "";
+            french.SetEnginePairAndPrefs(pair, style);
+            object progress = new Progress();
+            bool bOpen = false, online = true;
+            var server = (_SupportWordClass)Interaction.CreateObject(ProgIDs.kProgID_SupportWord_SupportWordClass);
+            server.Init();
+            server.TranslateWordDocumet(french, ref input, ref output, ref pair, ref style, ref progress, ref bOpen, ref online);
+            server.Term();
+            Assert.Equal(new[] { true }, ((Progress)progress).DoneCalls);
+            Assert.Equal(new[] { french.SyncTranslate("Hello world.") + " " }, File.ReadAllLines(output));
+        }
+
         [Fact]
         public void ExcelFileIsTranslatedBySupportExcel()
         {

@@ -182,7 +182,7 @@ namespace SupportOffice {
                     // compared case-insensitively. For example, "out.DOCX" gives "DOCX" and maps
                     // to wdFormatXMLDocument. Any other ending, such as ".doc", falls back to
                     // wdFormatDocumentDefault. A name shorter than four characters makes Substring
-                    // throw, and the outer catch swallows that.
+                    // throw, and the outer catch reports that as a failure.
                     string str1 = sOutputName.Substring(sOutputName.Length - 4);
                     WdSaveFormat wdSaveFormat;
                     if (string.Compare(str1, "docx", true) == 0)
@@ -250,6 +250,7 @@ namespace SupportOffice {
                 object missing37 = System.Type.Missing;
                 object missing38 = System.Type.Missing;
                 document19.Close(ref missing36, ref missing37, ref missing38);
+                document1 = null;
 
                 // The saved output is reopened read-only and added to the recent-files list, with
                 // Word made visible, only when the caller asks for it.
@@ -276,9 +277,21 @@ namespace SupportOffice {
                 }
             }
             catch (Exception ex) {
+                // A failure to translate or save is reported as such, and a document still open is
+                // closed without saving, so that Term can quit Word.
+                succeeded = false;
+                m_bNoquit = false;
+                try {
+                    object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
+                    object missing52 = System.Type.Missing;
+                    object missing53 = System.Type.Missing;
+                    document1?.Close(ref saveChanges, ref missing52, ref missing53);
+                }
+                catch (Exception) {
+                }
             }
             finally {
-                // Runs on every path, including the early return for empty names and swallowed
+                // Runs on every path, including the early return for empty names and caught
                 // exceptions, so the close guard is always released and Done always reports the
                 // outcome.
                 m_bNoquit = false;
@@ -329,7 +342,9 @@ namespace SupportOffice {
         [ComUnregisterFunction]
         public static void UnregisterClass(string key) {
             try {
-                using (RegistryKey registryKey = Registry.ClassesRoot.OpenSubKey(key, true))
+                // The key comes with its root, e.g. "HKEY_CLASSES_ROOT\CLSID\{...}"; it is opened
+                // under ClassesRoot without it.
+                using (RegistryKey registryKey = Registry.ClassesRoot.OpenSubKey(key.Substring(key.IndexOf('\\') + 1), true))
                     registryKey?.DeleteValue("VersionIndependentProgID", false);
                 string str1 = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
                 string subkey1 = "K28SupportWord.SupportWordClass." + str1;

@@ -135,12 +135,13 @@ namespace SupportOffice
                 m_nNMTFlag = nNMTFlag;
                 bStatus = true;
                 m_lTranslateType = lType;
-                // With flag 0 the engine pair is read and the helper is used; with flag 1 only the
-                // double-byte settings come from the shared engine pair and preference; other
-                // values change neither and keep the settings from the previous run.
+                // Every flag translates through the helper handed in. With flag 0 the engine pair
+                // is read; with flag 1 only the double-byte settings come from the shared engine
+                // pair and preference; other values change neither and keep the settings from the
+                // previous run.
+                fHelper = xlateHelper as SolviDex.XlateHelper;
                 if (m_nNMTFlag == 0)
                 {
-                    fHelper = xlateHelper as SolviDex.XlateHelper;
                     if (!LoadEngine())
                     {
                         MessageBox.Show(ralnonoMSG1_1 + Environment.NewLine + ralnonoMSG1_2, AddinName,
@@ -189,11 +190,11 @@ namespace SupportOffice
                                     {
                                         foreach (object subShape in wdShape.GroupItems)
                                         {
-                                            if (subShape is Word.Shape shape && shape.Type == MsoShapeType.msoTextBox)
+                                            if (lBlockLen > 0 && subShape is Word.Shape shape && shape.Type == MsoShapeType.msoTextBox)
                                             {
-                                                // Each shape pass overwrites lBlockLen, so only the
-                                                // result of the last shape visited decides the
-                                                // status reported below.
+                                                // A shape pass runs only while every pass before
+                                                // it succeeded, so the first cancel or failure
+                                                // stops the walk and decides the status below.
                                                 lBlockLen = TranslateSentences(wdDocRead, shape.TextFrame.TextRange);
                                             }
                                         }
@@ -212,14 +213,14 @@ namespace SupportOffice
                                                     {
                                                         foreach (object subGroupShape in shape.GroupItems)
                                                         {
-                                                            if (subGroupShape is Word.Shape groupShape && groupShape.Type == MsoShapeType.msoTextBox)
+                                                            if (lBlockLen > 0 && subGroupShape is Word.Shape groupShape && groupShape.Type == MsoShapeType.msoTextBox)
                                                             {
                                                                 lBlockLen = TranslateSentences(wdDocRead, groupShape.TextFrame.TextRange);
                                                             }
                                                         }
                                                     }
                                                 }
-                                                else if (shape.TextFrame.HasText == -1)
+                                                else if (lBlockLen > 0 && shape.TextFrame.HasText == -1)
                                                 {
                                                     lBlockLen = TranslateSentences(wdDocRead, shape.TextFrame.TextRange);
                                                 }
@@ -229,7 +230,7 @@ namespace SupportOffice
                                     break;
 
                                 default:
-                                    if (wdShape.TextFrame.HasText == -1)
+                                    if (lBlockLen > 0 && wdShape.TextFrame.HasText == -1)
                                     {
                                         lBlockLen = TranslateSentences(wdDocRead, wdShape.TextFrame.TextRange);
                                     }
