@@ -36,7 +36,7 @@ namespace TranslationEnvManager
         /// </summary>
         enum SYSKIND
         {
-            SYS_WIN32 = 1, SYS_WIN64 = 2
+            SYS_WIN32 = 1, SYS_WIN64 = 3
         }
 
         // regsvr32 相当

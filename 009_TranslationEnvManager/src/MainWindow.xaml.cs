@@ -257,8 +257,9 @@ namespace TranslationEnvManager
                 };
 
                 // Engine styles are written before the preferences, so the stored flags follow the
-                // rebuilt styles.
-                SetEnginesStyle(engines, tdPack, useTd, useUd);
+                // rebuilt styles; when the styles could not be written the flags stay as they were.
+                if (!SetEnginesStyle(engines, tdPack, useTd, useUd))
+                    return;
 
                 using (var prefs = new LVPrefsFile_TranslationEnginePrefs())
                 {

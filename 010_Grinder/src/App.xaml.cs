@@ -23,7 +23,7 @@ namespace Grinder
 
         enum SYSKIND
         {
-            SYS_WIN32 = 1, SYS_WIN64 = 2
+            SYS_WIN32 = 1, SYS_WIN64 = 3
         }
 
         /// <summary>

@@ -66,17 +66,14 @@ namespace Grinder
             {
                 var prevSrcLang = Properties.Settings.Default.SourceLanguage;
                 var prevTrgLang = Properties.Settings.Default.TargetLanguage;
-                // A saved source language missing from the current list means the available
-                // engines have changed. The first source and second target entries are used
-                // instead, which needs at least two entries in each list; the enclosing check
+                // A saved source or target language missing from the current list means the
+                // available engines have changed. The first source and second target entries are
+                // used instead, which needs at least two entries in each list; the enclosing check
                 // ensures that. If fewer than two exist, the link Tags stay null.
-                if (!fSourceLanguages.Any(x => x.Item1 == prevSrcLang))
+                if (!fSourceLanguages.Any(x => x.Item1 == prevSrcLang) || !fTargetLanguages.Any(x => x.Item1 == prevTrgLang))
                 {
                     // 翻訳環境が変わっていた場合
                     prevSrcLang = fSourceLanguages[0].Item1;
-                    // This takes effect only when the saved source language is unknown. A saved
-                    // target that is missing while the source is still valid would make First
-                    // throw in UpdateTargetLangUI.
                     prevTrgLang = fTargetLanguages[1].Item1;
                 }
                 UpdateSourceLangUI(prevSrcLang);
@@ -679,6 +676,8 @@ namespace Grinder
                 }
 
                 // ヘルパースレッドのブロック待ち回避用待機ハンドルの用意
+                // The previous step's event has been signalled and is closed before the next one.
+                NativeMethods.CloseHandle(fwaitForBlockingXlateEvent);
                 fwaitForBlockingXlateEvent = NativeMethods.CreateEvent(IntPtr.Zero, false, false, null);
                 if (fwaitForBlockingXlateEvent == IntPtr.Zero)
                 {
@@ -701,6 +700,7 @@ namespace Grinder
                 }
 
                 // ヘルパースレッドのブロック待ち回避用待機ハンドルの用意
+                NativeMethods.CloseHandle(fwaitForBlockingXlateEvent);
                 fwaitForBlockingXlateEvent = NativeMethods.CreateEvent(IntPtr.Zero, false, false, null);
                 if (fwaitForBlockingXlateEvent == IntPtr.Zero)
                 {
@@ -806,6 +806,7 @@ namespace Grinder
             // the bar is approximate. Files of 2 GB or more overflow the cast.
             progress.NoteTotalSize((int)fileSizeBytes);
 
+            bool bTranslated = false;
             try
             {
                 using (var reader = new System.IO.StreamReader(filePath, DetectEncoding(filePath)))
@@ -826,12 +827,11 @@ namespace Grinder
                         token.ThrowIfCancellationRequested();
                     }
                 }
+                bTranslated = true;
             }
             catch(OperationCanceledException)
             {
-                // Done(false) is reported on cancel, and then finally also calls Done(true). The
-                // progress object therefore receives both calls.
-                progress.Done(false);
+                // A cancel is reported as Done(false) once, by finally.
                 throw;
             }
             catch (Exception)
@@ -841,7 +841,7 @@ namespace Grinder
             finally
             {
                 //進捗状況
-                progress.Done(true);
+                progress.Done(bTranslated);
             }
         }
         private static string ReadAllTextWithGuessEncoding(string path)
