@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
+using System.Threading.Tasks;
 using LanroRel;
 using Microsoft.VisualBasic;
 using SelraNix;
@@ -105,6 +106,22 @@ namespace Korya.Tests
             Assert.Equal("今日天気です良い。", Engine("K28EJTranslationEngine.TranslationEngine").Translate("today the weather is good."));
             Assert.Equal("你好世界。", Engine("K28ECsTranslationEngine.TranslationEngine").Translate("hello world."));
             Assert.Equal("bonjour monde.", Engine("K28EFTranslationEngine.TranslationEngine").Translate("hello world."));
+        }
+
+        [Fact]
+        public void StatusPollsKeepNoConnectionsOpenAndAMessageToAWorkerWithNoPipeReturns()
+        {
+            var http = new LVMultiHttp();
+            int openFiles = Directory.GetFiles("/proc/self/fd").Length;
+            for (int i = 0; i < 20; i++)
+            {
+                Assert.True(http.GetEngineStatus().GetAwaiter().GetResult());
+            }
+            Assert.InRange(Directory.GetFiles("/proc/self/fd").Length - openFiles, int.MinValue, 5);
+
+            // No worker serves the pipe here.
+            Task<Exception> send = Task.Run(() => Record.Exception(() => new PipeClientHelper("StartNMT")));
+            Assert.True(send.Wait(TimeSpan.FromSeconds(20)));
         }
 
         [Fact]

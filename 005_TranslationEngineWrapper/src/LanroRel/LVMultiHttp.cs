@@ -137,13 +137,12 @@ namespace LanroRel
 
             // ポーリングでステータスを監視
             string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-            HttpClient client = new HttpClient();
 
             while (true)
             {
                 try
                 {
-                    string response = await client.GetStringAsync(statusUrl);
+                    string response = await httpClient.GetStringAsync(statusUrl);
                     Console.WriteLine($"ステータス: {response}");
 
                     // Status "2" counts as started. StopTranslationEngine waits for "0" instead.
@@ -179,13 +178,12 @@ namespace LanroRel
 
             // ポーリングでステータスを監視
             string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-            HttpClient client = new HttpClient();
 
             while (true)
             {
                 try
                 {
-                    string response = await client.GetStringAsync(statusUrl);
+                    string response = await httpClient.GetStringAsync(statusUrl);
                     Console.WriteLine($"ステータス: {response}");
 
                     // Status: 0 (STOP)
@@ -210,9 +208,8 @@ namespace LanroRel
             try
             {
                 string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-                HttpClient client = new HttpClient();
 
-                string response = await client.GetStringAsync(statusUrl);
+                string response = await httpClient.GetStringAsync(statusUrl);
                 // Only "2" means ready. Any other value, or an unreachable server, returns false.
                 if (response.Trim() == "2")
                 {

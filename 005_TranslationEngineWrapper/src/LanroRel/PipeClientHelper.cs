@@ -9,6 +9,7 @@ namespace LanroRel
 	public class PipeClientHelper
 	{
 		public static readonly string IPC_PIPESERVER_NAME = "KoryaV28K28pipeserver";
+		public static readonly int IPC_CONNECT_TIMEOUT = 5000;	// ミリ秒
 
 		public PipeClientHelper(string message)
 		{
@@ -21,7 +22,7 @@ namespace LanroRel
 			{
 				using (var client = new NamedPipeClientStream(".", IPC_PIPESERVER_NAME, PipeDirection.Out))
 				{
-					client.Connect();
+					client.Connect(IPC_CONNECT_TIMEOUT);
 
 					using (var sw = new StreamWriter(client, Encoding.UTF8))
 					{
@@ -33,6 +34,7 @@ namespace LanroRel
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 	}
