@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Threading;
@@ -199,6 +200,7 @@ namespace LanroRel {
 
                             // デシリアライズして辞書に変換
                             BinaryFormatter formatter = new BinaryFormatter();
+                            formatter.Binder = new GlossaryBinder();
                             dict = (Dictionary<string, string>)formatter.Deserialize(decryptedStream);
                             return dict;
                         }
@@ -207,8 +209,25 @@ namespace LanroRel {
             }
             catch (Exception)
             {
-                return dict;
+                throw;
             }
+        }
+    }
+
+    //  Glossary files hold a Dictionary<string, string>: only the types it is written with are read.
+    sealed class GlossaryBinder : SerializationBinder {
+        private static readonly Type[] glossaryTypes = { typeof(Dictionary<string, string>), typeof(KeyValuePair<string, string>), EqualityComparer<string>.Default.GetType() };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (Type type in glossaryTypes)
+            {
+                if (type.FullName == typeName)
+                {
+                    return type;
+                }
+            }
+            throw new SerializationException("Unexpected type in a glossary file: " + typeName);
         }
     }
 

@@ -532,9 +532,9 @@ namespace LanroRel
                         {
                             Ekey = pair[0];
                             Vtrans = pair[1];
-                            // Keys and values are inserted without JSON escaping, so a quote or
-                            // backslash in an entry makes the dictionary JSON invalid.
-                            jDicBuilder.AppendFormat("\"{0}\":\"{1}\",", Ekey, Vtrans);
+                            // Keys and values are JSON-escaped, so a quote or backslash in an entry
+                            // keeps the dictionary JSON valid.
+                            jDicBuilder.AppendFormat("\"{0}\":\"{1}\",", HttpUtility.JavaScriptStringEncode(Ekey), HttpUtility.JavaScriptStringEncode(Vtrans));
 
                         }
                     }
@@ -761,6 +761,7 @@ namespace LanroRel
                 string output = process.StandardOutput.ReadToEnd();
                 string error = process.StandardError.ReadToEnd();
                 process.WaitForExit();
+                process.Dispose();
 
                 // 結果の表示
                 Console.WriteLine("標準出力:");
@@ -940,8 +941,7 @@ namespace LanroRel
             var entries = fileHelper.LoadEncryptedDictionaryFromFile(UDicFullPath);
 
             // Multi-line input deletes line pairs. Each line is removed only when its key maps to
-            // that exact translation. If fTranslation has fewer lines than fSource, the index goes
-            // past its end.
+            // that exact translation. A source line with no translation line is kept.
             if (fSource.Contains("\r\n"))
             {
                 string spStr = "\r\n";
@@ -953,7 +953,7 @@ namespace LanroRel
                     var sourceArray = fSourceArray[i];
                     if (!string.IsNullOrWhiteSpace(sourceArray))
                     {
-                        var translationArray = fTranslationArray[i];
+                        var translationArray = i < fTranslationArray.Length ? fTranslationArray[i] : null;
                         if (entries.ContainsKey(sourceArray) && entries[sourceArray] == translationArray)
                         {
                             entries.Remove(sourceArray);
@@ -1401,7 +1401,7 @@ namespace LanroRel
             input = input.Replace("&apos;", "'");
             input = input.Replace(" ' s", "'s");
             input = input.Replace("&lt;", "<");
-            input = input.Replace("&lt;", "<");
+            input = input.Replace("&gt;", ">");
             // &amp; is decoded last so that "&amp;lt;" becomes "&lt;" rather than "<".
             input = input.Replace("&amp;", "&");
             return input;

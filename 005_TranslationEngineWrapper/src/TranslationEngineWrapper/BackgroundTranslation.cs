@@ -49,7 +49,10 @@ namespace TranslationEngineWrapper
 				if (fTranslationThread != null)
 				{
 					fTranslationThread.Terminate();
-					fTranslationThread.WaitTilDone();
+					if (disposing)
+					{
+						fTranslationThread.WaitTilDone();
+					}
 					fTranslationThread.Dispose();
 					fTranslationThread = null;
 				}
@@ -90,6 +93,12 @@ namespace TranslationEngineWrapper
 		{
 			try
 			{
+				if (fTranslationThread != null)
+				{
+					fTranslationThread.Terminate();
+					fTranslationThread.WaitTilDone();
+					fTranslationThread.Dispose();
+				}
 				fTranslationThread = new TranslationThread(translationPreferences, translationSource, translationSink, translationProgress, oldEngineHelper);
 			}
 			catch (COMException ex)

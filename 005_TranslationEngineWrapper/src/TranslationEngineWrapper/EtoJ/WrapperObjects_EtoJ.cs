@@ -115,8 +115,7 @@ namespace TranslationEngineWrapper.EtoJ
             List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = this.Lookup(newText, newRefineOn, newMode, newPos);
             if (resultEntries != null)
             {
-                // Cleared only when the lookup ran, so on a null result the caller's dictionary
-                // keeps its old contents while true is still returned.
+                // Cleared only when the lookup ran; on a null result false is returned.
                 entries.Clear();
                 foreach (MyTranslationEngineLib.IDictionaryLookupResultEntry entry in resultEntries)
                 {
@@ -126,13 +125,12 @@ namespace TranslationEngineWrapper.EtoJ
                     // Entries with no source or no target form are skipped.
                     if (srcWord != null && trgWord != null)
                     {
-                        // Add throws on a duplicate source word, so two entries with the same
-                        // first source form end this method with an exception.
-                        entries.Add(srcWord, trgWord);
+                        // Two entries with the same first source form keep the last one.
+                        entries[srcWord] = trgWord;
                     }
                 }
             }
-            return true;
+            return resultEntries != null;
         }
 
         /// <summary>
@@ -176,7 +174,8 @@ namespace TranslationEngineWrapper.EtoJ
                 throw new System.Runtime.InteropServices.COMException("Translation wait failed", E_FAIL);
             }
 
-            // The event handle is left open on success and replaced by the next lookup.
+            NativeMethods.CloseHandle(this.fwaitForBlockingXlateEvent);
+            this.fwaitForBlockingXlateEvent = IntPtr.Zero;
             return newResultCallback.LookupResults;
         }
 
@@ -219,8 +218,8 @@ namespace TranslationEngineWrapper.EtoJ
 
         /// <summary>
         /// Adds or replaces a noun entry in dictName. An existing exact source match is used as the
-        /// entry to replace; when none exists the entry is added. Validation and update failures
-        /// are swallowed, so the caller gets no error.
+        /// entry to replace; when none exists the entry is added. A validation or update call that
+        /// fails throws to the caller.
         /// </summary>
         public void AddUDEntry(string source, string translation, string dictName)
         {
@@ -284,7 +283,7 @@ namespace TranslationEngineWrapper.EtoJ
                     norvevelUDDict.UpdateEntry(dictName, oldEntry, newEntry, null);
                 }
             }
-            catch {; }
+            catch { throw; }
 
 
         }
@@ -326,7 +325,7 @@ namespace TranslationEngineWrapper.EtoJ
                 norvevelUDDict.UpdateEntry(dictName, oldEntry, newEntry, null);
 
             }
-            catch {; }
+            catch { throw; }
 
         }
 
@@ -762,16 +761,16 @@ namespace TranslationEngineWrapper.EtoJ
 
                 IntPtr pStream = IntPtr.Zero;
 
-                //stream
-                Guid streamGuid = typeof(ITranslationSource).GUID;
-                // Marshaling the source through a stream gives the engine a proxy it can call from
-                // its own thread.
-                Marshal.ThrowExceptionForHR(NativeMethods.CoMarshalInterThreadInterfaceInStream(ref streamGuid, srcData, out pStream));
-                object srcUnk = null;
-                Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, out srcUnk));
-
                 try
                 {
+                    //stream
+                    Guid streamGuid = typeof(ITranslationSource).GUID;
+                    // Marshaling the source through a stream gives the engine a proxy it can call from
+                    // its own thread.
+                    Marshal.ThrowExceptionForHR(NativeMethods.CoMarshalInterThreadInterfaceInStream(ref streamGuid, srcData, out pStream));
+                    object srcUnk = null;
+                    Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, out srcUnk));
+
                     object nextTask = norvevelEJEngine.StartTranslation(srcUnk, trgData, progress, null);
                     if (nextTask == null)
                     {
@@ -796,6 +795,11 @@ namespace TranslationEngineWrapper.EtoJ
                 }
                 catch
                 {
+                    if (this.fwaitForBlockingXlateEvent != IntPtr.Zero)
+                    {
+                        NativeMethods.CloseHandle(this.fwaitForBlockingXlateEvent);
+                        this.fwaitForBlockingXlateEvent = IntPtr.Zero;
+                    }
                     throw;
                 }
             }
