@@ -137,10 +137,11 @@ namespace Korya.Tests
                 http.AddUDEntry("青い鳥", "bluebird", dict);
                 http.ImportEntries(dict, "東京特許\tTokyo Patent\r\n赤い花\tred flower");
                 http.UpdateEntry("青い鳥", "bluebird", "青い鳥", "blue bird", dict);
+                http.AddUDEntry("東京特許", "Tokyo Patent Office", dict);
                 http.DeleteUDEntry("赤い花", "red flower", dict);
                 string export = http.DoExport(dict);
                 Assert.Contains("青い鳥\tblue bird", export);
-                Assert.Contains("東京特許\tTokyo Patent", export);
+                Assert.Contains("東京特許\tTokyo Patent Office", export);
                 Assert.DoesNotContain("赤い花", export);
 
                 var entries = new Dictionary<string, string>();

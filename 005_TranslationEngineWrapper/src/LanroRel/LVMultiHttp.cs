@@ -870,10 +870,7 @@ namespace LanroRel
                 //존재하는 키인 경우 (이전값이 변경되지 않았으므로 삭제)
                 entries.Remove(fSource);
             }
-            else
-            {
-                entries.Add(fSource, fTranslation);
-            }
+            entries.Add(fSource, fTranslation);
 
 
 
