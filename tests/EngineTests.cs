@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
+using System.Threading.Tasks;
 using LanroRel;
 using Microsoft.VisualBasic;
 using SelraNix;
@@ -108,6 +109,22 @@ namespace Korya.Tests
         }
 
         [Fact]
+        public void StatusPollsKeepNoConnectionsOpenAndAMessageToAWorkerWithNoPipeReturns()
+        {
+            var http = new LVMultiHttp();
+            int openFiles = Directory.GetFiles("/proc/self/fd").Length;
+            for (int i = 0; i < 20; i++)
+            {
+                Assert.True(http.GetEngineStatus().GetAwaiter().GetResult());
+            }
+            Assert.InRange(Directory.GetFiles("/proc/self/fd").Length - openFiles, int.MinValue, 5);
+
+            // No worker serves the pipe here.
+            Task<Exception> send = Task.Run(() => Record.Exception(() => new PipeClientHelper("StartNMT")));
+            Assert.True(send.Wait(TimeSpan.FromSeconds(20)));
+        }
+
+        [Fact]
         public void UserDictionaryEntriesAreAddedUpdatedImportedExportedAndDeleted()
         {
             const string dict = "EngineTestEntries.lpuje";
@@ -120,10 +137,11 @@ namespace Korya.Tests
                 http.AddUDEntry("青い鳥", "bluebird", dict);
                 http.ImportEntries(dict, "東京特許\tTokyo Patent\r\n赤い花\tred flower");
                 http.UpdateEntry("青い鳥", "bluebird", "青い鳥", "blue bird", dict);
+                http.AddUDEntry("東京特許", "Tokyo Patent Office", dict);
                 http.DeleteUDEntry("赤い花", "red flower", dict);
                 string export = http.DoExport(dict);
                 Assert.Contains("青い鳥\tblue bird", export);
-                Assert.Contains("東京特許\tTokyo Patent", export);
+                Assert.Contains("東京特許\tTokyo Patent Office", export);
                 Assert.DoesNotContain("赤い花", export);
 
                 var entries = new Dictionary<string, string>();

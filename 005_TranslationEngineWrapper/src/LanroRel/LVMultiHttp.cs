@@ -137,13 +137,12 @@ namespace LanroRel
 
             // ポーリングでステータスを監視
             string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-            HttpClient client = new HttpClient();
 
             while (true)
             {
                 try
                 {
-                    string response = await client.GetStringAsync(statusUrl);
+                    string response = await httpClient.GetStringAsync(statusUrl);
                     Console.WriteLine($"ステータス: {response}");
 
                     // Status "2" counts as started. StopTranslationEngine waits for "0" instead.
@@ -179,13 +178,12 @@ namespace LanroRel
 
             // ポーリングでステータスを監視
             string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-            HttpClient client = new HttpClient();
 
             while (true)
             {
                 try
                 {
-                    string response = await client.GetStringAsync(statusUrl);
+                    string response = await httpClient.GetStringAsync(statusUrl);
                     Console.WriteLine($"ステータス: {response}");
 
                     // Status: 0 (STOP)
@@ -210,9 +208,8 @@ namespace LanroRel
             try
             {
                 string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
-                HttpClient client = new HttpClient();
 
-                string response = await client.GetStringAsync(statusUrl);
+                string response = await httpClient.GetStringAsync(statusUrl);
                 // Only "2" means ready. Any other value, or an unreachable server, returns false.
                 if (response.Trim() == "2")
                 {
@@ -535,9 +532,9 @@ namespace LanroRel
                         {
                             Ekey = pair[0];
                             Vtrans = pair[1];
-                            // Keys and values are inserted without JSON escaping, so a quote or
-                            // backslash in an entry makes the dictionary JSON invalid.
-                            jDicBuilder.AppendFormat("\"{0}\":\"{1}\",", Ekey, Vtrans);
+                            // Keys and values are JSON-escaped, so a quote or backslash in an entry
+                            // keeps the dictionary JSON valid.
+                            jDicBuilder.AppendFormat("\"{0}\":\"{1}\",", HttpUtility.JavaScriptStringEncode(Ekey), HttpUtility.JavaScriptStringEncode(Vtrans));
 
                         }
                     }
@@ -764,6 +761,7 @@ namespace LanroRel
                 string output = process.StandardOutput.ReadToEnd();
                 string error = process.StandardError.ReadToEnd();
                 process.WaitForExit();
+                process.Dispose();
 
                 // 結果の表示
                 Console.WriteLine("標準出力:");
@@ -872,10 +870,7 @@ namespace LanroRel
                 //존재하는 키인 경우 (이전값이 변경되지 않았으므로 삭제)
                 entries.Remove(fSource);
             }
-            else
-            {
-                entries.Add(fSource, fTranslation);
-            }
+            entries.Add(fSource, fTranslation);
 
 
 
@@ -943,8 +938,7 @@ namespace LanroRel
             var entries = fileHelper.LoadEncryptedDictionaryFromFile(UDicFullPath);
 
             // Multi-line input deletes line pairs. Each line is removed only when its key maps to
-            // that exact translation. If fTranslation has fewer lines than fSource, the index goes
-            // past its end.
+            // that exact translation. A source line with no translation line is kept.
             if (fSource.Contains("\r\n"))
             {
                 string spStr = "\r\n";
@@ -956,7 +950,7 @@ namespace LanroRel
                     var sourceArray = fSourceArray[i];
                     if (!string.IsNullOrWhiteSpace(sourceArray))
                     {
-                        var translationArray = fTranslationArray[i];
+                        var translationArray = i < fTranslationArray.Length ? fTranslationArray[i] : null;
                         if (entries.ContainsKey(sourceArray) && entries[sourceArray] == translationArray)
                         {
                             entries.Remove(sourceArray);
@@ -1404,7 +1398,7 @@ namespace LanroRel
             input = input.Replace("&apos;", "'");
             input = input.Replace(" ' s", "'s");
             input = input.Replace("&lt;", "<");
-            input = input.Replace("&lt;", "<");
+            input = input.Replace("&gt;", ">");
             // &amp; is decoded last so that "&amp;lt;" becomes "&lt;" rather than "<".
             input = input.Replace("&amp;", "&");
             return input;
