@@ -147,6 +147,40 @@ namespace Korya.Tests
             Assert.Contains("天気", rows[0]);
         }
 
+        /// <summary>Numbers (dates too, which Excel holds as numbers) and formulas are not text: they keep their value and font.</summary>
+        [Fact]
+        public void ExcelNumbersAndFormulasAreKept()
+        {
+            string input = Write("figures.xlsx", "Good weather.\t1.5\t=\"good book\"\n");
+            string output = Path.Combine(dir, "figures(日本語).xlsx");
+            var progress = new Progress();
+
+            TranslateExcel(input, output, progress);
+
+            Assert.Equal(new[] { true }, progress.DoneCalls);
+            string[] lines = File.ReadAllLines(output);
+            Assert.Equal(helper.SyncTranslate("Good weather.") + "\t1.5\t=\"good book\"", lines[0]);
+            Assert.Equal(new[] { "#font\tA1" }, lines.Skip(1).Select(line => line.Substring(0, line.LastIndexOf('\t'))));
+        }
+
+        /// <summary>A save that fails ends with Done(false) and leaves no workbook open in the server's Excel.</summary>
+        [Fact]
+        public void ExcelFailedSaveClosesTheWorkbook()
+        {
+            var server = (SupportExcelClass)Interaction.CreateObject(ProgIDs.kProgID_SupportExcel_SupportExcelClass);
+            string input = Write("unsaved.xlsx", "Hello world.\n"), output = Path.Combine(dir, "missing", "out.xlsx");
+            string pair = Pair, style = "";
+            var progress = new Progress();
+            object objProgress = progress;
+            bool bOpen = false, online = false;
+            server.Init();
+            server.TranslateExcelDocumet(helper, ref input, ref output, ref pair, ref style, ref objProgress, ref bOpen, ref online);
+            dynamic excel = typeof(SupportExcelClass).GetField("g_exApplication", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+            Assert.Null(excel.ActiveWorkbook);
+            server.Term();
+            Assert.Equal(new[] { false }, progress.DoneCalls);
+        }
+
         [Fact]
         public void PowerPointFileIsTranslatedBySupportPPT()
         {

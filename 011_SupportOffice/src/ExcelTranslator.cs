@@ -114,16 +114,15 @@ namespace SupportOffice
         }
 
         /// <summary>
-        /// Replaces a cell's text with its translation and sets the target font. Empty cells are
-        /// left untouched. Value2 is converted with ToString, so numbers are sent for translation
-        /// as text too. An error is reported and still returns true, so the walk goes on to the
-        /// next cell.
+        /// Replaces a cell's text with its translation and sets the target font. Empty cells,
+        /// numbers (dates too), other values that are not text, and formulas are left untouched.
+        /// An error is reported and still returns true, so the walk goes on to the next cell.
         /// </summary>
         public static bool OneTranslate(Range TargetCell, long lXType, int nNMTFlag)
         {
             try
             {
-                if (TargetCell.Value2 != null && TargetCell.Value2.ToString() != "")
+                if (TargetCell.Value2 is string && TargetCell.Value2.ToString() != "" && !(bool)TargetCell.HasFormula)
                 {
                     string strBefore = TargetCell.Value2.ToString();
                     TargetCell.Value2 = SupportCommonModule.SyncTranslate(strBefore,
@@ -145,8 +144,8 @@ namespace SupportOffice
 
         /// <summary>
         /// Finds the 1-based bounds of a range from its R1C1 address. For "R2C1:R10C5" it gives
-        /// start (2,1) and end (10,5). If anything throws, the ref values keep whatever the caller
-        /// passed in.
+        /// start (2,1) and end (10,5). If anything throws, the error goes to the caller, so a sheet
+        /// whose bounds can't be read isn't walked with another sheet's bounds.
         /// </summary>
         public static void RangeRect(Range oneRange, ref double dStRow, ref double dStColumn, ref double dEdRow, ref double dEdColumn)
         {
@@ -218,6 +217,7 @@ namespace SupportOffice
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

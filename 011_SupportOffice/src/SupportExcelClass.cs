@@ -90,6 +90,8 @@ namespace SupportOffice
         [System.Runtime.InteropServices.DispId(1610809347)]
 		public void TranslateExcelDocumet(object xlateHelper, ref string sInputName, ref string sOutputName, ref string sEnginePair, ref string sEnginePref, ref object pProgress, ref bool bOpen, ref bool bOnline)
 		{
+			// Declared before the try so that a failure can close the workbooks it left open.
+			Workbook oBook = null, tempBook = null;
 			try
 			{
 				SupportCommonModule.SetProgressObject(pProgress);
@@ -119,7 +121,7 @@ namespace SupportOffice
 				Microsoft.Office.Interop.Excel.Application objApp = g_exApplication;
 
 				//入力ファイルの文字数を求める
-				Workbook oBook = objApp.Workbooks.Open(sInputName, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+				oBook = objApp.Workbooks.Open(sInputName, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
 				Sheets sheets = oBook.Worksheets;
 				
 				Worksheet oSheets;
@@ -163,7 +165,7 @@ namespace SupportOffice
 					// A new workbook from the worksheet template starts with one sheet. Sheet N of
 					// the input is pasted into sheet N here, and sheets are added at the end while
 					// the new workbook has fewer than the input.
-					Workbook tempBook = objApp.Workbooks.Add(XlWBATemplate.xlWBATWorksheet);
+					tempBook = objApp.Workbooks.Add(XlWBATemplate.xlWBATWorksheet);
 
 					Sheets tempSheets = tempBook.Worksheets;
 
@@ -280,6 +282,22 @@ namespace SupportOffice
 			}
 			catch (Exception ex)
 			{
+				// The workbooks still open are closed without saving, so the hidden Excel keeps no
+				// file locked; a close that fails too doesn't stop the end below.
+				try
+				{
+					if (oBook != null)
+					{
+						((_Workbook)oBook).Close(false, System.Type.Missing, System.Type.Missing);
+					}
+					if (tempBook != null)
+					{
+						((_Workbook)tempBook).Close(false, System.Type.Missing, System.Type.Missing);
+					}
+				}
+				catch
+				{
+				}
 				// A file that fails still ends the job for the caller's progress object.
 				SupportCommonModule.TerminateRalnonoComponent();
 				SupportCommonModule.Done(false);

@@ -6,8 +6,9 @@
 //
 // File format (whatever the extension): plain tab-separated text, one line per row, cells split by
 // tabs; in cell text \\ \t \n \r stand for backslash, tab, line feed, carriage return, and a
-// leading \# for '#'; a cell that reads as a number holds a number, as in Excel. Lines starting
-// with '#' are not rows:
+// leading \# for '#'; a cell that reads as a number holds a number, as in Excel; a cell
+// starting with '=' holds a formula, kept as its text (not computed: Value2 gives that text). Lines
+// starting with '#' are not rows:
 //   #sheet<TAB>Name                 starts a worksheet (without one, the rows go to "Sheet1")
 //   #shape<TAB>Kind<TAB>Name<TAB>Text   a shape on the current sheet; Kind is Rectangle or TextBox
 //   #font<TAB>A1-or-shape<TAB>Name  the font of a cell (or shape) of the current sheet
@@ -450,6 +451,9 @@ namespace OfficeStandIn.Excel
                     Sheet.Cell(rc.Item1, rc.Item2, true).Value = v;
             }
         }
+
+        /// <summary>Whether the cell holds a formula: its text starts with '='.</summary>
+        public dynamic HasFormula { get { return Value2 is string && ((string)Value2).StartsWith("="); } }
 
         public X.Font Font { get { return new Font(this); } }
 

@@ -97,6 +97,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Excel's indexed property Address[…], which C# can only call (011 ExcelTranslator).</summary>
         RangeAddress Address { get; }
         dynamic Value2 { get; set; }
+        dynamic HasFormula { get; }
         Font Font { get; }
         dynamic Width { get; }
         dynamic Height { get; }
