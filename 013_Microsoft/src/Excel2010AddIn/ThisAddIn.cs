@@ -231,9 +231,8 @@ namespace Excel2010AddIn
 
          
         /// <summary>
-        /// Translates one cell and writes the result back into it. Any exception is caught, and the
-        /// method always returns true. A failing cell therefore does not stop the loop in
-        /// Translation.
+        /// Translates one cell and writes the result back into it. Any exception is caught and
+        /// returns false, so a failing cell stops the loop in Translation.
         /// </summary>
         private async Task<bool>  OneTranslate(Excel.Range TargetCell,bool bInsert)
         {
@@ -289,6 +288,7 @@ namespace Excel2010AddIn
             }
             catch (Exception)
             {
+                return false;
             }
 
             return true;
@@ -297,8 +297,8 @@ namespace Excel2010AddIn
         /// <summary>
         /// Works on the current selection, chosen by its COM type name. Handled names are "Range",
         /// "Rectangle", "TextBox" and "DrawingObjects". Any other kind does nothing and still
-        /// returns true. The method returns false only when no workbook is open or TargetRect finds
-        /// no target.
+        /// returns true. The method returns false only when no workbook is open, TargetRect finds
+        /// no target or an error is caught, which is shown to the user.
         /// </summary>
         private async Task<bool> Translation(bool bInsert)
         {
@@ -503,9 +503,14 @@ namespace Excel2010AddIn
             }
             catch (Exception)
             {
+                // The cancel dialog is closed before the error message is shown.
+                fGlobalErrorId = 6;
+                AddinLib.HideCancelDialog(_dispatcher);
+                ErrorMsgDisplay();
+                return (false);
             }
-            // Runs for every path that did not return earlier. This includes paths where an
-            // exception was caught above or where a shape had no text.
+            // Runs for every path that did not return earlier. This includes paths where a shape
+            // had no text.
             AddinLib.HideCancelDialog(_dispatcher);
 
             return true;
