@@ -163,6 +163,21 @@ namespace Korya.Tests
             Assert.Equal(new[] { "#font\tA1" }, lines.Skip(1).Select(line => line.Substring(0, line.LastIndexOf('\t'))));
         }
 
+        /// <summary>A protected book is translated through a copy; its cells keep their addresses.</summary>
+        [Fact]
+        public void ProtectedExcelFileKeepsItsCellAddresses()
+        {
+            string input = Write("protected.xlsx", "#protect\n\n\tHello world.\n");
+            string output = Path.Combine(dir, "protected(日本語).xlsx");
+            var progress = new Progress();
+
+            TranslateExcel(input, output, progress);
+
+            Assert.Equal(new[] { true }, progress.DoneCalls);
+            string[] rows = File.ReadAllLines(output).Where(line => !line.StartsWith("#")).ToArray();
+            Assert.Equal(new[] { "", "\t" + helper.SyncTranslate("Hello world.") }, rows);
+        }
+
         /// <summary>A save that fails ends with Done(false) and leaves no workbook open in the server's Excel.</summary>
         [Fact]
         public void ExcelFailedSaveClosesTheWorkbook()

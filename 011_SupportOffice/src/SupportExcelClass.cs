@@ -197,11 +197,12 @@ namespace SupportOffice
 						objApp.Selection.Copy();
 
 						// The target workbook and sheet are activated before Paste so the content
-						// lands in the new sheet.
+						// lands in the new sheet, at the cell where the used range starts, so each
+						// cell keeps its address.
 						tempBook.Windows[tempBook.Name].Activate();
 						tempBook.Sheets[oSheet.Name].Select();
 						
-						oSheet.Paste();
+						oSheet.Paste(oSheet.Cells[oSheets.UsedRange.Row, oSheets.UsedRange.Column]);
 					
 					}
 					//クリップボードをクリア
