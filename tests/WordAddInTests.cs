@@ -75,6 +75,13 @@ namespace Korya.Tests
             // the source is kept after "原文：" since the field can't be overwritten. The rest of
             // the sentence is a block of its own.
             Assert.EndsWith("\n良い＃1\n原文：good \u0013 PAGE \u00141\u0015天気。\n", "\n" + run.Output);
+
+            // A field with no result ends the first block, which is then translated on its own.
+            string second = Path.Combine(folder, "second.txt");
+            File.WriteAllText(second, "good \u0013 PAGE \u0014\u0015 weather.\n");
+            run = Word(second, "--select", "0:23", "OnTranslationOverwrite:K28_Translation1Overwrite");
+            Succeeded(run);
+            Assert.EndsWith("\n良い＃\u0013 PAGE \u0014\u0015天気。\n", "\n" + run.Output);
         }
 
         [Fact]
@@ -125,9 +132,11 @@ namespace Korya.Tests
         {
             ForgetSavedChoice();
             string document = WriteDocument("hello.\n");
-            // Source Japanese (1), target English (0), style 0.
-            Succeeded(Word(document, "OnSelectSource:K28_SelectSource:K28_Source01:1", "OnSelectTarget:K28_SelectTarget:K28_Target00:0",
-                "OnSelectStyle:K28_SelectStyle:K28_Style00:0"));
+            // Source Japanese (1), target English (0), style 0; in between, Japanese to Japanese is
+            // no listed pair, and the context menu still gets its label.
+            Succeeded(Word(document, "OnSelectSource:K28_SelectSource:K28_Source01:1",
+                "GetContextMenuTextContent:K28_ContextMenu", "GetSelectEnginePairContextMenuLabelTO:K28_ContextMenuTO",
+                "OnSelectTarget:K28_SelectTarget:K28_Target00:0", "OnSelectStyle:K28_SelectStyle:K28_Style00:0"));
             Run next = Word(document, "GetSelectedEngineSource:K28_SelectSource", "GetSelectedEngineTarget:K28_SelectTarget",
                 "GetSelectedEngineStyle:K28_SelectStyle", "GetEngineStyleItemLabel:K28_SelectStyle:0");
             Succeeded(next);

@@ -541,9 +541,9 @@ namespace Word2010AddIn
                 }
             }
 
-            // A new slot is opened only once slot 0 holds a range, so m_myTransRanges always has
-            // m_lTransCount + 1 entries and the last may still be null.
-            if ((Continue) && (m_myTransRanges[0] != null))
+            // A new slot is opened only once the current slot holds a range, so m_myTransRanges
+            // always has m_lTransCount + 1 entries and only the last may still be null.
+            if ((Continue) && (m_myTransRanges[m_lTransCount] != null))
             {
                 m_lTransCount++;
                 System.Array.Resize(ref m_myTransRanges, (int)(m_lTransCount + 1));
@@ -902,6 +902,9 @@ namespace Word2010AddIn
 
             m_bIsDoubleBytesSource = AddinLib.IsDoubleBytesLanguage(AddinLib.CurrentEngineSource);
 
+            // Set by StartTranslate, so the catch below knows StopTranslate is owed.
+            Word.Range thisRange = null;
+
             try
             {
                 if (!IsSelected(ref ErrMsg, ref theType))
@@ -910,7 +913,6 @@ namespace Word2010AddIn
                     return false;
                 }
 
-                Word.Range thisRange = null;
                 // Must be paired with StopTranslate, which restores the IME and ShowAll values
                 // saved here.
                 StartTranslate(ref thisRange);
@@ -958,6 +960,7 @@ namespace Word2010AddIn
             }
             catch
             {
+                if (thisRange != null) StopTranslate();
                 return false;
             }
             return true;
