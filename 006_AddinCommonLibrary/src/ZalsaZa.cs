@@ -828,7 +828,7 @@ namespace AddinCommonLibrary
             fCurrentEngineStyle = 0;
 
             // エンジンペア選択値の更新
-            fCurrentEnginePair = Array.IndexOf(fEnginePairs, fEnginePair);
+            fCurrentEnginePair = SelectedEnginePair;
         }
 
         /// <summary>
@@ -861,7 +861,7 @@ namespace AddinCommonLibrary
             fCurrentEngineStyle = 0;
 
             // エンジンペア選択値の更新
-            fCurrentEnginePair = Array.IndexOf(fEnginePairs, fEnginePair);
+            fCurrentEnginePair = SelectedEnginePair;
         }
 
         //! メニュー：「エンジン」＞「エンジンペア」
@@ -1069,9 +1069,9 @@ namespace AddinCommonLibrary
 
 
         /// <summary>
-        /// Creates a new token source and shows the modal cancel dialog through the given
-        /// dispatcher from a pool thread. The Invoke blocks that pool thread until the dialog
-        /// closes.
+        /// Creates a new token source and the cancel dialog on the given dispatcher, then shows the
+        /// dialog modally through it from a pool thread, unless HideCancelDialog has cleared it by
+        /// then. The Invoke blocks that pool thread until the dialog closes.
         /// </summary>
         public bool ShowCancelDialog(System.Windows.Threading.Dispatcher dispatcher, IntPtr intPtr)
         {
@@ -1084,14 +1084,14 @@ namespace AddinCommonLibrary
 
                 _cts = new CancellationTokenSource();
 
+                dispatcher.Invoke(new Action(() => { _cancelDialog = new CancelDialog(intPtr); }), null);
 
                 // 画面表示開始
                 _dialogTask = System.Threading.Tasks.Task.Run(() =>
                 {
                     dispatcher.Invoke(() =>
                     {
-                        _cancelDialog = new CancelDialog(intPtr);
-                        _cancelDialog.ShowDialog();
+                        _cancelDialog?.ShowDialog();
                     });
                 });
 
@@ -1301,7 +1301,9 @@ namespace AddinCommonLibrary
             try
             {
                 // get help file path from registory
-                string help_basepath = Registry.LocalMachine.OpenSubKey(fHelpInfoKey).GetValue(fHelpInfoName) as string;
+                string help_basepath;
+                using (RegistryKey helpKey = Registry.LocalMachine.OpenSubKey(fHelpInfoKey))
+                    help_basepath = helpKey.GetValue(fHelpInfoName) as string;
                 string help_fullpath = help_basepath + @"\HelpFiles\" + fHelpFileName;
 
                 // check file existance
