@@ -27,7 +27,7 @@ namespace SupportOffice
         {
             try
             {
-                using (RegistryKey rk = Registry.ClassesRoot.OpenSubKey(key, true))
+                using (RegistryKey rk = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                 {
                     rk?.DeleteValue("VersionIndependentProgID", false);
                 }

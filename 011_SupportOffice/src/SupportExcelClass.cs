@@ -496,7 +496,7 @@ namespace SupportOffice
         {
             try
             {
-                using (RegistryKey newKey = Registry.ClassesRoot.OpenSubKey(key, true))
+                using (RegistryKey newKey = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                 {
                     newKey?.DeleteValue("VersionIndependentProgID", false);
                 }

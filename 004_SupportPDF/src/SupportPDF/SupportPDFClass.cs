@@ -329,7 +329,7 @@ namespace SupportPDF
         {
             try
             {
-                using (var classKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key, true))
+                using (var classKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                 {
                     classKey?.DeleteValue("VersionIndependentProgID", false);
                 }
