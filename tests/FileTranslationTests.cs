@@ -60,15 +60,15 @@ namespace Korya.Tests
             return path;
         }
 
-        private void TranslateWord(string input, string output, Progress progress)
+        private void TranslateWord(string input, string output, Progress progress, XlateHelper xlateHelper = null, string pair = Pair, bool online = false)
         {
             var server = (_SupportWordClass)Interaction.CreateObject(ProgIDs.kProgID_SupportWord_SupportWordClass);
-            string pair = Pair, style = "";
+            string style = "";
             object objProgress = progress;
-            bool bOpen = false, online = false;
+            bool bOpen = false;
             server.Init();
             Assert.True(server.IsWord());
-            server.TranslateWordDocumet(helper, ref input, ref output, ref pair, ref style, ref objProgress, ref bOpen, ref online);
+            server.TranslateWordDocumet(xlateHelper ?? helper, ref input, ref output, ref pair, ref style, ref objProgress, ref bOpen, ref online);
             server.Term();
             Assert.False(server.IsWord());
         }
@@ -143,16 +143,11 @@ namespace Korya.Tests
         {
             TranslateWord(Write("first.docx", "Hello world.\n"), Path.Combine(dir, "first(日本語).docx"), new Progress());
             var french = (XlateHelper)Interaction.CreateObject(ProgIDs.kProgID_RalnonoHelperXlateHelper);
-            string input = Write("online.docx", "Hello world.\n"), output = Path.Combine(dir, "online(French).docx");
-            string pair = "English to French", style = "";
-            french.SetEnginePairAndPrefs(pair, style);
-            object progress = new Progress();
-            bool bOpen = false, online = true;
-            var server = (_SupportWordClass)Interaction.CreateObject(ProgIDs.kProgID_SupportWord_SupportWordClass);
-            server.Init();
-            server.TranslateWordDocumet(french, ref input, ref output, ref pair, ref style, ref progress, ref bOpen, ref online);
-            server.Term();
-            Assert.Equal(new[] { true }, ((Progress)progress).DoneCalls);
+            string output = Path.Combine(dir, "online(French).docx");
+            french.SetEnginePairAndPrefs("English to French", "");
+            var progress = new Progress();
+            TranslateWord(Write("online.docx", "Hello world.\n"), output, progress, french, "English to French", online: true);
+            Assert.Equal(new[] { true }, progress.DoneCalls);
             Assert.Equal(new[] { french.SyncTranslate("Hello world.") + " " }, File.ReadAllLines(output));
         }
 

@@ -344,7 +344,7 @@ namespace SupportOffice {
             try {
                 // The key comes with its root, e.g. "HKEY_CLASSES_ROOT\CLSID\{...}"; it is opened
                 // under ClassesRoot without it.
-                using (RegistryKey registryKey = Registry.ClassesRoot.OpenSubKey(key.Substring(key.IndexOf('\\') + 1), true))
+                using (RegistryKey registryKey = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                     registryKey?.DeleteValue("VersionIndependentProgID", false);
                 string str1 = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
                 string subkey1 = "K28SupportWord.SupportWordClass." + str1;
