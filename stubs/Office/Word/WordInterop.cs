@@ -1,5 +1,5 @@
 // Stand-in for the Word interop types (Microsoft.Office.Interop.Word) that the code names and the
-// first commit's declarations (003_Word2010AddIn/src/Microsoft) lack: Office is not rebuilt; plain
+// first commit's declarations (Word2010AddIn/src/Microsoft) lack: Office is not rebuilt; plain
 // declarations with the members the code calls. OfficeStandIn.Word implements them in memory.
 using System.Collections;
 using System.Runtime.InteropServices;
