@@ -1,6 +1,6 @@
 // Stand-in for Excel's interop types (Microsoft.Office.Interop.Excel, and Office Core's TextFrame2
 // that only Excel's shapes return) that the code uses and the first commit's declarations in
-// 013_Microsoft/src/Microsoft lack: plain declarations with the called members only; Excel itself
+// Excel2010AddIn/src/Microsoft lack: plain declarations with the called members only; Excel itself
 // is not rebuilt. OfficeStandIn.Excel implements them in memory.
 using System.Collections;
 using System.Runtime.InteropServices;
