@@ -108,8 +108,8 @@ namespace SupportOffice
             try
             {
                 SupportCommonModule.SetProgressObject(pProgress);
-                SupportCommonModule.SetCurrentEnginePair((sEnginePair));
-                SupportCommonModule.SetCurrentEnginePref((sEnginePref));
+                SupportCommonModule.SetCurrentEnginePair(sEnginePair);
+                SupportCommonModule.SetCurrentEnginePref(sEnginePref);
 
                 if (!string.IsNullOrEmpty(sInputName) && !string.IsNullOrEmpty(sOutputName))
                 {
@@ -134,7 +134,7 @@ namespace SupportOffice
                         Shapes shs = slide.Shapes;
                         count += shs.Count;
                     }
-                    SupportCommonModule.NoteTotalSize((long)count);
+                    SupportCommonModule.NoteTotalSize(count);
 
                     // Translation always replaces the source text here; the output is saved only
                     // when every shape succeeded.
