@@ -52,7 +52,7 @@ namespace SupportOffice
         /// <summary>
         /// Translates every worksheet's used area cell by cell. It returns true only after all
         /// sheets are walked. It returns false when no book is active, when the user cancels, when
-        /// an exception is caught, or when the workbook has no sheets, because bCancel stays false.
+        /// an exception is caught, or when the workbook has no sheets, because bContinue stays false.
         /// </summary>
         public static bool XlateSelected(object pExcel, Workbook exDocRead, long lXType, int nNMTFlag)
         {
@@ -72,7 +72,7 @@ namespace SupportOffice
                 double tStartRow=0, tStartCol=0, tEndRow=0, tEndCol=0;
                 long lRow = 0, lCol = 0, lSRow = 0, lSCol = 0, lERow = 0, lECol = 0;
                 long lMaxProcessSet = 0;
-                bool bCancel = false;
+                bool bContinue = false;
 
                 foreach (Worksheet exSheet in xlSheets)
                 {
@@ -93,10 +93,10 @@ namespace SupportOffice
                         SupportCommonModule.NoteProcessed(lMaxProcessSet);
                         for (lCol = lSCol; lCol <= lECol; lCol++)
                         {
-                            bCancel = OneTranslate(exSheet.Cells[lRow, lCol] as Range, lXType, nNMTFlag);
-                            // bCancel is true when translation should continue. A false from
+                            bContinue = OneTranslate(exSheet.Cells[lRow, lCol] as Range, lXType, nNMTFlag);
+                            // bContinue is true when translation should continue. A false from
                             // OneTranslate ends the walk across all sheets.
-                            if (!bCancel)
+                            if (!bContinue)
                             {
                                 goto EXIT_XLSel;
                             }
@@ -104,7 +104,7 @@ namespace SupportOffice
                     }
                 }
             EXIT_XLSel:
-                XlateSelectedRet = bCancel;
+                XlateSelectedRet = bContinue;
             }
             catch (Exception ex)
             {
@@ -150,7 +150,7 @@ namespace SupportOffice
         public static void RangeRect(Range oneRange, ref double dStRow, ref double dStColumn, ref double dEdRow, ref double dEdColumn)
         {
             Range xlLastRange;
-            string strSplit = ":", strTmp1, strTmp2;
+            string strSplit = ":", strStartPos, strEndPos;
             int lStart;
             double LngRow, LngColumn;
             int lRet;
@@ -161,18 +161,18 @@ namespace SupportOffice
                 long tDataColumn = xlLastRange.Column;
                 // R1C1 style is used so that row and column both come out as plain numbers, and
                 // RowColumn can split them on the letters R and C.
-                string tStr1 = oneRange.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlR1C1, Type.Missing, Type.Missing];
-                lStart = tStr1.IndexOf(strSplit);
+                string strAddress = oneRange.Address[Type.Missing, Type.Missing, XlReferenceStyle.xlR1C1, Type.Missing, Type.Missing];
+                lStart = strAddress.IndexOf(strSplit);
                 // This turns the 0-based colon index into a 1-based position. For "R2C1:R10C5" the
                 // colon is at index 4, so lStart becomes 5, the left part is Mid(1,4) = "R2C1" and
                 // the right part is the last 5 characters, "R10C5".
                 lStart = lStart + ((lStart >= 0) ? 1 : 0);
                 if (lStart > 0)
                 {
-                    strTmp1 = Mid(tStr1, 1, lStart - 1);
-                    strTmp2 = Right(tStr1, tStr1.Length - lStart);
+                    strStartPos = Mid(strAddress, 1, lStart - 1);
+                    strEndPos = Right(strAddress, strAddress.Length - lStart);
 
-                    lRet = RowColumn(strTmp1, out LngRow, out LngColumn);
+                    lRet = RowColumn(strStartPos, out LngRow, out LngColumn);
                     switch (lRet)
                     {
                         // A whole-row start such as "R3" has no column, so it starts at column 1.
@@ -182,7 +182,7 @@ namespace SupportOffice
                     dStRow = LngRow;
                     dStColumn = LngColumn;
 
-                    lRet = RowColumn(strTmp2, out LngRow, out LngColumn);
+                    lRet = RowColumn(strEndPos, out LngRow, out LngColumn);
                     switch (lRet)
                     {
                         // A whole-row or whole-column end has no bound on the missing axis, so it
@@ -195,7 +195,7 @@ namespace SupportOffice
                 }
                 else
                 {
-                    lRet = RowColumn(tStr1, out LngRow, out LngColumn);
+                    lRet = RowColumn(strAddress, out LngRow, out LngColumn);
                     switch (lRet)
                     {
                         case 0:

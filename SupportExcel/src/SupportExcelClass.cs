@@ -105,13 +105,13 @@ namespace SupportOffice
 					return;
 				}
 				
-				int m_flagOnline = 0;
+				int nNMTFlag = 0;
 				
 				// The translator takes the online setting as an integer, 1 for online and 0
 				// otherwise.
 				if(bOnline == true )
 				{
-					m_flagOnline = 1;
+					nNMTFlag = 1;
 				}
 
 				// The window-activation handler compares each activated workbook's full name with
@@ -124,7 +124,7 @@ namespace SupportOffice
 				oBook = objApp.Workbooks.Open(sInputName, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
 				Sheets sheets = oBook.Worksheets;
 				
-				Worksheet oSheets;
+				Worksheet srcSheet;
 				Microsoft.Office.Interop.Excel.Range oneRange;
 
 				double lCount = 0;
@@ -137,15 +137,15 @@ namespace SupportOffice
 				// total size. A sheet whose used range is R1C1:R10C4 adds 10 × 4 = 40.
 				foreach (object objItem in sheets )
 				{
-						 oSheets = (Worksheet)objItem;
- 						oneRange = oSheets.UsedRange;
+						 srcSheet = (Worksheet)objItem;
+ 						oneRange = srcSheet.UsedRange;
 						RangeRect(oneRange, out dSt_r, out dSt_c, out dEd_r, out dEd_c) ;
 						double dRow = dEd_r - dSt_r + 1;
 						double dColomn = dEd_c - dSt_c + 1;
 						lCount += dRow * dColomn;
 						// One protected sheet is enough to send the whole workbook through the
 						// copy path below.
-						if (oSheets.ProtectionMode == true || oSheets.ProtectScenarios == true)
+						if (srcSheet.ProtectionMode == true || srcSheet.ProtectScenarios == true)
 						{
 							bProtect = true;
 						}
@@ -174,7 +174,7 @@ namespace SupportOffice
 					foreach (object objItem in sheets )
 					{
 						lIndex = lIndex + 1 ;
-						oSheets = (Worksheet)objItem;
+						srcSheet = (Worksheet)objItem;
 								
 						Worksheet oSheet;
 						lSetsCount = tempSheets.Count;
@@ -188,12 +188,12 @@ namespace SupportOffice
 						}
 						// The copy gets the input sheet's name so the name-based Select calls
 						// below pick the matching sheet.
-						oSheet.Name = oSheets.Name;
+						oSheet.Name = srcSheet.Name;
 
 						// Now we need to select corresponding range in the new sheet
 						oBook.Windows[oBook.Name].Activate();
-						oBook.Sheets[oSheets.Name].Select();
-						oSheets.UsedRange.Select();
+						oBook.Sheets[srcSheet.Name].Select();
+						srcSheet.UsedRange.Select();
 						objApp.Selection.Copy();
 
 						// The target workbook and sheet are activated before Paste so the content
@@ -202,7 +202,7 @@ namespace SupportOffice
 						tempBook.Windows[tempBook.Name].Activate();
 						tempBook.Sheets[oSheet.Name].Select();
 						
-						oSheet.Paste(oSheet.Cells[oSheets.UsedRange.Row, oSheets.UsedRange.Column]);
+						oSheet.Paste(oSheet.Cells[srcSheet.UsedRange.Row, srcSheet.UsedRange.Column]);
 					
 					}
 					//クリップボードをクリア
@@ -218,16 +218,16 @@ namespace SupportOffice
 					sheets = oBook.Worksheets;
 
 					// Leaves the first sheet active before translation.
-					oSheets = sheets[1];
+					srcSheet = sheets[1];
 
 					oBook.Windows[oBook.Name].Activate();
-					oBook.Sheets[oSheets.Name].Select();
+					oBook.Sheets[srcSheet.Name].Select();
 				}
 
 				// Size counted from the original sheets, before any copying.
 				SupportCommonModule.NoteTotalSize(Convert.ToInt64(lCount));
 				//翻訳処理
-				bool bRet = ExcelTranslator.XlateSelected(objApp, oBook, 1, m_flagOnline);
+				bool bRet = ExcelTranslator.XlateSelected(objApp, oBook, ExcelTranslator.conOverWrite, nNMTFlag);
 				if(bRet == true )
 				{
 					// Version 12 and later can save in both the old binary format and the XML
