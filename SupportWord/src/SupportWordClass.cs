@@ -107,13 +107,12 @@ namespace SupportOffice {
                 wdApplication = _g_wdApplication;
                 ((dynamic)wdApplication.WordBasic).DisableAutoMacros();
 
-                Microsoft.Office.Interop.Word.Documents documents1 = wdApplication.Documents;
                 object name = sInputName;
                 object missing1 = System.Type.Missing;
                 object missing2 = System.Type.Missing;
-                // Opens the input with ReadOnly set to false, which is the fourth positional
-                // argument of Documents.Open.
-                object obj1 = false;
+                // Opens the input with AddToRecentFiles set to false, which is the fourth
+                // positional argument of Documents.Open.
+                object addToRecentFiles = false;
                 object missing3 = System.Type.Missing;
                 object missing4 = System.Type.Missing;
                 object missing5 = System.Type.Missing;
@@ -126,7 +125,7 @@ namespace SupportOffice {
                 object missing12 = System.Type.Missing;
                 object missing13 = System.Type.Missing;
                 object missing14 = System.Type.Missing;
-                document1 = documents1.Open(ref name, ref missing1, ref missing2, ref obj1, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14);
+                document1 = wdApplication.Documents.Open(ref name, ref missing1, ref missing2, ref addToRecentFiles, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14);
                 // Switches the view to Normal before translation works on the document content.
                 document1.ActiveWindow.View.Type = WdViewType.wdNormalView;
 
@@ -138,12 +137,11 @@ namespace SupportOffice {
                     selection.WholeStory();
                     selection.Copy();
 
-                    Microsoft.Office.Interop.Word.Documents documents2 = wdApplication.Documents;
                     object missing15 = System.Type.Missing;
                     object missing16 = System.Type.Missing;
                     object newDocument = WdNewDocumentType.wdNewBlankDocument;
                     object missing17 = System.Type.Missing;
-                    document2 = documents2.Add(ref missing15, ref missing16, ref newDocument, ref missing17);
+                    document2 = wdApplication.Documents.Add(ref missing15, ref missing16, ref newDocument, ref missing17);
                     // The close guard now has to match the new untitled document rather than the
                     // input path, because that document is the one being translated.
                     m_strSourceFiles = document2.FullName;
@@ -151,21 +149,19 @@ namespace SupportOffice {
                     document2.Select();
                     document2.Activate();
 
-                    Microsoft.Office.Interop.Word.Document document3 = document1;
-                    object missing18 = WdSaveOptions.wdDoNotSaveChanges;
+                    object originalSaveChanges = WdSaveOptions.wdDoNotSaveChanges;
                     object missing19 = System.Type.Missing;
                     object missing20 = System.Type.Missing;
-                    document3.Close(ref missing18, ref missing19, ref missing20);
+                    document1.Close(ref originalSaveChanges, ref missing19, ref missing20);
                     document1 = null;
                     document1 = document2;
 
                     // A paste failure is ignored, so translation can go ahead on an empty
                     // document.
                     try {
-                        Microsoft.Office.Interop.Word.Document document4 = document1;
-                        object missing21 = 0;
-                        object missing22 = 0;
-                        document4.Range(ref missing21, ref missing22).Paste();
+                        object rangeStart = 0;
+                        object rangeEnd = 0;
+                        document1.Range(ref rangeStart, ref rangeEnd).Paste();
                     }
                     catch (Exception ex) {
                     }
@@ -175,7 +171,7 @@ namespace SupportOffice {
                 // counted in shapes. For example, 1200 body characters and 80 shape characters
                 // give 1280.
                 SupportCommonModule.NoteTotalSize(document1.Characters.Count + WordTranslator.CountShapesCharacters(document1));
-                succeeded = WordTranslator.RALNONOTrans(xlateHelper, wdApplication, document1, 1L, onlineMode);
+                succeeded = WordTranslator.RALNONOTrans(xlateHelper, wdApplication, document1, WordTranslator.ralnonoOverWrite, onlineMode);
 
                 if (succeeded) {
                     // The format is chosen from the last four characters of the output name,
@@ -183,11 +179,11 @@ namespace SupportOffice {
                     // to wdFormatXMLDocument. Any other ending, such as ".doc", falls back to
                     // wdFormatDocumentDefault. A name shorter than four characters makes Substring
                     // throw, and the outer catch reports that as a failure.
-                    string str1 = sOutputName.Substring(sOutputName.Length - 4);
+                    string outputExtension = sOutputName.Substring(sOutputName.Length - 4);
                     WdSaveFormat wdSaveFormat;
-                    if (string.Compare(str1, "docx", true) == 0)
+                    if (string.Compare(outputExtension, "docx", true) == 0)
                         wdSaveFormat = WdSaveFormat.wdFormatXMLDocument;
-                    else if (string.Compare(str1, "docm", true) == 0)
+                    else if (string.Compare(outputExtension, "docm", true) == 0)
                         wdSaveFormat = WdSaveFormat.wdFormatXMLDocumentMacroEnabled;
                     else
                         wdSaveFormat = WdSaveFormat.wdFormatDocumentDefault;
@@ -197,7 +193,6 @@ namespace SupportOffice {
                     // format to SaveAs2. Below that the format is left to Word.
                     double ver = Convert.ToDouble(wdApplication.Version);
                     if (ver >= 12.0) {
-                        Microsoft.Office.Interop.Word.Document document3 = document1;
                         name = sOutputName;
                         object format = wdSaveFormat;
                         missing1 = System.Type.Missing;
@@ -217,10 +212,9 @@ namespace SupportOffice {
                         object missing15 = System.Type.Missing;
                         object missing16 = System.Type.Missing;
                         object missing17 = System.Type.Missing;
-                        document3.SaveAs2(ref name, ref format, ref missing1, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14, ref missing15);
+                        document1.SaveAs2(ref name, ref format, ref missing1, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14, ref missing15);
                     } else {
-                        Microsoft.Office.Interop.Word.Document document4 = document1;
-                        object missing18 = sOutputName;
+                        object fileName = sOutputName;
                         object missing19 = System.Type.Missing;
                         object missing20 = System.Type.Missing;
                         object missing21 = System.Type.Missing;
@@ -238,29 +232,27 @@ namespace SupportOffice {
                         object missing33 = System.Type.Missing;
                         object missing34 = System.Type.Missing;
                         object missing35 = System.Type.Missing;
-                        document4.SaveAs2(ref missing18, ref missing19, ref missing20, ref missing21, ref missing22, ref missing23, ref missing24, ref missing25, ref missing26, ref missing27, ref missing28, ref missing29, ref missing30, ref missing31, ref missing32, ref missing33, ref missing34);
+                        document1.SaveAs2(ref fileName, ref missing19, ref missing20, ref missing21, ref missing22, ref missing23, ref missing24, ref missing25, ref missing26, ref missing27, ref missing28, ref missing29, ref missing30, ref missing31, ref missing32, ref missing33, ref missing34);
                     }
                 }
 
                 // The guard is dropped before the translated document is closed, so that its own
                 // close is not cancelled by OnDocumentBeforeClose.
                 m_bNoquit = false;
-                Microsoft.Office.Interop.Word.Document document19 = document1;
-                object missing36 = WdSaveOptions.wdDoNotSaveChanges;
+                object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                 object missing37 = System.Type.Missing;
                 object missing38 = System.Type.Missing;
-                document19.Close(ref missing36, ref missing37, ref missing38);
+                document1.Close(ref saveChanges, ref missing37, ref missing38);
                 document1 = null;
 
-                // The saved output is reopened read-only and added to the recent-files list, with
+                // The saved output is reopened, added to the recent-files list and visible, with
                 // Word made visible, only when the caller asks for it.
                 if (bOpen) {
                     wdApplication.Visible = true;
-                    Microsoft.Office.Interop.Word.Documents documents3 = wdApplication.Documents;
                     object fileName = sOutputName;
                     object missing39 = System.Type.Missing;
                     object missing40 = System.Type.Missing;
-                    object read_only = true;
+                    object addOutputToRecentFiles = true;
                     object missing41 = System.Type.Missing;
                     object missing42 = System.Type.Missing;
                     object missing43 = System.Type.Missing;
@@ -268,12 +260,12 @@ namespace SupportOffice {
                     object missing45 = System.Type.Missing;
                     object missing46 = System.Type.Missing;
                     object missing47 = System.Type.Missing;
-                    object add_to_recent = true;
+                    object visible = true;
                     object missing48 = System.Type.Missing;
                     object missing49 = System.Type.Missing;
                     object missing50 = System.Type.Missing;
                     object missing51 = System.Type.Missing;
-                    documents3.Open(ref fileName, ref missing39, ref missing40, ref read_only, ref missing41, ref missing42, ref missing43, ref missing44, ref missing45, ref missing46, ref missing47, ref add_to_recent, ref missing48, ref missing49, ref missing50, ref missing51);
+                    wdApplication.Documents.Open(ref fileName, ref missing39, ref missing40, ref addOutputToRecentFiles, ref missing41, ref missing42, ref missing43, ref missing44, ref missing45, ref missing46, ref missing47, ref visible, ref missing48, ref missing49, ref missing50, ref missing51);
                 }
             }
             catch (Exception ex) {
@@ -346,11 +338,11 @@ namespace SupportOffice {
                 // under ClassesRoot without it.
                 using (RegistryKey registryKey = Registry.ClassesRoot.OpenSubKey(key.Replace(@"HKEY_CLASSES_ROOT\", ""), true))
                     registryKey?.DeleteValue("VersionIndependentProgID", false);
-                string str1 = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
-                string subkey1 = "K28SupportWord.SupportWordClass." + str1;
-                string subkey2 = "K28SupportWord.SupportWordClass";
-                Registry.ClassesRoot.DeleteSubKeyTree(subkey2, false);
-                Registry.ClassesRoot.DeleteSubKeyTree(subkey1, false);
+                string major = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
+                string versionProgId = "K28SupportWord.SupportWordClass." + major;
+                string progId = "K28SupportWord.SupportWordClass";
+                Registry.ClassesRoot.DeleteSubKeyTree(progId, false);
+                Registry.ClassesRoot.DeleteSubKeyTree(versionProgId, false);
             }
             catch {}
         }

@@ -366,7 +366,7 @@ namespace SupportOffice
 
             for (int i = 0; i < m_lFieldCount; i++)
             {
-                if ((bool)myChar.InRange(m_myFieldRanges[i]))
+                if (myChar.InRange(m_myFieldRanges[i]))
                 {
                     // The result is one-based, so 0 can mean the character is not in any field.
                     return i + 1;
@@ -618,7 +618,7 @@ namespace SupportOffice
                     string str = myChar.Text;
                     // The last paragraph mark of the range is left untouched, so the block before
                     // it is translated by the TermTransBlock call after the loop.
-                    if ((!string.IsNullOrEmpty(str)) && str[0] == 0xD && rd.Start == rd.End - 1)
+                    if ((!string.IsNullOrEmpty(str)) && str[0] == ralnonoCodeCRLF && rd.Start == rd.End - 1)
                         break;
 
                     rd.MoveStart(Word.WdUnits.wdCharacter, 1);
@@ -839,27 +839,27 @@ namespace SupportOffice
                     {
                         strTemp = strChar;
                     }
-                    else if (lChar == 0xD)
+                    else if (lChar == ralnonoCodeCRLF)
                     {
                         strTemp = Environment.NewLine;
                     }
-                    else if (lChar == 9)
+                    else if (lChar == ralnonoCodeTAB)
                     {
                         strTemp = " ";
                     }
-                    else if (lChar == 0xB)
+                    else if (lChar == ralnonoCodeCR)
                     {
                         strTemp = Environment.NewLine;
                     }
-                    else if (lChar == 1)
+                    else if (lChar == ralnonoCodeInlineShape)
                     {
                         strTemp = "";
                     }
-                    else if (lChar == 2)
+                    else if (lChar == ralnonoCodeFootnote)
                     {
                         strTemp = "";
                     }
-                    else if (lChar == 5)
+                    else if (lChar == ralnonoCodeComment)
                     {
                         strTemp = "";
                     }
