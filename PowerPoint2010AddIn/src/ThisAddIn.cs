@@ -362,8 +362,7 @@ namespace PowerPoint2010AddIn
                 }
 
 				var cts = new CancellationTokenSource();
-				string dstStr = "";
-				dstStr = await this.AddinLib.TranslateAsync(srcStr, cts.Token);
+				string dstStr = await this.AddinLib.TranslateAsync(srcStr, cts.Token);
 				return (new TranslateResult() { bResult = true, Translated = dstStr });
 			}
 			catch (OperationCanceledException)
@@ -775,7 +774,7 @@ namespace PowerPoint2010AddIn
 				char ChrCd = src[i];
 				string StrWk = "";
 
-				if (ChrCd >= (char)0x20)
+				if (ChrCd >= 0x20)
 				{
 					StrWk = new string(ChrCd, 1);
 				} else if (ChrCd == 0x0d)
