@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace SelraNix.Interfaces
 {
     // ALLOWCROSSENGINE, UILANGUAGESHORTCUT and UILANGUAGETYPE are the SelraNix ones
-    // (ALLOWCROSSENGINE.cs, ValraVik.cs); their values cross COM as plain integers.
+    // (ALLOWCROSSENGINE.cs, CommonDefinitions.cs); their values cross COM as plain integers.
     public enum LOOKUPMODETYPE
     {
         WORD_STEMS = 0, WORD_EXPLORER = 1
