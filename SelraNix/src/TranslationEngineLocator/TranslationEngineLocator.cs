@@ -76,9 +76,9 @@ namespace TranslationEngineLocator
         /// </summary>
         public object AllLanguagePairs(bool allowWildCards)
         {
-            List<string> t = new List<string>(GetListOfTranslationEnginePairs(allowWildCards));
-            t.Sort(TranslationEnginePairsComparer.Instance);
-            return t.ToArray();
+            List<string> langPairs = new List<string>(GetListOfTranslationEnginePairs(allowWildCards));
+            langPairs.Sort(TranslationEnginePairsComparer.Instance);
+            return langPairs.ToArray();
         }
 
         /// <summary>
@@ -279,9 +279,9 @@ namespace TranslationEngineLocator
                                     }
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex)
                             {
-                                DebugTrace("LoadListOfTranslationEngines: Exception reading subkey " + subKeyName + ": " + ex2.Message);
+                                DebugTrace("LoadListOfTranslationEngines: Exception reading subkey " + subKeyName + ": " + ex.Message);
                             }
                         }
                     }
@@ -293,7 +293,7 @@ namespace TranslationEngineLocator
                 // The hard cast means the sort assumes every entry implements
                 // ITranslationEngineSpecification; MkTranslationEngineSpecification is the only
                 // thing that adds to the list.
-                engineList.Sort((Comparison<object>)((x, y) => string.Compare((x as ITranslationEngineSpecification).FullName, (y as ITranslationEngineSpecification).FullName, StringComparison.Ordinal)));
+                engineList.Sort((x, y) => string.Compare((x as ITranslationEngineSpecification).FullName, (y as ITranslationEngineSpecification).FullName, StringComparison.Ordinal));
             }
         }
 
@@ -388,9 +388,9 @@ namespace TranslationEngineLocator
                                     }
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex)
                             {
-                                DebugTrace("LoadListOfRegisteredEnginePairs: Exception reading " + subKeyName + ": " + ex2.Message);
+                                DebugTrace("LoadListOfRegisteredEnginePairs: Exception reading " + subKeyName + ": " + ex.Message);
                             }
                         }
                     }
@@ -414,17 +414,16 @@ namespace TranslationEngineLocator
         object GetVersionIndependentTranslationEngine(string versionIndependentFullName)
         {
             object result = null;
-            string name = versionIndependentFullName;
-            string text = name;
-            string text2 = "";
-            int num = text.IndexOf("[");
-            if (num >= 0)
+            string namePrefix = versionIndependentFullName;
+            string bracketText = "";
+            int bracketIndex = namePrefix.IndexOf("[");
+            if (bracketIndex >= 0)
             {
-                text = name.Substring(0, num);
-                text2 = name.Substring(num + 1);
-                text2 = text2.Substring(0, text2.Length - 1);
+                namePrefix = versionIndependentFullName.Substring(0, bracketIndex);
+                bracketText = versionIndependentFullName.Substring(bracketIndex + 1);
+                bracketText = bracketText.Substring(0, bracketText.Length - 1);
             }
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(namePrefix))
             {
                 try
                 {
@@ -434,24 +433,24 @@ namespace TranslationEngineLocator
                         {
                             return null;
                         }
-                        foreach (string text3 in openKey.GetSubKeyNames())
+                        foreach (string subKeyName in openKey.GetSubKeyNames())
                         {
                             // Prefix match ignoring case, as registry key names do (Mono's
                             // registry hands them back lowercased). Only the first matching
                             // subkey in enumeration order is tried, because of the break below.
-                            if (!text3.StartsWith(text, StringComparison.OrdinalIgnoreCase))
+                            if (!subKeyName.StartsWith(namePrefix, StringComparison.OrdinalIgnoreCase))
                             {
                                 continue;
                             }
-                            using (RegistryKey registryKey2 = openKey.OpenSubKey(text3))
+                            using (RegistryKey subKey = openKey.OpenSubKey(subKeyName))
                             {
-                                if (registryKey2 == null)
+                                if (subKey == null)
                                 {
                                     break;
                                 }
                                 try
                                 {
-                                    TranslationEngineSpecInfo transEngInfo = ReadKeyInfo(text3, registryKey2);
+                                    TranslationEngineSpecInfo transEngInfo = ReadKeyInfo(subKeyName, subKey);
 
                                     if (!transEngInfo.fWildCard)
                                     {
@@ -467,17 +466,17 @@ namespace TranslationEngineLocator
                                             (MkObjectWithTimeout(transEngInfo.fTranslationEngineProgID) as IWildCardTranslationEngineLocator2);
                                         if (wildCardLocator != null)
                                         {
-                                            string[] array2 = text2.Split(new char[] { '/' });
-                                            if (array2.Length == 2)
+                                            string[] langs = bracketText.Split(new char[] { '/' });
+                                            if (langs.Length == 2)
                                             {
-                                                result = wildCardLocator.GetTranslationEngineSpec(array2[0], array2[1]);
+                                                result = wildCardLocator.GetTranslationEngineSpec(langs[0], langs[1]);
                                             }
                                         }
                                     }
                                 }
-                                catch (Exception ex2)
+                                catch (Exception ex)
                                 {
-                                    DebugTrace("GetVersionIndependentTranslationEngine: Exception: " + ex2.Message);
+                                    DebugTrace("GetVersionIndependentTranslationEngine: Exception: " + ex.Message);
                                 }
                             }
                             break;
@@ -528,10 +527,6 @@ namespace TranslationEngineLocator
             catch (Exception ex)
             {
                 DebugTrace("GetLatestForVersionIndependentName: Exception: " + ex.Message);
-            }
-            if (result == null)
-            {
-                return null;
             }
             return result;
         }
