@@ -241,12 +241,12 @@ namespace SelraNix
             // Any addFromTo value other than 1 or 2 leaves the addition empty and behaves like 0.
             switch (addFromTo)
             {
-                case 0:
+                case (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_ONLY:
                     break;
-                case 1:
+                case (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_FROM:
                     addition = Resources.kFromText;
                     break;
-                case 2:
+                case (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_TO:
                     addition = Resources.kToText;
                     break;
             }
@@ -258,7 +258,7 @@ namespace SelraNix
             {
                 // Japanese order is name, direction, then shortcut. With a "From" text of F and
                 // shortcut S, "English" becomes "English" + F + S.
-                if (addFromTo == 1 || addFromTo == 2)
+                if (addFromTo == (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_FROM || addFromTo == (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_TO)
                 {
                     languageMenu += addition;
                 }
@@ -277,7 +277,7 @@ namespace SelraNix
                     languageMenu += shortCut;
                 }
 
-                if (addFromTo == 1 || addFromTo == 2)
+                if (addFromTo == (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_FROM || addFromTo == (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_TO)
                 {
                     languageMenu = addition + languageMenu;
                 }
@@ -311,8 +311,8 @@ namespace SelraNix
 
             // The two sides are built as a "from" label and a "to" label without shortcuts and
             // joined with no space between them. Any spacing must come from the resource texts.
-            string languageMenu = GetLanguageStringMenu(langFrom, 1, false)
-                + GetLanguageStringMenu(langto,   2, false);
+            string languageMenu = GetLanguageStringMenu(langFrom, (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_FROM, false)
+                + GetLanguageStringMenu(langto,   (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_TO, false);
 
             return languageMenu;
         }
