@@ -61,12 +61,12 @@ namespace TranslationEngineLocator
         {
             get
             {
-                object obj = this.GetRemoteTranslationEngine();
-                if (obj == null)
+                object engine = this.GetRemoteTranslationEngine();
+                if (engine == null)
                 {
                     throw new COMException("GetRemoteTranslationEngine failed");
                 }
-                ITranslationEngine3 transEngine = obj as ITranslationEngine3;
+                ITranslationEngine3 transEngine = engine as ITranslationEngine3;
                 if (transEngine != null)
                 {
                     ITranslationEngineSpecification transSpec = transEngine.TranslationEngineSpecification as ITranslationEngineSpecification;

@@ -213,12 +213,12 @@ namespace SelraNix.Utils
                     {
                         // The default (unnamed) value of the key is used as both the create and
                         // last-save timestamps.
-                        var tmpValue = myAppKey.GetValue(null);
-                        if (tmpValue != null)
+                        var defaultValue = myAppKey.GetValue(null);
+                        if (defaultValue != null)
                         {
-                            dynamic tmpThis = prefsObj;
-                            tmpThis.StoreNamedPref("PreferencesCreateDTM", tmpValue.ToString());
-                            tmpThis.StoreNamedPref("PreferencesLastSaveDTM", tmpValue.ToString());
+                            dynamic prefs = prefsObj;
+                            prefs.StoreNamedPref("PreferencesCreateDTM", defaultValue.ToString());
+                            prefs.StoreNamedPref("PreferencesLastSaveDTM", defaultValue.ToString());
                         }
                     }
                 }

@@ -65,12 +65,12 @@ namespace SelraNix.Utils {
 
 		public virtual bool LookupPref(string prefName, out int value) {
 			var key = this.GetSectionKey();
-			var obj = key.GetValue(prefName);
+			var rawValue = key.GetValue(prefName);
 			this.ReleaseSectionKey(key);
 
 			// Only DWORD values, which are boxed as int, are accepted; QWORD and string values
 			// give false.
-			if (obj is int intValue) {
+			if (rawValue is int intValue) {
 				value = intValue;
 				return true;
 			}
