@@ -99,7 +99,7 @@ namespace SolviDex
                 return UIStrings.Get_UI_TranslationPair(bstrLanguagePair);
 
             SplitPair(bstrLanguagePair, out string srcLang, out string trgLang);
-            return UIStrings.GetLanguageStringMenu(srcLang, 1, true) + UIStrings.GetLanguageStringMenu(trgLang, 2, true);
+            return UIStrings.GetLanguageStringMenu(srcLang, (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_FROM, true) + UIStrings.GetLanguageStringMenu(trgLang, (int)UILANGUAGETYPE.UILANGUAGE_LANGUAGE_TO, true);
         }
 
         /// <summary>
