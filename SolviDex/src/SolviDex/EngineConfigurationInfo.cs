@@ -202,10 +202,10 @@ namespace SolviDex
         /// </summary>
         public int FindConfigurationIndex(string targetLanguagePair)
         {
-            int config = 0;
-            while (config < fConfigurations.Count)
+            int index = 0;
+            while (index < fConfigurations.Count)
             {
-                string configuration = fConfigurations[config];
+                string configuration = fConfigurations[index];
 
                 string aLanguagePair;
                 string aVendor;
@@ -216,11 +216,11 @@ namespace SolviDex
                 {
                     if (aLanguagePair == targetLanguagePair)
                     {
-                        return config;
+                        return index;
                     }
                 }
 
-                config++;
+                index++;
             }
 
             return -1;
@@ -255,12 +255,11 @@ namespace SolviDex
                     var asBSTRs = spLocator.GetAllVersionIndependentFullNamesForLanguagePair(languagePair, true);
                     // Assumes the locator hands back an object array. Null elements become empty
                     // strings so that the list keeps its positions.
-                    var items = (from item in (object[])(object)asBSTRs
+                    var items = (from item in (object[])asBSTRs
                                  select item?.ToString() ?? "")
                                  .ToList();
-                    var count = items.Count;
 
-                    if (count > 0)
+                    if (items.Count > 0)
                     {
                         return spLocator.GetLatestForVersionIndependentFullName(items[0]) as ITranslationEngineSpecification;
                     }
@@ -269,12 +268,11 @@ namespace SolviDex
 
             // If the locator is null or lists no names, configString is still empty here. Parsing
             // then fails and the method returns null.
-            string engin, vendor, version;
+            string pair, vendor, version;
             bool useLatest;
-	        // The first out value is the language pair, despite the variable name.
-	        if ( ParseEngineConfigurationString(configString, out engin, out vendor, out version, out useLatest) )
+	        if ( ParseEngineConfigurationString(configString, out pair, out vendor, out version, out useLatest) )
             {
-                return EngineConfigurationInfo.GetEngine(engin, vendor, version, useLatest);
+                return EngineConfigurationInfo.GetEngine(pair, vendor, version, useLatest);
             }
 	        return null;
         }
