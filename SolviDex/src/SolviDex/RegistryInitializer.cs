@@ -78,12 +78,12 @@ namespace SolviDex
             // compare equal and no styles are written.
             string tdPackage = GetTDPackage(RegistryHive.LocalMachine, @"SOFTWARE\DalleTia_Corp\KoryaV28\ProductInfo");
 
-            string engineKey = GetTDPackage(RegistryHive.CurrentUser, @"Software\DalleTia_Corp\KoryaV28\CommonPreferences\Translation Engine");
+            string userTdPackage = GetTDPackage(RegistryHive.CurrentUser, @"Software\DalleTia_Corp\KoryaV28\CommonPreferences\Translation Engine");
 
             // Styles are rewritten only when the machine value differs from the user value. The
             // user value is updated only after both engines succeed, so a failed run is retried at
             // the next start.
-            if (string.Equals(tdPackage, engineKey, StringComparison.Ordinal) == false)
+            if (string.Equals(tdPackage, userTdPackage, StringComparison.Ordinal) == false)
             {
                 // ディレクトリが異なっているときにだけ書く
                 if (WriteStylesToRegistry(tdPackage))
@@ -156,15 +156,14 @@ namespace SolviDex
             // Path.GetDirectoryName(null) returns null, which falls back to the domain base
             // directory.
             var exeDir = Path.GetDirectoryName(exePath) ?? AppDomain.CurrentDomain.BaseDirectory;
-            var iniFile = Path.Combine(exeDir, kInitFileName);
-            return iniFile;
+            return Path.Combine(exeDir, kInitFileName);
         }
 
         public static string GetDictSectionName(string tdPack, string langPair)
         {
             // Any pair other than exactly "English to Japanese" gets the J to E section.
-            var sessionName = (langPair == "English to Japanese") ? kSectionDictEJ : kSectionDictJE;
-            return tdPack + sessionName;
+            var sectionName = (langPair == "English to Japanese") ? kSectionDictEJ : kSectionDictJE;
+            return tdPack + sectionName;
         }
 
         /// <summary>
@@ -209,10 +208,10 @@ namespace SolviDex
             {
                 // 基本的な失敗確認
                 // (1)(2) ProgID から生成
-                object obj = Microsoft.VisualBasic.Interaction.CreateObject(engineProgID);
-                if (obj == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
+                object engineObject = Microsoft.VisualBasic.Interaction.CreateObject(engineProgID);
+                if (engineObject == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
 
-                ITranslationEngine3 currentEngineSpec = (ITranslationEngine3)obj;
+                ITranslationEngine3 engine = (ITranslationEngine3)engineObject;
 
                 // (3) スタイル設定
                 for (int i = 0; i < styleNames.Count; i++)
@@ -221,7 +220,7 @@ namespace SolviDex
                     // WriteStyleToRegistry maps 0 to an empty suffix. For example, i = 0 reads
                     // Dict1_n and writes the unsuffixed default style, while i = 2 reads Dict3_n
                     // and writes style "02".
-                    SetEngineStyle(currentEngineSpec, engineKey, iniFile, i, styleNames[i], sectionDict);
+                    SetEngineStyle(engine, engineKey, iniFile, i, styleNames[i], sectionDict);
                 }
 
                 return true;
@@ -325,25 +324,24 @@ namespace SolviDex
             string styleStr = (styleNumber > 0) ? styleNumber.ToString("00") : string.Empty;
             using (var localPrefs = new LVPrefsFile_TranslationEnginePrefs())
             {
-                RegistryKey hKey = ((RegistryInterface)localPrefs).GetSectionKey();
+                RegistryKey hKey = localPrefs.GetSectionKey();
                 // The section key is released in the finally block, so it is released even when
                 // writing the preferences or the name throws.
                 try
                 {
-                    dynamic dPrefs = prefs;
-                    RegistryHelper.WritePrefsToRegistry(dPrefs, hKey, engineKey, styleStr, false);
+                    RegistryHelper.WritePrefsToRegistry(prefs, hKey, engineKey, styleStr, false);
 
                     // スタイルの UI 名を Name キーに登録
                     SetStyleUIName(hKey, engineKey, styleStr, styleName);
                 }
                 finally
                 {
-                    ((RegistryInterface)localPrefs).ReleaseSectionKey(hKey);
+                    localPrefs.ReleaseSectionKey(hKey);
                 }
             }
         }
 
-        private static void SetStyleUIName(RegistryKey hKey, string engineKey, string styleName, string value)
+        private static void SetStyleUIName(RegistryKey hKey, string engineKey, string regName, string uiName)
         {
             // UI names are stored as values under "{engineKey}\Name". The value name is the style
             // suffix and the data is the display name, which is the same layout StyleNameConverter
@@ -351,7 +349,7 @@ namespace SolviDex
             string namesKey = $"{engineKey}\\Name";
             using (RegistryKey hNamesKey = hKey.CreateSubKey(namesKey, true))
             {
-                hNamesKey.SetValue(styleName, value, RegistryValueKind.String);
+                hNamesKey.SetValue(regName, uiName, RegistryValueKind.String);
             }
         }
     }
