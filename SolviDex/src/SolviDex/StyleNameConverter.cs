@@ -53,14 +53,14 @@ namespace SolviDex
             bool ret_value = false;
             regName = "";
 
-            var naCombo = GetRegEnginePath(languagePair);
-            if (String.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (String.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
 
-            naCombo += "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, false))     // read-only access
+            keyPath += "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, false))     // read-only access
             {
                 if (spKey != null)
                 {
@@ -106,13 +106,13 @@ namespace SolviDex
             // overload never returns null.
             uiName = kDefaultStyleName;
 
-            var naCombo = GetRegEnginePath(languagePair);
-            if (string.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (string.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
-            naCombo = naCombo + "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, writable: false))     // read-only access
+            keyPath = keyPath + "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, writable: false))     // read-only access
             {
                 if (spKey != null)
                 {
@@ -148,13 +148,13 @@ namespace SolviDex
             {
                 return false;
             }
-            var naCombo = GetRegEnginePath(languagePair);
-            if (String.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (String.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
-            naCombo = naCombo + "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, true)) // read-write access
+            keyPath = keyPath + "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, true)) // read-write access
             {
                 if (spKey != null)
                 {
