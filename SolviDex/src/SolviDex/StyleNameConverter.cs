@@ -64,25 +64,25 @@ namespace SolviDex
             {
                 if (spKey != null)
                 {
-                    var allRegTechNames = new List<string>();
-                    var allUiTechNames = new List<string>();
+                    var allRegNames = new List<string>();
+                    var allUiNames = new List<string>();
                     {
-                        var ValueNames = spKey.GetValueNames();
-                        foreach (var name in ValueNames)
+                        var valueNames = spKey.GetValueNames();
+                        foreach (var name in valueNames)
                         {
                             var value = spKey.GetValue(name) as string;
                             if (value != null)
                             {
-                                allRegTechNames.Add(name);
-                                allUiTechNames.Add(value);
+                                allRegNames.Add(name);
+                                allUiNames.Add(value);
                             }
                         }
                     }
 
-                    int idx = allUiTechNames.IndexOf(uiName);
+                    int idx = allUiNames.IndexOf(uiName);
                     if (idx != -1)
                     {
-                        regName = allRegTechNames[idx];
+                        regName = allRegNames[idx];
                         ret_value = true;
                     }
                 }
