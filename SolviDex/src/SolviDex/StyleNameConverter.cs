@@ -53,36 +53,36 @@ namespace SolviDex
             bool ret_value = false;
             regName = "";
 
-            var naCombo = GetRegEnginePath(languagePair);
-            if (String.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (String.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
 
-            naCombo += "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, false))     // read-only access
+            keyPath += "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, false))     // read-only access
             {
                 if (spKey != null)
                 {
-                    var allRegTechNames = new List<string>();
-                    var allUiTechNames = new List<string>();
+                    var allRegNames = new List<string>();
+                    var allUiNames = new List<string>();
                     {
-                        var ValueNames = spKey.GetValueNames();
-                        foreach (var name in ValueNames)
+                        var valueNames = spKey.GetValueNames();
+                        foreach (var name in valueNames)
                         {
                             var value = spKey.GetValue(name) as string;
                             if (value != null)
                             {
-                                allRegTechNames.Add(name);
-                                allUiTechNames.Add(value);
+                                allRegNames.Add(name);
+                                allUiNames.Add(value);
                             }
                         }
                     }
 
-                    int idx = allUiTechNames.IndexOf(uiName);
+                    int idx = allUiNames.IndexOf(uiName);
                     if (idx != -1)
                     {
-                        regName = allRegTechNames[idx];
+                        regName = allRegNames[idx];
                         ret_value = true;
                     }
                 }
@@ -106,13 +106,13 @@ namespace SolviDex
             // overload never returns null.
             uiName = kDefaultStyleName;
 
-            var naCombo = GetRegEnginePath(languagePair);
-            if (string.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (string.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
-            naCombo = naCombo + "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, writable: false))     // read-only access
+            keyPath = keyPath + "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, writable: false))     // read-only access
             {
                 if (spKey != null)
                 {
@@ -148,13 +148,13 @@ namespace SolviDex
             {
                 return false;
             }
-            var naCombo = GetRegEnginePath(languagePair);
-            if (String.IsNullOrEmpty(naCombo))
+            var keyPath = GetRegEnginePath(languagePair);
+            if (String.IsNullOrEmpty(keyPath))
             {
                 return ret_value;
             }
-            naCombo = naCombo + "\\Name";
-            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(naCombo, true)) // read-write access
+            keyPath = keyPath + "\\Name";
+            using (RegistryKey spKey = Registry.CurrentUser.OpenSubKey(keyPath, true)) // read-write access
             {
                 if (spKey != null)
                 {
