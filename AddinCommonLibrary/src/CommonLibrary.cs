@@ -261,11 +261,11 @@ namespace AddinCommonLibrary
         private void EnginePairToSourceTarget()
         {
             // 初期化
-            int index_hyphen = fEnginePair.IndexOf(' ');
-            fSourceLanguage = fEnginePair.Substring(0, index_hyphen);
+            int index_space = fEnginePair.IndexOf(' ');
+            fSourceLanguage = fEnginePair.Substring(0, index_space);
 
-            index_hyphen = fEnginePair.LastIndexOf(' ');
-            fTargetLanguage = fEnginePair.Substring(index_hyphen + 1);
+            index_space = fEnginePair.LastIndexOf(' ');
+            fTargetLanguage = fEnginePair.Substring(index_space + 1);
         }
         /// <summary>
         /// Rebuilds the pair from source and target. Only when that pair exists in fEnginePairs are
@@ -945,7 +945,7 @@ namespace AddinCommonLibrary
                 if (string.IsNullOrEmpty(strSrc)) { return strTrans; }
 
 
-                fXlateHelper.SetEnginePairAndPrefs((string)fEnginePair, (string)fEngineStyle);
+                fXlateHelper.SetEnginePairAndPrefs(fEnginePair, fEngineStyle);
 
                 // 一部の場合は、改行入り文章が翻訳エラーになるので、改行ごとに分割して翻訳し、復元処理をかける
                 if (fEnginePair.Contains("Italian") || fEnginePair.Contains("Spanish") || fEnginePair.Contains("French")
@@ -1023,7 +1023,7 @@ namespace AddinCommonLibrary
 
                 if (strSrc.Length > 0)
                 {
-                    fXlateHelper.SetEnginePairAndPrefs((string)fEnginePair, (string)fEngineStyle);
+                    fXlateHelper.SetEnginePairAndPrefs(fEnginePair, fEngineStyle);
                     // 一部の場合は、改行入り文章が翻訳エラーになるので、改行ごとに分割して翻訳し、復元処理をかける
                     if (fEnginePair.Contains("Italian") || fEnginePair.Contains("Spanish") || fEnginePair.Contains("French")
                         || fEnginePair.Contains("German") || fEnginePair.Contains("Portuguese"))
