@@ -162,46 +162,46 @@ namespace Word2010AddIn
 
             string dst = "";
 
-            int loop = src.Length;
-            for (int i = 0; i < loop; i++)
+            int length = src.Length;
+            for (int i = 0; i < length; i++)
             {
-                char t1 = src[i];
-                string t2 = "";
+                char ch = src[i];
+                string converted = "";
 
-                if (t1 >= 0x20)
+                if (ch >= 0x20)
                 {
-                    t2 = new string(t1, 1);
+                    converted = new string(ch, 1);
                 }
-                else if (t1 == '\r')
+                else if (ch == '\r')
                 {
-                    t2 = "\n";
+                    converted = "\n";
                 }
-                else if (t1 == '\t')
+                else if (ch == '\t')
                 {
-                    t2 = " ";
+                    converted = " ";
                 }
-                else if (t1 == ralnonoCodeCR)
+                else if (ch == ralnonoCodeCR)
                 {
-                    t2 = "\n";
+                    converted = "\n";
                 }
-                else if (t1 == (char)0x01)
+                else if (ch == (char)0x01)
                 {
-                    t2 = "";
+                    converted = "";
                 }
-                else if (t1 == (char)0x02)
+                else if (ch == (char)0x02)
                 {
-                    t2 = "";
+                    converted = "";
                 }
-                else if (t1 == (char)0x05)
+                else if (ch == (char)0x05)
                 {
-                    t2 = "";
+                    converted = "";
                 }
                 else
                 {
-                    t2 = "";
+                    converted = "";
                 }
 
-                dst += t2;
+                dst += converted;
 
             }
             return dst;
@@ -444,16 +444,16 @@ namespace Word2010AddIn
             bool IsSpecial;
             bool Continue;
             string AddText;
-            long FieldCount = IsInTheFields(myChar);
+            long FieldIndex = IsInTheFields(myChar);
 
-            if (FieldCount >= 0)
+            if (FieldIndex >= 0)
             {
                 Continue = true;
                 IsSpecial = false;
 
                 // A marker is added only when the field index differs from the one last stored in
                 // m_lPreField, so a run of characters from one field adds at most one "＃".
-                if (m_lPreField == FieldCount)
+                if (m_lPreField == FieldIndex)
                 {
                     AddText = "";
                 }
@@ -461,7 +461,7 @@ namespace Word2010AddIn
                 {
                     AddText = "＃";
                 }
-                m_lPreField = FieldCount;
+                m_lPreField = FieldIndex;
             }
             else if (IsInlineShape(myChar, Application.ActiveWindow.Document))
             {
@@ -471,12 +471,12 @@ namespace Word2010AddIn
             }
             else 
             {
-                char t1;
+                char ch;
 
-                if (myChar.Text != null) t1 = myChar.Text[0];
-                else                    t1 = (char)0;
+                if (myChar.Text != null) ch = myChar.Text[0];
+                else                    ch = (char)0;
 
-                if (t1 >= 0x20)
+                if (ch >= 0x20)
                 {
                     Continue = false;
                     IsSpecial = true;
@@ -491,13 +491,13 @@ namespace Word2010AddIn
                     }
 
                 }
-                else if (t1 == (char)0x09)
+                else if (ch == (char)0x09)
                 {
                     Continue = false;
                     IsSpecial = true;
                     AddText = " ";
                 }
-                else if (t1 == ralnonoCodeCR)
+                else if (ch == ralnonoCodeCR)
                 {
                     Continue = false;
                     IsSpecial = true;
@@ -507,7 +507,7 @@ namespace Word2010AddIn
                         AddText = "";
                     }
                 }
-                else if (t1 == (char)0x01)
+                else if (ch == (char)0x01)
                 {
                     Continue = true;
                     IsSpecial = false;
@@ -520,13 +520,13 @@ namespace Word2010AddIn
                         AddText = "";
                     }
                 }
-                else if (t1 == (char)0x02)
+                else if (ch == (char)0x02)
                 {
                     Continue = true;
                     IsSpecial = false;
                     AddText = "";
                 }
-                else if (t1 == (char)0x05)
+                else if (ch == (char)0x05)
                 {
                     Continue = true;
                     IsSpecial = false;
@@ -638,13 +638,13 @@ namespace Word2010AddIn
 
                     Word.Range myChar = myRange.Characters[1];
 
-                    char t1;
-                    if (myChar.Text != null) t1 = myChar.Text[0];
-                    else                    t1 = (char)0;
+                    char ch;
+                    if (myChar.Text != null) ch = myChar.Text[0];
+                    else                    ch = (char)0;
                 
                     // This check runs before Start moves, while the paragraph mark is the only
                     // character left.
-                    if ( (t1 == 0x0D) && (myRange.Start == myRange.End - 1)) {
+                    if ( (ch == 0x0D) && (myRange.Start == myRange.End - 1)) {
                         // 最終行の最終行末の改行は翻訳しない
                         break;
                     }
@@ -691,12 +691,12 @@ namespace Word2010AddIn
         #region "通常の翻訳"
         private async Task<long> NormalTranslate()
         {
-            string  pPositionString = "";
+            string  translatedText = "";
             TranslateResult TR = await ExecuteTranslation(m_strSource, m_strPosSpec);
 
             if (TR.lResult <= 0) return TR.lResult;
 
-            pPositionString = TR.Translated;
+            translatedText = TR.Translated;
 
             // Slot 0 is the only range here.
             Word.Range thisRange = (Word.Range)m_myTransRanges.GetValue(0);
@@ -728,7 +728,7 @@ namespace Word2010AddIn
             // Insert mode puts the translation on a new line after the source.
             if (m_lTranslateType)
             {
-                pPositionString = "\n" + pPositionString;
+                translatedText = "\n" + translatedText;
 
                 // 挿入モード
                 object theDirection = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd;
@@ -737,7 +737,7 @@ namespace Word2010AddIn
                 // The shared font is used only while typing and the old font is set back after.
                 // With no shared font configured, the old font is kept.
                 Application.Selection.Font.Name = sharedJapaneseFontName;
-                Application.Selection.TypeText(pPositionString);
+                Application.Selection.TypeText(translatedText);
                 Application.Selection.Font.Name = oldFontName;
             }
             else
@@ -748,14 +748,14 @@ namespace Word2010AddIn
                 // 挿入モード
                 if (thisRange.Text != Application.Selection.Text) {
 
-                    pPositionString = "\n" + pPositionString;
+                    translatedText = "\n" + translatedText;
 
                     object theDirection = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd;
                     Application.Selection.Collapse(ref theDirection);
 
                 }
 
-                Application.Selection.TypeText(pPositionString);
+                Application.Selection.TypeText(translatedText);
 
                 // FONT設定を戻す
                 if (Application.Selection.Text != null) 
@@ -769,12 +769,12 @@ namespace Word2010AddIn
 
         private async Task<long> MultiTranslate()
         {
-            string  pPositionString = "";
+            string  translatedText = "";
 
             TranslateResult TR = await ExecuteTranslation(m_strSource, m_strPosSpec);
             if (TR.lResult <= 0) return TR.lResult;
 
-            pPositionString = TR.Translated;
+            translatedText = TR.Translated;
 
             Word.Range thisRangeTop = (Word.Range)m_myTransRanges.GetValue(0);
             // TermTransBlock has already counted the last filled slot, so the last range is at
@@ -804,14 +804,14 @@ namespace Word2010AddIn
             if (!m_lTranslateType)
             {
 
-                pPositionString +=  "\r";
+                translatedText +=  "\r";
 
                 // 挿入モード
                 object theDirection = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart;
                 Application.Selection.Collapse(ref theDirection);
 
                 Application.Selection.Font.Name = sharedJapaneseFontName;
-                Application.Selection.TypeText(pPositionString);
+                Application.Selection.TypeText(translatedText);
                 Application.Selection.Font.Name = oldFontName;
 
 
@@ -825,13 +825,13 @@ namespace Word2010AddIn
             else
             {
 
-                pPositionString = "\r" + pPositionString;
+                translatedText = "\r" + translatedText;
 
                 // 挿入モード
                 object theDirection = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart;
                 Application.Selection.Collapse(ref theDirection);
                 Application.Selection.Font.Name = sharedJapaneseFontName;
-                Application.Selection.TypeText(pPositionString);
+                Application.Selection.TypeText(translatedText);
                 Application.Selection.Font.Name = oldFontName;
             }
 
