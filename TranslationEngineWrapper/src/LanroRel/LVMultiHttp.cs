@@ -461,16 +461,16 @@ namespace LanroRel
             Niu_target = AppStrings.DisplayNameToISOLanguageName(target) ;
 
 
-            StringBuilder jsonBuilder = new StringBuilder(); ;
+            StringBuilder formBuilder = new StringBuilder(); ;
 
-            jsonBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
-            jsonBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
-            jsonBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
-            jsonBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
+            formBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
+            formBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
+            formBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
+            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
 
             // The form body is already URL-encoded, so ASCII is enough. The override header asks
             // the server to treat this POST as a GET.
-            StringContent niuContent = new StringContent(jsonBuilder.ToString(), Encoding.ASCII, "application/x-www-form-urlencoded");
+            StringContent niuContent = new StringContent(formBuilder.ToString(), Encoding.ASCII, "application/x-www-form-urlencoded");
             niuContent.Headers.Add("X-HTTP-Method-Override", "GET");
 
 
@@ -551,23 +551,23 @@ namespace LanroRel
             }
             string jDict = jDicBuilder.ToString();
 
-            StringBuilder jsonBuilder = new StringBuilder(); ;
+            StringBuilder formBuilder = new StringBuilder(); ;
 
-            jsonBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
-            jsonBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
-            jsonBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
-            jsonBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
+            formBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
+            formBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
+            formBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
+            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
             // dictflag and dict are sent only for a non-empty dictionary list.
             if (dictionary != null)
             {
                 if (dictionary.Count > 0)
                 {
-                    jsonBuilder.AppendFormat("&dictflag={0}", System.Web.HttpUtility.UrlEncode(Niu_dictflag));
-                    jsonBuilder.AppendFormat("&dict={0}", System.Web.HttpUtility.UrlEncode(jDict));
+                    formBuilder.AppendFormat("&dictflag={0}", System.Web.HttpUtility.UrlEncode(Niu_dictflag));
+                    formBuilder.AppendFormat("&dict={0}", System.Web.HttpUtility.UrlEncode(jDict));
                 }
             }
 
-            StringContent niuContent = new StringContent(jsonBuilder.ToString(), Encoding.ASCII, "application/x-www-form-urlencoded");
+            StringContent niuContent = new StringContent(formBuilder.ToString(), Encoding.ASCII, "application/x-www-form-urlencoded");
             niuContent.Headers.Add("X-HTTP-Method-Override", "GET");
 
 
@@ -947,13 +947,13 @@ namespace LanroRel
                 var fTranslationArray = fTranslation.Split(new string[] { spStr }, StringSplitOptions.None);
                 for (int i = 0; i < fSourceArray.Length; i++)
                 {
-                    var sourceArray = fSourceArray[i];
-                    if (!string.IsNullOrWhiteSpace(sourceArray))
+                    var sourceLine = fSourceArray[i];
+                    if (!string.IsNullOrWhiteSpace(sourceLine))
                     {
-                        var translationArray = i < fTranslationArray.Length ? fTranslationArray[i] : null;
-                        if (entries.ContainsKey(sourceArray) && entries[sourceArray] == translationArray)
+                        var translationLine = i < fTranslationArray.Length ? fTranslationArray[i] : null;
+                        if (entries.ContainsKey(sourceLine) && entries[sourceLine] == translationLine)
                         {
-                            entries.Remove(sourceArray);
+                            entries.Remove(sourceLine);
                         }
                     }
                 }
@@ -1104,7 +1104,7 @@ namespace LanroRel
                 string url = "http://localhost:" + portnum.ToString() + "/GetIntializeStatus";
                 string response = httpClient.GetStringAsync(url).GetAwaiter().GetResult().Trim();
                 // Any reply that is not "true", ignoring case, counts as not initialized.
-                sts = bool.TryParse(response, out bool isCnv) && isCnv;
+                sts = bool.TryParse(response, out bool isInitialized) && isInitialized;
             }
             catch (Exception ex)
             {
@@ -1327,27 +1327,24 @@ namespace LanroRel
 
 
 			string resText = "";
-            string tagHeaderBuffer1 = "<" + tag + ">";
+            string openingTag = "<" + tag + ">";
 
-			int len = s.Length;
-			int num = index;
-
-			int num2 = s.IndexOf(tagHeaderBuffer1, num);
-			if (num2 == -1)
+			int openingTagStart = s.IndexOf(openingTag, index);
+			if (openingTagStart == -1)
 			{
                 index = -1;
             return "";
 			}
 			// index moves past the opening tag so the caller can continue from there. When no
 			// closing tag exists, it stays there and "" is returned.
-			index = num2 + tagHeaderBuffer1.Length;	
-			string b = "</" + tag + ">";
-			int num5 = s.IndexOf(b, index);
-			if (num5 == -1)
+			index = openingTagStart + openingTag.Length;	
+			string closingTag = "</" + tag + ">";
+			int closingTagStart = s.IndexOf(closingTag, index);
+			if (closingTagStart == -1)
 			{
                 return "";
 			}
-			resText = s.Substring(index, num5 - index);
+			resText = s.Substring(index, closingTagStart - index);
 
 			return resText;
 		}
