@@ -75,9 +75,9 @@ namespace LanroRel
                         MeCabIpadicDir = "";
                     }
                 }
-                m_strUDFolder = clsHandle.GetUserDataFolder(@"JETranslation\USER");
+                m_strUDFolder = clsHandle.GetUserDataFolder(AppStrings.kDefaultUserPathA);
                 m_strTDFolder = clsHandle.GetTDFolder();
-                m_strRoamingFolder = clsHandle.GetRoamingFolder(@"JETranslation\USER");
+                m_strRoamingFolder = clsHandle.GetRoamingFolder(AppStrings.kDefaultUserPathA);
             }
             catch (Exception ex)
             {
@@ -136,7 +136,7 @@ namespace LanroRel
             Console.WriteLine("翻訳エンジンを起動中...");
 
             // ポーリングでステータスを監視
-            string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
+            string statusUrl = AppStrings.Niu_StatusUrl;
 
             while (true)
             {
@@ -177,7 +177,7 @@ namespace LanroRel
             Console.WriteLine("翻訳エンジンを停止中...");
 
             // ポーリングでステータスを監視
-            string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
+            string statusUrl = AppStrings.Niu_StatusUrl;
 
             while (true)
             {
@@ -207,7 +207,7 @@ namespace LanroRel
             bool status = false;
             try
             {
-                string statusUrl = "http://127.0.0.1:6666/NiuTransServer/status";
+                string statusUrl = AppStrings.Niu_StatusUrl;
 
                 string response = await httpClient.GetStringAsync(statusUrl);
                 // Only "2" means ready. Any other value, or an unreachable server, returns false.
@@ -466,7 +466,7 @@ namespace LanroRel
             formBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
             formBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
             formBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
-            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
+            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode(AppStrings.Niu_apikey));
 
             // The form body is already URL-encoded, so ASCII is enough. The override header asks
             // the server to treat this POST as a GET.
@@ -478,7 +478,7 @@ namespace LanroRel
 
             try
             {
-                HttpResponseMessage httpResponseMessage = httpClient.PostAsync("http://127.0.0.1:6666/NiuTransServer/translation?", niuContent).GetAwaiter().GetResult();
+                HttpResponseMessage httpResponseMessage = httpClient.PostAsync(AppStrings.Niu_TranslateUrl, niuContent).GetAwaiter().GetResult();
                 httpResponseMessage.EnsureSuccessStatusCode();
 
                 string responseText = httpResponseMessage.Content.ReadAsStringAsync().GetAwaiter().GetResult();
@@ -556,7 +556,7 @@ namespace LanroRel
             formBuilder.AppendFormat("from={0}", System.Web.HttpUtility.UrlEncode(Niu_source));
             formBuilder.AppendFormat("&to={0}", System.Web.HttpUtility.UrlEncode(Niu_target));
             formBuilder.AppendFormat("&src_text={0}", System.Web.HttpUtility.UrlEncode(text));
-            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode("default"));
+            formBuilder.AppendFormat("&apikey={0}", System.Web.HttpUtility.UrlEncode(AppStrings.Niu_apikey));
             // dictflag and dict are sent only for a non-empty dictionary list.
             if (dictionary != null)
             {
@@ -575,7 +575,7 @@ namespace LanroRel
 
             try
             {
-                HttpResponseMessage httpResponseMessage = httpClient.PostAsync("http://127.0.0.1:6666/NiuTransServer/translation?", niuContent).GetAwaiter().GetResult();
+                HttpResponseMessage httpResponseMessage = httpClient.PostAsync(AppStrings.Niu_TranslateUrl, niuContent).GetAwaiter().GetResult();
                 httpResponseMessage.EnsureSuccessStatusCode();
 
                 string responseText = httpResponseMessage.Content.ReadAsStringAsync().GetAwaiter().GetResult();
@@ -605,7 +605,7 @@ namespace LanroRel
         #region UDIC関係
         public string GetUDPath(string DictName)
         {
-                string path = DictName.StartsWith("file:///") ? DictName.Substring("file:///".Length) : DictName;
+                string path = DictName.StartsWith(AppStrings.kURLPrefix) ? DictName.Substring(AppStrings.kURLPrefix.Length) : DictName;
 
                 if (!System.IO.File.Exists(path))
                 {
@@ -710,7 +710,7 @@ namespace LanroRel
 
          // The dictionary title is the file name with the extension, the URI prefix and '+'
          // removed. The CSV, .dic and _tmp.dic names all come from it.
-         string sDicTitle = new FileInfo(DictName).Name.Replace(".LPUJE","").Replace(".lpuje","").Replace("file:///", "").Replace("FILE:///", "").Replace("+", "");
+         string sDicTitle = new FileInfo(DictName).Name.Replace(AppStrings.kSuffixUserDict,"").Replace(AppStrings.kSuffixUserDictsub,"").Replace(AppStrings.kURLPrefix, "").Replace(AppStrings.kURLPrefix_sub, "").Replace("+", "");
 
             string csvPath = m_strRoamingFolder + @"\" + sDicTitle + ".csv";
             using (StreamWriter sw = new StreamWriter(csvPath, false, new UTF8Encoding(false)))
@@ -1075,7 +1075,7 @@ namespace LanroRel
            try
 
 			{
-                string url = "http://localhost:" + portnum.ToString();
+                string url = AppStrings.base_url + portnum.ToString();
                 Task<string> task = httpClient.GetStringAsync(url);
                 string ret = task.GetAwaiter().GetResult();
 
@@ -1101,7 +1101,7 @@ namespace LanroRel
 
             try
             {
-                string url = "http://localhost:" + portnum.ToString() + "/GetIntializeStatus";
+                string url = AppStrings.base_url + portnum.ToString() + AppStrings.intialize_url;
                 string response = httpClient.GetStringAsync(url).GetAwaiter().GetResult().Trim();
                 // Any reply that is not "true", ignoring case, counts as not initialized.
                 sts = bool.TryParse(response, out bool isInitialized) && isInitialized;
@@ -1197,7 +1197,7 @@ namespace LanroRel
 
             string srcText= text;
 
-				string url = "http://localhost:" + portnum.ToString() + "/Translate";
+				string url = AppStrings.base_url + portnum.ToString() + AppStrings.translate_url;
 
             // リクエストデータを作成
         var jsonData = new translateTextRequest
