@@ -140,7 +140,6 @@ namespace TranslationEngineWrapper.EtoJ
         /// </summary>
         private List<MyTranslationEngineLib.IDictionaryLookupResultEntry> Lookup(string text, string on, string mode, string pos)
         {
-            const int E_FAIL = unchecked((int)0x80004005);
             if (this.norvevelFinder == null || this.norvevelPrefs == null)
             {
                 return null;
@@ -193,10 +192,10 @@ namespace TranslationEngineWrapper.EtoJ
             // 全ての品詞のSource
             object srcObj;
             entry.get_SourceInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_ANY, out srcObj);
-            System.Array srcObjChanged = (srcObj as Array);
-            if (srcObjChanged != null)
+            System.Array srcForms = (srcObj as Array);
+            if (srcForms != null)
             {
-                foreach (object lWord in srcObjChanged)
+                foreach (object lWord in srcForms)
                 {
                     srcword = lWord.ToString();
                     break;
@@ -205,10 +204,10 @@ namespace TranslationEngineWrapper.EtoJ
             // 全ての品詞のTarget
             object trgObj;
             entry.get_TranslationInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_ANY, out trgObj);
-            System.Array trgObjChanged = (trgObj as Array);
-            if (trgObjChanged != null)
+            System.Array trgForms = (trgObj as Array);
+            if (trgForms != null)
             {
-                foreach (object lWord in trgObjChanged)
+                foreach (object lWord in trgForms)
                 {
                     trgword = lWord.ToString();
                     break;
@@ -258,9 +257,9 @@ namespace TranslationEngineWrapper.EtoJ
 
             // The plural form is produced by the engine so it matches the engine's own inflection
             // rules instead of a naive suffix.
-            string plurarSourceWord = (norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
+            string pluralSourceWord = (norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
             builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Singular] = source.Trim();
-            builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural] = plurarSourceWord.Trim();
+            builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural] = pluralSourceWord.Trim();
             builder.SourcePartOfSpeech = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
             builder.set_TranslationInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_BaseForm, translation.Trim());
             builder.TranslationPartOfSpeech = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
@@ -359,9 +358,9 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 try
                 {
-                    var i = nextItem as IxvaNex.IDictionaryLookupResultEntry;
-                    if (i != null)
-                        LookupResults.Add(i);
+                    var entry = nextItem as IxvaNex.IDictionaryLookupResultEntry;
+                    if (entry != null)
+                        LookupResults.Add(entry);
                 }
                 catch (Exception)
                 {
@@ -640,13 +639,13 @@ namespace TranslationEngineWrapper.EtoJ
         {
             switch (severity)
             {
-                case 0:
+                case SeverityCodes.kTranslationSeverity_Informational:
                     return "Note";
-                case 1:
+                case SeverityCodes.kTranslationSeverity_Warning:
                     return "Warning";
-                case 2:
+                case SeverityCodes.kTranslationSeverity_Error:
                     return "Error";
-                case 3:
+                case SeverityCodes.kTranslationSeverity_FatalError:
                     return "Severe Error";
                 default:
                     return "Unknown";
@@ -721,18 +720,18 @@ namespace TranslationEngineWrapper.EtoJ
                     {
                         if (tag.StartsWith("Dictionary_") || tag == "HTML")
                         {
-                            string srcObj = newPrefs[tag];
-                            if (newPrefs.IsUserDictionaryName(srcObj.ToString())
-                                || newPrefs.IsTechnicalDictionaryName(srcObj.ToString()))
+                            string prefValue = newPrefs[tag];
+                            if (newPrefs.IsUserDictionaryName(prefValue)
+                                || newPrefs.IsTechnicalDictionaryName(prefValue))
                             {
                                 this.TdUdIDs.Add(i);
                             }
                             if (tag == "HTML")
                             {
                                 // Any HTML value other than "0" turns HTML mode on.
-                                this.ModeHtml = (srcObj != "0") ? true : false;
+                                this.ModeHtml = (prefValue != "0") ? true : false;
                             }
-                            norvevelPrefs[tag] = srcObj;
+                            norvevelPrefs[tag] = prefValue;
                             i++;
                         }
                     }
@@ -750,7 +749,6 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 MemoryTranslationSource srcData = new MemoryTranslationSource(srcSentence);
                 MemoryTranslationSink newData = new MemoryTranslationSink();
-                object trgData = newData;
                 this.fwaitForBlockingXlateEvent = NativeMethods.CreateEvent(IntPtr.Zero, false, false, null);
                 if (this.fwaitForBlockingXlateEvent == IntPtr.Zero)
                 {
@@ -771,7 +769,7 @@ namespace TranslationEngineWrapper.EtoJ
                     object srcUnk = null;
                     Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, out srcUnk));
 
-                    object nextTask = norvevelEJEngine.StartTranslation(srcUnk, trgData, progress, null);
+                    object nextTask = norvevelEJEngine.StartTranslation(srcUnk, newData, progress, null);
                     if (nextTask == null)
                     {
                         NativeMethods.CloseHandle(this.fwaitForBlockingXlateEvent);
@@ -846,7 +844,6 @@ namespace TranslationEngineWrapper.EtoJ
         /// </summary>
         public object FindNextEndsTimed([MarshalAs(UnmanagedType.IDispatch)]object translationSource, uint startFrom, [MarshalAs(UnmanagedType.IDispatch)]object errorInterface, uint millisec)
         {
-            const int E_FAIL = unchecked((int)0x80004005);
             if (norvevelEJEngine != null)
             {
                 try
