@@ -9,8 +9,6 @@ using SelraNix.Utils;
 using HtmlAgilityPack;
 using System.Runtime.InteropServices;
 
-using MyTranslationEngineLib = IxvaNex;
-
 namespace TranslationEngineWrapper.EtoJ
 {
     /// <summary>
@@ -62,7 +60,7 @@ namespace TranslationEngineWrapper.EtoJ
 
         private IxvaNex.TranslationEngine norvevelEJEngine { get; set; }
         private IxvaNex.TranslationPreferences norvevelPrefs { get; set; }
-        private MyTranslationEngineLib.IDictionaryBrowsingFinder norvevelFinder { get; set; }
+        private IxvaNex.IDictionaryBrowsingFinder norvevelFinder { get; set; }
         public List<int> TdUdIDs { get; private set; }
 
         public NorvevelEJDictionaryLookupHelper(string dictName)
@@ -75,7 +73,7 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 // The finder is the engine object itself cast to the browsing interface; it stays
                 // null if the engine does not implement it, and every lookup then returns null.
-                this.norvevelFinder = this.norvevelEJEngine as MyTranslationEngineLib.IDictionaryBrowsingFinder;
+                this.norvevelFinder = this.norvevelEJEngine as IxvaNex.IDictionaryBrowsingFinder;
                 this.norvevelEJEngine.Preferences = this.norvevelEJEngine.GetDefaultPreferences();
                 IxvaNex.TranslationPreferences newPrefs = this.norvevelEJEngine.Preferences as IxvaNex.TranslationPreferences;
                 if (newPrefs != null)
@@ -112,12 +110,12 @@ namespace TranslationEngineWrapper.EtoJ
             string newMode = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_AllEntries;
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_AnyPOS;
 
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = this.Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = this.Lookup(newText, newRefineOn, newMode, newPos);
             if (resultEntries != null)
             {
                 // Cleared only when the lookup ran; on a null result false is returned.
                 entries.Clear();
-                foreach (MyTranslationEngineLib.IDictionaryLookupResultEntry entry in resultEntries)
+                foreach (IxvaNex.IDictionaryLookupResultEntry entry in resultEntries)
                 {
                     string srcWord = null;
                     string trgWord = null;
@@ -138,14 +136,14 @@ namespace TranslationEngineWrapper.EtoJ
         /// from the engine signals the end, so the wait ends only after every entry has been
         /// collected. Returns null when no finder, preferences or lookup interface is available.
         /// </summary>
-        private List<MyTranslationEngineLib.IDictionaryLookupResultEntry> Lookup(string text, string on, string mode, string pos)
+        private List<IxvaNex.IDictionaryLookupResultEntry> Lookup(string text, string on, string mode, string pos)
         {
             if (this.norvevelFinder == null || this.norvevelPrefs == null)
             {
                 return null;
             }
 
-            MyTranslationEngineLib.IDictionaryBrowsing_Lookup nextDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs) as MyTranslationEngineLib.IDictionaryBrowsing_Lookup;
+            IxvaNex.IDictionaryBrowsing_Lookup nextDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs) as IxvaNex.IDictionaryBrowsing_Lookup;
             if (nextDict == null)
             {
                 return null;
@@ -182,7 +180,7 @@ namespace TranslationEngineWrapper.EtoJ
         /// Takes the first source inflection and the first translation inflection of the entry. An
         /// output stays unchanged if the engine returns no array or an empty one.
         /// </summary>
-        private static void GetSrcTrgWordsFromEntry(MyTranslationEngineLib.IDictionaryLookupResultEntry entry, ref string srcword, ref string trgword)
+        private static void GetSrcTrgWordsFromEntry(IxvaNex.IDictionaryLookupResultEntry entry, ref string srcword, ref string trgword)
         {
             if (entry == null)
             {
@@ -233,17 +231,17 @@ namespace TranslationEngineWrapper.EtoJ
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
             // The lookup runs before the editing interface is fetched, so the old entry comes from
             // the same dictionary that is then edited.
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
 
             object norvevelDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs);
-            MyTranslationEngineLib.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_UDEditing;
+            IxvaNex.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as IxvaNex.IDictionaryBrowsing_UDEditing;
             if (norvevelUDDict == null)
             {
                 return;
             }
 
             // current entry
-            MyTranslationEngineLib.IDictionaryLookupResultEntry oldEntry = null;
+            IxvaNex.IDictionaryLookupResultEntry oldEntry = null;
             if (resultEntries != null && resultEntries.Count > 0)
             {
                 // Only the first match is replaced when several share the source text.
@@ -252,12 +250,12 @@ namespace TranslationEngineWrapper.EtoJ
 
             // create new entry
             object newEntry = norvevelUDDict.NewEntry();
-            MyTranslationEngineLib.IDictionaryLookupResultEntry_UDEntry builder = newEntry as MyTranslationEngineLib.IDictionaryLookupResultEntry_UDEntry;
-            MyTranslationEngineLib.IDictionaryLookupResultEntry_LearningData newLearningData = newEntry as MyTranslationEngineLib.IDictionaryLookupResultEntry_LearningData;
+            IxvaNex.IDictionaryLookupResultEntry_UDEntry builder = newEntry as IxvaNex.IDictionaryLookupResultEntry_UDEntry;
+            IxvaNex.IDictionaryLookupResultEntry_LearningData newLearningData = newEntry as IxvaNex.IDictionaryLookupResultEntry_LearningData;
 
             // The plural form is produced by the engine so it matches the engine's own inflection
             // rules instead of a naive suffix.
-            string pluralSourceWord = (norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
+            string pluralSourceWord = (norvevelDict as IxvaNex.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
             builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Singular] = source.Trim();
             builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural] = pluralSourceWord.Trim();
             builder.SourcePartOfSpeech = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
@@ -303,10 +301,10 @@ namespace TranslationEngineWrapper.EtoJ
             string newRefineOn = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_MatchSourceText;
             string newMode = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_ExactMatch;
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
 
             object norvevelDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs);
-            MyTranslationEngineLib.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_UDEditing;
+            IxvaNex.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as IxvaNex.IDictionaryBrowsing_UDEditing;
             if (norvevelUDDict == null)
             {
                 return;
@@ -317,8 +315,8 @@ namespace TranslationEngineWrapper.EtoJ
             }
 
             // delete entry
-            MyTranslationEngineLib.IDictionaryLookupResultEntry oldEntry = resultEntries[0];
-            MyTranslationEngineLib.IDictionaryLookupResultEntry newEntry = null;
+            IxvaNex.IDictionaryLookupResultEntry oldEntry = resultEntries[0];
+            IxvaNex.IDictionaryLookupResultEntry newEntry = null;
             try
             {
                 norvevelUDDict.UpdateEntry(dictName, oldEntry, newEntry, null);
@@ -812,7 +810,7 @@ namespace TranslationEngineWrapper.EtoJ
         {
             if (norvevelEJEngine != null)
             {
-                MyTranslationEngineLib.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as MyTranslationEngineLib.ISentenceEndFinder3;
+                IxvaNex.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as IxvaNex.ISentenceEndFinder3;
                 SelraNix.Interfaces.ITranslationSource srcSentence = translationSource as SelraNix.Interfaces.ITranslationSource;
                 if (sentenceEndFinder != null && srcSentence != null)
                 {
@@ -848,7 +846,7 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 try
                 {
-                    MyTranslationEngineLib.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as MyTranslationEngineLib.ISentenceEndFinder3;
+                    IxvaNex.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as IxvaNex.ISentenceEndFinder3;
                     SelraNix.Interfaces.ITranslationSource srcSentence = translationSource as SelraNix.Interfaces.ITranslationSource;
                     if (sentenceEndFinder != null && srcSentence != null)
                     {
