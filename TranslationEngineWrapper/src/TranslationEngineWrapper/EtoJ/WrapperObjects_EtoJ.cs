@@ -9,8 +9,6 @@ using SelraNix.Utils;
 using HtmlAgilityPack;
 using System.Runtime.InteropServices;
 
-using MyTranslationEngineLib = IxvaNex;
-
 namespace TranslationEngineWrapper.EtoJ
 {
     /// <summary>
@@ -62,7 +60,7 @@ namespace TranslationEngineWrapper.EtoJ
 
         private IxvaNex.TranslationEngine norvevelEJEngine { get; set; }
         private IxvaNex.TranslationPreferences norvevelPrefs { get; set; }
-        private MyTranslationEngineLib.IDictionaryBrowsingFinder norvevelFinder { get; set; }
+        private IxvaNex.IDictionaryBrowsingFinder norvevelFinder { get; set; }
         public List<int> TdUdIDs { get; private set; }
 
         public NorvevelEJDictionaryLookupHelper(string dictName)
@@ -75,7 +73,7 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 // The finder is the engine object itself cast to the browsing interface; it stays
                 // null if the engine does not implement it, and every lookup then returns null.
-                this.norvevelFinder = this.norvevelEJEngine as MyTranslationEngineLib.IDictionaryBrowsingFinder;
+                this.norvevelFinder = this.norvevelEJEngine as IxvaNex.IDictionaryBrowsingFinder;
                 this.norvevelEJEngine.Preferences = this.norvevelEJEngine.GetDefaultPreferences();
                 IxvaNex.TranslationPreferences newPrefs = this.norvevelEJEngine.Preferences as IxvaNex.TranslationPreferences;
                 if (newPrefs != null)
@@ -112,12 +110,12 @@ namespace TranslationEngineWrapper.EtoJ
             string newMode = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_AllEntries;
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_AnyPOS;
 
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = this.Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = this.Lookup(newText, newRefineOn, newMode, newPos);
             if (resultEntries != null)
             {
                 // Cleared only when the lookup ran; on a null result false is returned.
                 entries.Clear();
-                foreach (MyTranslationEngineLib.IDictionaryLookupResultEntry entry in resultEntries)
+                foreach (IxvaNex.IDictionaryLookupResultEntry entry in resultEntries)
                 {
                     string srcWord = null;
                     string trgWord = null;
@@ -138,15 +136,14 @@ namespace TranslationEngineWrapper.EtoJ
         /// from the engine signals the end, so the wait ends only after every entry has been
         /// collected. Returns null when no finder, preferences or lookup interface is available.
         /// </summary>
-        private List<MyTranslationEngineLib.IDictionaryLookupResultEntry> Lookup(string text, string on, string mode, string pos)
+        private List<IxvaNex.IDictionaryLookupResultEntry> Lookup(string text, string on, string mode, string pos)
         {
-            const int E_FAIL = unchecked((int)0x80004005);
             if (this.norvevelFinder == null || this.norvevelPrefs == null)
             {
                 return null;
             }
 
-            MyTranslationEngineLib.IDictionaryBrowsing_Lookup nextDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs) as MyTranslationEngineLib.IDictionaryBrowsing_Lookup;
+            IxvaNex.IDictionaryBrowsing_Lookup nextDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs) as IxvaNex.IDictionaryBrowsing_Lookup;
             if (nextDict == null)
             {
                 return null;
@@ -183,7 +180,7 @@ namespace TranslationEngineWrapper.EtoJ
         /// Takes the first source inflection and the first translation inflection of the entry. An
         /// output stays unchanged if the engine returns no array or an empty one.
         /// </summary>
-        private static void GetSrcTrgWordsFromEntry(MyTranslationEngineLib.IDictionaryLookupResultEntry entry, ref string srcword, ref string trgword)
+        private static void GetSrcTrgWordsFromEntry(IxvaNex.IDictionaryLookupResultEntry entry, ref string srcword, ref string trgword)
         {
             if (entry == null)
             {
@@ -193,10 +190,10 @@ namespace TranslationEngineWrapper.EtoJ
             // 全ての品詞のSource
             object srcObj;
             entry.get_SourceInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_ANY, out srcObj);
-            System.Array srcObjChanged = (srcObj as Array);
-            if (srcObjChanged != null)
+            System.Array srcForms = (srcObj as Array);
+            if (srcForms != null)
             {
-                foreach (object lWord in srcObjChanged)
+                foreach (object lWord in srcForms)
                 {
                     srcword = lWord.ToString();
                     break;
@@ -205,10 +202,10 @@ namespace TranslationEngineWrapper.EtoJ
             // 全ての品詞のTarget
             object trgObj;
             entry.get_TranslationInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_ANY, out trgObj);
-            System.Array trgObjChanged = (trgObj as Array);
-            if (trgObjChanged != null)
+            System.Array trgForms = (trgObj as Array);
+            if (trgForms != null)
             {
-                foreach (object lWord in trgObjChanged)
+                foreach (object lWord in trgForms)
                 {
                     trgword = lWord.ToString();
                     break;
@@ -234,17 +231,17 @@ namespace TranslationEngineWrapper.EtoJ
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
             // The lookup runs before the editing interface is fetched, so the old entry comes from
             // the same dictionary that is then edited.
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
 
             object norvevelDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs);
-            MyTranslationEngineLib.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_UDEditing;
+            IxvaNex.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as IxvaNex.IDictionaryBrowsing_UDEditing;
             if (norvevelUDDict == null)
             {
                 return;
             }
 
             // current entry
-            MyTranslationEngineLib.IDictionaryLookupResultEntry oldEntry = null;
+            IxvaNex.IDictionaryLookupResultEntry oldEntry = null;
             if (resultEntries != null && resultEntries.Count > 0)
             {
                 // Only the first match is replaced when several share the source text.
@@ -253,14 +250,14 @@ namespace TranslationEngineWrapper.EtoJ
 
             // create new entry
             object newEntry = norvevelUDDict.NewEntry();
-            MyTranslationEngineLib.IDictionaryLookupResultEntry_UDEntry builder = newEntry as MyTranslationEngineLib.IDictionaryLookupResultEntry_UDEntry;
-            MyTranslationEngineLib.IDictionaryLookupResultEntry_LearningData newLearningData = newEntry as MyTranslationEngineLib.IDictionaryLookupResultEntry_LearningData;
+            IxvaNex.IDictionaryLookupResultEntry_UDEntry builder = newEntry as IxvaNex.IDictionaryLookupResultEntry_UDEntry;
+            IxvaNex.IDictionaryLookupResultEntry_LearningData newLearningData = newEntry as IxvaNex.IDictionaryLookupResultEntry_LearningData;
 
             // The plural form is produced by the engine so it matches the engine's own inflection
             // rules instead of a naive suffix.
-            string plurarSourceWord = (norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
+            string pluralSourceWord = (norvevelDict as IxvaNex.IDictionaryBrowsing_InflectionHelper).CreateInflection(source,NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural);
             builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Singular] = source.Trim();
-            builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural] = plurarSourceWord.Trim();
+            builder[NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_Plural] = pluralSourceWord.Trim();
             builder.SourcePartOfSpeech = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
             builder.set_TranslationInflection(NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_Inflection_Noun_BaseForm, translation.Trim());
             builder.TranslationPartOfSpeech = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
@@ -304,10 +301,10 @@ namespace TranslationEngineWrapper.EtoJ
             string newRefineOn = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_MatchSourceText;
             string newMode = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingLookup_ExactMatch;
             string newPos = NorvevelEJDictionaryLookupHelper.kDictionaryBrowsingSchema_POS_Noun;
-            List<MyTranslationEngineLib.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
+            List<IxvaNex.IDictionaryLookupResultEntry> resultEntries = Lookup(newText, newRefineOn, newMode, newPos);
 
             object norvevelDict = this.norvevelFinder.GetDictionaryBrowsingInterface(this.norvevelPrefs);
-            MyTranslationEngineLib.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as MyTranslationEngineLib.IDictionaryBrowsing_UDEditing;
+            IxvaNex.IDictionaryBrowsing_UDEditing norvevelUDDict = norvevelDict as IxvaNex.IDictionaryBrowsing_UDEditing;
             if (norvevelUDDict == null)
             {
                 return;
@@ -318,8 +315,8 @@ namespace TranslationEngineWrapper.EtoJ
             }
 
             // delete entry
-            MyTranslationEngineLib.IDictionaryLookupResultEntry oldEntry = resultEntries[0];
-            MyTranslationEngineLib.IDictionaryLookupResultEntry newEntry = null;
+            IxvaNex.IDictionaryLookupResultEntry oldEntry = resultEntries[0];
+            IxvaNex.IDictionaryLookupResultEntry newEntry = null;
             try
             {
                 norvevelUDDict.UpdateEntry(dictName, oldEntry, newEntry, null);
@@ -359,9 +356,9 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 try
                 {
-                    var i = nextItem as IxvaNex.IDictionaryLookupResultEntry;
-                    if (i != null)
-                        LookupResults.Add(i);
+                    var entry = nextItem as IxvaNex.IDictionaryLookupResultEntry;
+                    if (entry != null)
+                        LookupResults.Add(entry);
                 }
                 catch (Exception)
                 {
@@ -640,13 +637,13 @@ namespace TranslationEngineWrapper.EtoJ
         {
             switch (severity)
             {
-                case 0:
+                case SeverityCodes.kTranslationSeverity_Informational:
                     return "Note";
-                case 1:
+                case SeverityCodes.kTranslationSeverity_Warning:
                     return "Warning";
-                case 2:
+                case SeverityCodes.kTranslationSeverity_Error:
                     return "Error";
-                case 3:
+                case SeverityCodes.kTranslationSeverity_FatalError:
                     return "Severe Error";
                 default:
                     return "Unknown";
@@ -721,18 +718,18 @@ namespace TranslationEngineWrapper.EtoJ
                     {
                         if (tag.StartsWith("Dictionary_") || tag == "HTML")
                         {
-                            string srcObj = newPrefs[tag];
-                            if (newPrefs.IsUserDictionaryName(srcObj.ToString())
-                                || newPrefs.IsTechnicalDictionaryName(srcObj.ToString()))
+                            string prefValue = newPrefs[tag];
+                            if (newPrefs.IsUserDictionaryName(prefValue)
+                                || newPrefs.IsTechnicalDictionaryName(prefValue))
                             {
                                 this.TdUdIDs.Add(i);
                             }
                             if (tag == "HTML")
                             {
                                 // Any HTML value other than "0" turns HTML mode on.
-                                this.ModeHtml = (srcObj != "0") ? true : false;
+                                this.ModeHtml = (prefValue != "0") ? true : false;
                             }
-                            norvevelPrefs[tag] = srcObj;
+                            norvevelPrefs[tag] = prefValue;
                             i++;
                         }
                     }
@@ -750,7 +747,6 @@ namespace TranslationEngineWrapper.EtoJ
             {
                 MemoryTranslationSource srcData = new MemoryTranslationSource(srcSentence);
                 MemoryTranslationSink newData = new MemoryTranslationSink();
-                object trgData = newData;
                 this.fwaitForBlockingXlateEvent = NativeMethods.CreateEvent(IntPtr.Zero, false, false, null);
                 if (this.fwaitForBlockingXlateEvent == IntPtr.Zero)
                 {
@@ -771,7 +767,7 @@ namespace TranslationEngineWrapper.EtoJ
                     object srcUnk = null;
                     Marshal.ThrowExceptionForHR(NativeMethods.CoGetInterfaceAndReleaseStream(pStream, ref streamGuid, out srcUnk));
 
-                    object nextTask = norvevelEJEngine.StartTranslation(srcUnk, trgData, progress, null);
+                    object nextTask = norvevelEJEngine.StartTranslation(srcUnk, newData, progress, null);
                     if (nextTask == null)
                     {
                         NativeMethods.CloseHandle(this.fwaitForBlockingXlateEvent);
@@ -814,7 +810,7 @@ namespace TranslationEngineWrapper.EtoJ
         {
             if (norvevelEJEngine != null)
             {
-                MyTranslationEngineLib.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as MyTranslationEngineLib.ISentenceEndFinder3;
+                IxvaNex.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as IxvaNex.ISentenceEndFinder3;
                 SelraNix.Interfaces.ITranslationSource srcSentence = translationSource as SelraNix.Interfaces.ITranslationSource;
                 if (sentenceEndFinder != null && srcSentence != null)
                 {
@@ -846,12 +842,11 @@ namespace TranslationEngineWrapper.EtoJ
         /// </summary>
         public object FindNextEndsTimed([MarshalAs(UnmanagedType.IDispatch)]object translationSource, uint startFrom, [MarshalAs(UnmanagedType.IDispatch)]object errorInterface, uint millisec)
         {
-            const int E_FAIL = unchecked((int)0x80004005);
             if (norvevelEJEngine != null)
             {
                 try
                 {
-                    MyTranslationEngineLib.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as MyTranslationEngineLib.ISentenceEndFinder3;
+                    IxvaNex.ISentenceEndFinder3 sentenceEndFinder = norvevelEJEngine as IxvaNex.ISentenceEndFinder3;
                     SelraNix.Interfaces.ITranslationSource srcSentence = translationSource as SelraNix.Interfaces.ITranslationSource;
                     if (sentenceEndFinder != null && srcSentence != null)
                     {
