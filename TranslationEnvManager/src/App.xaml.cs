@@ -151,12 +151,12 @@ namespace TranslationEnvManager
                 throw new InvalidOperationException("COM クラスの登録解除に失敗しました。");
 
             // 2) TypeLib アンインストール
-            var ga = assembly.GetCustomAttribute<GuidAttribute>();
-            if (ga != null)
+            var guidAttribute = assembly.GetCustomAttribute<GuidAttribute>();
+            if (guidAttribute != null)
             {
                 // The library ID is taken from the assembly-level GuidAttribute, so it must equal
                 // the LIBID inside the installed .tlb.
-                Guid libID = new Guid(ga.Value);
+                Guid libID = new Guid(guidAttribute.Value);
                 // Version 1.0 and lcid 0 must match the values the type library was registered
                 // with, otherwise the call throws.
                 UnRegisterTypeLib(

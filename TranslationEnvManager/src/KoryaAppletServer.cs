@@ -10,7 +10,7 @@ namespace TranslationEnvManager
     public static class KoryaAppletServer
     {
         // CLSID（IDL に定義された CLSID）
-        public static Guid CLSID_KoryaApplet = new Guid("64674080-8E99-4A27-A4C1-0CDEA725CB8B");
+        public static Guid CLSID_KoryaApplet = new Guid(CLSIDs.kTranslationStyleManagerLib_TranslationStyleManagerApplication);
 
         // RegisterClassObject の戻り値（Cookie）
         private static uint registrationCookie = 0;

@@ -17,9 +17,9 @@ using TranslationEnvManager.Properties;
 namespace TranslationEnvManager
 {
     [ComVisible(true)]
-    [Guid("64674080-8E99-4A27-A4C1-0CDEA725CB8B")]
+    [Guid(CLSIDs.kTranslationStyleManagerLib_TranslationStyleManagerApplication)]
     [ClassInterface(ClassInterfaceType.None)]
-    [ProgId("K28TranslationStyleManager.Application")]
+    [ProgId(ProgIDs.kProgID_TranslationStyleManagerApplication)]
     public class KoryaApplet : IKoryaAppletInterface
     {
         [DllImport("user32.dll", SetLastError = true)]
@@ -60,7 +60,7 @@ namespace TranslationEnvManager
 
             // Invoke blocks the COM caller until ShowDialog returns, so Command returns only after
             // the dialog closes.
-            UIEnvironment.Dispatcher.Invoke((Action)delegate
+            UIEnvironment.Dispatcher.Invoke(delegate
             {
                 if (UIEnvironment.MainWindow != null)
                 {
@@ -91,7 +91,7 @@ namespace TranslationEnvManager
                             mainWindow.Top = scaledTop + (scaledHeight - mainWindow.Height) / 2;
 
                             // Owner を STA 親ウィンドウに
-                            var wih = new System.Windows.Interop.WindowInteropHelper(mainWindow)
+                            new System.Windows.Interop.WindowInteropHelper(mainWindow)
                             {
                                 Owner = hwndOwner
                             };
@@ -119,7 +119,7 @@ namespace TranslationEnvManager
         /// </summary>
         public int Quit()
         {
-            UIEnvironment.Dispatcher.Invoke((Action)delegate
+            UIEnvironment.Dispatcher.Invoke(delegate
             {
                 if (UIEnvironment.MainWindow != null)
                 {
@@ -286,10 +286,10 @@ namespace TranslationEnvManager
                     string progId = eng.progId, dictPack = eng.dictPack, mode = eng.mode;
                     int engineNo = eng.engineNo;
 
-                    object lv_obj = Microsoft.VisualBasic.Interaction.CreateObject(progId);
-                    if (lv_obj == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
+                    object engineObject = Microsoft.VisualBasic.Interaction.CreateObject(progId);
+                    if (engineObject == null) throw new InvalidOperationException("CoCreateInstance に失敗しました。");
 
-                    var prefs = ((ITranslationEngine3)lv_obj).GetDefaultPreferences() as ITranslationPreferences3;
+                    var prefs = ((ITranslationEngine3)engineObject).GetDefaultPreferences() as ITranslationPreferences3;
                     if (prefs != null)
                     {
                         // 3) 技術用語辞書 ON/OFF を反映（既存ユーザー辞書の抽出順はそのまま保持）
