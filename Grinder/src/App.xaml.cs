@@ -112,10 +112,10 @@ namespace Grinder
             if (!regSvcs.UnregisterAssembly(assembly))
                 throw new InvalidOperationException("COM クラスの登録解除に失敗しました。");
 
-            var ga = assembly.GetCustomAttribute<GuidAttribute>();
-            if (ga != null)
+            var guidAttribute = assembly.GetCustomAttribute<GuidAttribute>();
+            if (guidAttribute != null)
             {
-                Guid libID = new Guid(ga.Value);
+                Guid libID = new Guid(guidAttribute.Value);
                 UnRegisterTypeLib(ref libID, 1, 0, 0,
                     Environment.Is64BitProcess ? SYSKIND.SYS_WIN64 : SYSKIND.SYS_WIN32);
             }

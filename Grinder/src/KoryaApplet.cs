@@ -45,7 +45,7 @@ namespace Grinder
         /// </summary>
         public void CommandEx(int lCommand, string bstrCommand, string bstrEnginePair, string bstrStyleName)
         {
-            UIEnvironment.Dispatcher.Invoke((Action)delegate
+            UIEnvironment.Dispatcher.Invoke(delegate
             {
                 MainWindow mainWindow = UIEnvironment.MainWindow;
                 mainWindow.Show();
@@ -64,7 +64,7 @@ namespace Grinder
 
         public int Quit()
         {
-            UIEnvironment.Dispatcher.Invoke((Action)delegate
+            UIEnvironment.Dispatcher.Invoke(delegate
             {
                 UIEnvironment.MainWindow.Close();
             });

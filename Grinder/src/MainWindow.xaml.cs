@@ -146,7 +146,7 @@ namespace Grinder
                 // The chosen code is shown even when it matches the other side, but it is saved to
                 // settings only when the pair is usable. Drop and file selection are disabled
                 // until the pair differs.
-                if (CheckLangagePairAndUPdateUI())
+                if (CheckLanguagePairAndUpdateUI())
                 {
                     Properties.Settings.Default.SourceLanguage = code;
                     Properties.Settings.Default.Save();
@@ -164,7 +164,7 @@ namespace Grinder
             ShowLanguageMenu(TargetLangLink, fTargetLanguages, code =>
             {
                 UpdateTargetLangUI(code);
-                if (CheckLangagePairAndUPdateUI())
+                if (CheckLanguagePairAndUpdateUI())
                 {
                     Properties.Settings.Default.TargetLanguage = code;
                     Properties.Settings.Default.Save();
@@ -180,7 +180,7 @@ namespace Grinder
             var trgCode = srcCode == "English" ? "Japanese" : "English";
             UpdateSourceLangUI(srcCode);
             UpdateTargetLangUI(trgCode);
-            if (CheckLangagePairAndUPdateUI())
+            if (CheckLanguagePairAndUpdateUI())
             {
                 Properties.Settings.Default.SourceLanguage = srcCode;
                 Properties.Settings.Default.TargetLanguage = trgCode;
@@ -196,7 +196,7 @@ namespace Grinder
             {
                 parent = LogicalTreeHelper.GetParent(parent);
             }
-            UIElement placementTargetUIElement = parent as UIElement ?? this as UIElement;
+            UIElement placementTargetUIElement = parent as UIElement ?? this;
 
             var menu = new ContextMenu
             {
@@ -223,7 +223,7 @@ namespace Grinder
             link.ContextMenu = menu;  // プロパティにも保持
         }
         // 現在の言語の組合せでの翻訳可否判定(同じ言語がセットされている場合はドラッグ & ドロップを不許可にする)
-        private bool CheckLangagePairAndUPdateUI()
+        private bool CheckLanguagePairAndUpdateUI()
         {
             var srcLang = (string)SourceLangLink.Tag;
             var trgLang = (string)TargetLangLink.Tag;
@@ -301,9 +301,9 @@ namespace Grinder
                     // The folder is saved only when the prefs section key exists, but the UI is
                     // updated either way. That choice therefore lasts only for this session;
                     // GetOutputFolder reads the stored value again on each run.
-                    if (((RegistryInterface)pref).GetSectionKey() != null)
+                    if (pref.GetSectionKey() != null)
                     {
-                        ((RegistryInterface)pref).StorePref("OutputFolder", folderPath);
+                        pref.StorePref("OutputFolder", folderPath);
                     }
                 }
                 UpdateSaveFolderLink(folderPath);
@@ -431,9 +431,9 @@ namespace Grinder
             string outputFolder = null;
             using (DordeRio pref = new DordeRio())
             {
-                if (((RegistryInterface)pref).GetSectionKey() != null)
+                if (pref.GetSectionKey() != null)
                 {
-                    ((RegistryInterface)pref).LookupPref("OutputFolder", out outputFolder);
+                    pref.LookupPref("OutputFolder", out outputFolder);
                 }
             }
             //フォルダが取得出来なければデフォルトを設定
@@ -528,11 +528,10 @@ namespace Grinder
                     NativeMethods.ResetEvent(fwaitForBlockingXlateEvent);
 
                     // 進行状況オブジェクトを用意して翻訳を非同期で実行
-                    object objProgress = new GrinderProgress(fwaitForBlockingXlateEvent, _cts, DropProgressBar);
+                    var progress = new GrinderProgress(fwaitForBlockingXlateEvent, _cts, DropProgressBar);
 
                     await Task.Run(() =>
                     {
-                        var progress = objProgress as IGrinderProgress;
                         TranslateFile(ext, filePath, outputFile, langPair, style,
                             progress, false, false, _cts.Token);
                     }, _cts.Token);
